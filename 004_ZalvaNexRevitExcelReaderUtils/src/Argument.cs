@@ -1,0 +1,24 @@
+namespace ZalvaNex.Revit.ExcelReader.Utils
+{
+    internal class Argument<T> : IArgument<T>
+    {
+        private T _value;
+
+        public Argument(T value)
+        {
+            _value = value;
+        }
+
+        /// <summary>
+        /// Explicit implementation, so Value is only readable through an IArgument&lt;T&gt;
+        /// reference.
+        /// </summary>
+        T IArgument<T>.Value
+        {
+            get
+            {
+                return _value;
+            }
+        }
+    }
+}
