@@ -252,9 +252,9 @@ namespace ZalvaNex.Utilities.AppDomainUtils
       string FilePath = Folder;
       if (!System.IO.Directory.Exists(FilePath))
       {
-        string[] FolderNames = FileName.Split('\\');
-        string pathString = Folder;
-        for (int i = 0; i <= FolderNames.Length - 1; i++)
+        string[] FolderNames = Folder.Split('\\');
+        string pathString = FolderNames[0];
+        for (int i = 1; i <= FolderNames.Length - 1; i++)
         {
           pathString = pathString + @"\" + FolderNames[i];
           if (!System.IO.Directory.Exists(pathString))

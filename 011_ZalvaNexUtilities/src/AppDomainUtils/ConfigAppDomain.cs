@@ -216,7 +216,7 @@ namespace ZalvaNex.Utilities.AppDomainUtils
       try
       {
         string HelpLink = GetHelpUrl();
-        if (HelpLink != null)
+        if (!string.IsNullOrWhiteSpace(HelpLink))
         {
           HttpLinkLauncher.OpenLink(HelpLink);
         }

@@ -1,0 +1,19 @@
+// Stand-in for Revit's Curve (RevitAPI stub): a bounded curve between two end points.
+namespace Autodesk.Revit.DB
+{
+    public abstract class Curve : GeometryObject
+    {
+        public abstract XYZ GetEndPoint(int index);
+
+        public abstract double Length { get; }
+
+        public bool IsBound => true;
+
+        public abstract Curve CreateReversed();
+
+        /// <summary>Point at a normalized parameter from 0 (start) to 1 (end).</summary>
+        public abstract XYZ Evaluate(double parameter, bool normalized);
+
+        public abstract Curve CreateTransformed(Transform transform);
+    }
+}
