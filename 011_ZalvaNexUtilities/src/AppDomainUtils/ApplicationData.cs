@@ -253,10 +253,10 @@ namespace ZalvaNex.Utilities.AppDomainUtils
       if (!System.IO.Directory.Exists(FilePath))
       {
         string[] FolderNames = Folder.Split('\\');
-        string pathString = FolderNames[0];
-        for (int i = 1; i <= FolderNames.Length - 1; i++)
+        string pathString = Folder;
+        for (int i = 0; i <= FolderNames.Length - 1; i++)
         {
-          pathString = pathString + @"\" + FolderNames[i];
+          pathString = i == 0 ? FolderNames[0] : pathString + @"\" + FolderNames[i];
           if (!System.IO.Directory.Exists(pathString))
           {
             System.IO.Directory.CreateDirectory(pathString);
