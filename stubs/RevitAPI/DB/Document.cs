@@ -1,0 +1,51 @@
+// Stand-in for Revit's Document (RevitAPI stub): a table of elements with stable ids.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Autodesk.Revit.DB
+{
+    public class Document
+    {
+        private Dictionary<int, Element> _elements = new Dictionary<int, Element>();
+        private int _nextId = 1;
+
+        public string PathName { get; set; } = string.Empty;
+
+        public string Title { get; set; } = string.Empty;
+
+        internal Transaction OpenTransaction { get; set; }
+
+        public bool IsModifiable => OpenTransaction != null;
+
+        public Element GetElement(ElementId id) =>
+            id != null && _elements.TryGetValue(id.IntegerValue, out Element element) ? element : null;
+
+        /// <summary>The live elements in id order.</summary>
+        public IEnumerable<Element> Elements => _elements.Values.OrderBy(e => e.Id.IntegerValue);
+
+        /// <summary>Puts the element into the table; an element without an id gets the next free one.</summary>
+        public T AddElement<T>(T element) where T : Element
+        {
+            if (element.Id.IntegerValue < 0)
+            {
+                element.Id = new ElementId(_nextId);
+            }
+            _nextId = System.Math.Max(_nextId, element.Id.IntegerValue + 1);
+            element.Document = this;
+            _elements[element.Id.IntegerValue] = element;
+            return element;
+        }
+
+        public ICollection<ElementId> Delete(ElementId id)
+        {
+            return _elements.Remove(id.IntegerValue) ? new List<ElementId> { id } : new List<ElementId>();
+        }
+
+        internal Dictionary<int, Element> Snapshot() => _elements.ToDictionary(p => p.Key, p => p.Value.Copy());
+
+        internal void Restore(Dictionary<int, Element> snapshot)
+        {
+            _elements = snapshot;
+        }
+    }
+}

@@ -1,0 +1,25 @@
+// Stand-in for Revit's ElementId (RevitAPI stub): an integer id with value equality.
+namespace Autodesk.Revit.DB
+{
+    public class ElementId
+    {
+        public static ElementId InvalidElementId => new ElementId(-1);
+
+        public ElementId(int id)
+        {
+            IntegerValue = id;
+        }
+
+        public int IntegerValue { get; }
+
+        public override bool Equals(object obj) => obj is ElementId other && other.IntegerValue == IntegerValue;
+
+        public override int GetHashCode() => IntegerValue;
+
+        public static bool operator ==(ElementId a, ElementId b) => a is null ? b is null : a.Equals(b);
+
+        public static bool operator !=(ElementId a, ElementId b) => !(a == b);
+
+        public override string ToString() => IntegerValue.ToString();
+    }
+}

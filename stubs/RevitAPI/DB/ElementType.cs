@@ -1,0 +1,7 @@
+// Stand-in for Revit's ElementType (RevitAPI stub).
+namespace Autodesk.Revit.DB
+{
+    public class ElementType : Element
+    {
+    }
+}
