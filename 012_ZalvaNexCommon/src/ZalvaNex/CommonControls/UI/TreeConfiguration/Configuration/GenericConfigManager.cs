@@ -1,0 +1,151 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Xml.Serialization;
+using Autodesk.Revit.DB;
+using ZalvaNex.CommonControls.UI.TreeConfiguration.Classes;
+using ZalvaNex.Repository.Common;
+using ZalvaNex.Repository.Configuration;
+using ZalvaNex.Repository.Repositories.Implementations;
+
+namespace ZalvaNex.CommonControls.UI.TreeConfiguration.Configuration
+{
+    /// <summary>
+    /// Joins a repository of configurations to a tree-configuration window: the list shows the
+    /// configurations, the selected one is shown through the view model that the factory makes,
+    /// and the buttons save, save as (under the name typed in the list), rename, delete and accept
+    /// it.
+    /// </summary>
+    public class GenericConfigManager<TConfig, TVm>
+        where TConfig : class, IXmlConfiguration, new()
+        where TVm : TreeWindowVM
+    {
+        private readonly GenericRepository<TConfig> _repository;
+        private readonly Func<TConfig, TVm> _vmFactory;
+        private readonly TreeConfigMainWindow _form;
+
+        public GenericConfigManager(GenericRepository<TConfig> repository, Func<TConfig, TVm> vmFactory,
+            TreeConfigMainWindow form, Document doc, string activateConfiguration)
+        {
+            _repository = repository;
+            _vmFactory = vmFactory;
+            _form = form;
+            Document = doc;
+
+            _form.cbConfigurations.SelectionChanged += (s, e) => ShowSelected();
+            _form.btSaveA.Click += (s, e) => Save(Current);
+            _form.btSaveAsA.Click += (s, e) => SaveAs(_form.cbConfigurations.Text);
+            _form.btRenameA.Click += (s, e) => Rename(_form.cbConfigurations.Text);
+            _form.btDeleteA.Click += (s, e) => Delete();
+            _form.buttonOk.Click += (s, e) =>
+            {
+                if (Current != null)
+                {
+                    Save(Current);
+                    _repository.DefaultConfigInfo.ConfigurationName = Current.Item.ConfigurationName;
+                }
+                _form.DialogResult = true;
+            };
+
+            ReloadUI(false, string.IsNullOrEmpty(activateConfiguration) ? null : activateConfiguration);
+        }
+
+        public Document Document { get; }
+
+        public DeserializedObjectFromFile<TConfig> Current => _form.cbConfigurations.SelectedItem as DeserializedObjectFromFile<TConfig>;
+
+        public TVm CurrentVm { get; private set; }
+
+        /// <summary>
+        /// Fills the list again, from the folder when reloadRepository is set, and selects the
+        /// configuration that was shown, else the default one.
+        /// </summary>
+        public void ReloadUI(bool reloadRepository)
+        {
+            ReloadUI(reloadRepository, Current?.Item.ConfigurationName);
+        }
+
+        /// <summary>
+        /// True when saving under this name must stop; the base lets an existing one be overwritten.
+        /// </summary>
+        protected virtual bool CheckFileExists(string name)
+        {
+            return false;
+        }
+
+        private void ReloadUI(bool reloadRepository, string select)
+        {
+            if (reloadRepository)
+            {
+                _repository.ReLoad();
+            }
+            var configurations = _repository.Configurations.ToList();
+            _form.cbConfigurations.DisplayMemberPath = "Item.ConfigurationName";
+            _form.cbConfigurations.ItemsSource = configurations;
+            _form.cbConfigurations.SelectedItem = configurations.FirstOrDefault(x => x.Item.ConfigurationName == select)
+                                                  ?? _repository.GetDefaultConfig();
+            ShowSelected();
+        }
+
+        private void ShowSelected()
+        {
+            var current = Current;
+            CurrentVm = current == null ? null : _vmFactory(current.Item);
+            _form.BindCurrentConfig(CurrentVm);
+        }
+
+        private void Save(DeserializedObjectFromFile<TConfig> config)
+        {
+            if (config != null)
+            {
+                _repository.SaveConfigurationWithInstanceLogic(config.Item);
+            }
+        }
+
+        private void SaveAs(string name)
+        {
+            if (Current == null || string.IsNullOrWhiteSpace(name) || CheckFileExists(name))
+            {
+                return;
+            }
+            var copy = Clone(Current.Item);
+            copy.ConfigurationName = name;
+            copy.GUID = Guid.NewGuid().ToString();
+            _repository.SaveConfigurationWithInstanceLogic(copy);
+            ReloadUI(false, name);
+        }
+
+        private void Rename(string name)
+        {
+            var current = Current;
+            if (current == null || string.IsNullOrWhiteSpace(name) || CheckFileExists(name))
+            {
+                return;
+            }
+            _repository.Delete(current);
+            current.Item.ConfigurationName = name;
+            _repository.SaveConfigurationWithInstanceLogic(current.Item);
+            ReloadUI(false, name);
+        }
+
+        private void Delete()
+        {
+            if (Current != null)
+            {
+                _repository.Delete(Current);
+                ReloadUI(false, null);
+            }
+        }
+
+        private static TConfig Clone(TConfig config)
+        {
+            var serializer = new XmlSerializer(typeof(TConfig));
+            using (var stream = new MemoryStream())
+            {
+                serializer.Serialize(stream, config);
+                stream.Position = 0;
+                return (TConfig)serializer.Deserialize(stream);
+            }
+        }
+    }
+}

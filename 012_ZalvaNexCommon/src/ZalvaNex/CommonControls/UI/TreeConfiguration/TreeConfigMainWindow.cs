@@ -1,0 +1,106 @@
+using System.Diagnostics;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Data;
+using ZalvaNex.CommonControls.UI.TreeConfiguration.Classes;
+
+namespace ZalvaNex.CommonControls.UI.TreeConfiguration
+{
+    /// <summary>
+    /// The tree-configuration window: the configurations (an editable list whose text is the name
+    /// for Save As and Rename), the nodes of the bound view model on the left, the selected node's
+    /// tabs on the right, each drawn by the template whose key is the tab's TAG, and the buttons.
+    /// </summary>
+    public class TreeConfigMainWindow : Window
+    {
+        public ComboBox cbConfigurations = new ComboBox { IsEditable = true, MinWidth = 250, Margin = new Thickness(4) };
+        public DockPanel FirstRowDockPlaceholder = new DockPanel();
+        public ListBox listBox = new ListBox { DisplayMemberPath = "Name", MinWidth = 200 };
+        public TabControl tc = new TabControl { DisplayMemberPath = "DisplayName" };
+        public Button btSaveA = new Button { Content = "Save", Margin = new Thickness(4) };
+        public Button btSaveAsA = new Button { Content = "Save As", Margin = new Thickness(4) };
+        public Button btRenameA = new Button { Content = "Rename", Margin = new Thickness(4) };
+        public Button btDeleteA = new Button { Content = "Delete", Margin = new Thickness(4) };
+        public Button buttonHelp = new Button { Content = "?", Margin = new Thickness(4) };
+        public Button buttonOk = new Button { Content = "OK", Margin = new Thickness(4) };
+        public Button buttonCancel = new Button { Content = "Cancel", Margin = new Thickness(4), IsCancel = true };
+
+        public TreeConfigMainWindow()
+        {
+            var top = new DockPanel();
+            var configButtons = new StackPanel { Orientation = Orientation.Horizontal };
+            configButtons.Children.Add(cbConfigurations);
+            configButtons.Children.Add(btSaveA);
+            configButtons.Children.Add(btSaveAsA);
+            configButtons.Children.Add(btRenameA);
+            configButtons.Children.Add(btDeleteA);
+            DockPanel.SetDock(configButtons, Dock.Top);
+            top.Children.Add(configButtons);
+            top.Children.Add(FirstRowDockPlaceholder);
+
+            var bottom = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right };
+            bottom.Children.Add(buttonHelp);
+            bottom.Children.Add(buttonOk);
+            bottom.Children.Add(buttonCancel);
+
+            var root = new DockPanel();
+            DockPanel.SetDock(top, Dock.Top);
+            DockPanel.SetDock(bottom, Dock.Bottom);
+            DockPanel.SetDock(listBox, Dock.Left);
+            root.Children.Add(top);
+            root.Children.Add(bottom);
+            root.Children.Add(listBox);
+            root.Children.Add(tc);
+            Content = root;
+
+            tc.SetBinding(ItemsControl.ItemsSourceProperty, new Binding("SelectedItem.TabsProvider") { Source = listBox });
+            tc.ContentTemplateSelector = new TagTemplateSelector(this);
+            buttonHelp.Click += (s, e) =>
+            {
+                if (!string.IsNullOrEmpty(HelpUrl))
+                {
+                    Process.Start(HelpUrl);
+                }
+            };
+        }
+
+        /// <summary>
+        /// The document the window edits configurations for.
+        /// </summary>
+        public object DocHolder { get; set; }
+
+        public string HelpUrl { get; set; }
+
+        public TreeWindowVM Nodes { get; private set; }
+
+        /// <summary>
+        /// Shows the nodes of the given view model and selects the first one.
+        /// </summary>
+        public void BindCurrentConfig(TreeWindowVM vm)
+        {
+            Nodes = vm;
+            DataContext = vm;
+            listBox.ItemsSource = vm?.TreeNodes;
+            if (vm != null && vm.TreeNodes.Count > 0)
+            {
+                listBox.SelectedIndex = 0;
+            }
+        }
+
+        private class TagTemplateSelector : DataTemplateSelector
+        {
+            private readonly FrameworkElement _owner;
+
+            public TagTemplateSelector(FrameworkElement owner)
+            {
+                _owner = owner;
+            }
+
+            public override DataTemplate SelectTemplate(object item, DependencyObject container)
+            {
+                var tag = (item as Classes.Interfaces.ITreeViewTabProvider)?.TAG;
+                return tag == null ? null : _owner.TryFindResource(tag) as DataTemplate;
+            }
+        }
+    }
+}
