@@ -58,7 +58,7 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs
                 defaultPath = "pack://application:,,,/ZalvaNex.Revit.FramingExtensions4D;component" + @"\Forms\PartConfiguration\Resources\NonSheathingParts\Images";
                 // A non-default host type picks the floor folders: metal for the steel tool, wood
                 // otherwise.
-                if (GLOBAL_STATE.FRAME_HOST_TYPE != default(HostFramingType))
+                if (GLOBAL_STATE.FRAME_HOST_TYPE != CORE.GenericJsonRepository.Models.Enums.FrameTypeEnum.Wall)
                 {
                     if (GLOBAL_STATE.IsSteelTool())
                     {
@@ -81,7 +81,7 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs
             }
             else
             {
-                if (GLOBAL_STATE.FRAME_HOST_TYPE != default(HostFramingType))
+                if (GLOBAL_STATE.FRAME_HOST_TYPE != CORE.GenericJsonRepository.Models.Enums.FrameTypeEnum.Wall)
                 {
                     if (GLOBAL_STATE.IsSteelTool())
                     {
