@@ -6,18 +6,10 @@ using System.Text;
 using System.Windows;
 using System.Xml.Serialization;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.Structure;
-using ZalvaNex.Revit.FramingExtensions4D.Annotations;
-using ZalvaNex.Revit.FramingExtensions4D.Classes.Constants;
+using JetBrains.Annotations;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.CreateViewSettings;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.Utils;
-using ZalvaNex.Revit.FramingExtensions4D.Lib.Helpers;
-using ZalvaNex.Revit.FramingExtensions4D.Resources;
-using ZalvaNex.Revit.FramingExtensions4D.Utilities;
-using ZalvaNex.Revit.FramingExtensions4D.Utilities.WorkshopExtensions;
-using ZalvaNex.Revit.FramingExtensions4D.WorkShop;
-using ZalvaNex.SplitExtentions.ViewModel.Extention;
 using Localization = Ac.Mui.Localization;
 
 /// <summary>

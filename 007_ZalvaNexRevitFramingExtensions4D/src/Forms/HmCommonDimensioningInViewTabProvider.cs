@@ -1,12 +1,10 @@
 using System.Windows;
 
 using ZalvaNex.CommonControls.UI.TreeConfiguration.Classes;
-using ZalvaNex.CommonControls.UI.TreeConfiguration.Interfaces;
 
 using ZalvaNex.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
 
 using Ac.Mui;
-using Ac.Products.Licence;
 
 namespace ZalvaNex.Revit.FramingExtensions4D.Forms
 {

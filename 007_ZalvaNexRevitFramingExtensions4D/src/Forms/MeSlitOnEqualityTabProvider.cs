@@ -1,11 +1,9 @@
 using System.Windows;
 
 using ZalvaNex.CommonControls.UI.TreeConfiguration.Classes;
-using ZalvaNex.CommonControls.UI.TreeConfiguration.Interfaces;
 
 using ZalvaNex.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
 
-using Ac.Products.Licence;
 
 namespace ZalvaNex.Revit.FramingExtensions4D.Forms
 {

@@ -1,7 +1,6 @@
 using System.Windows;
 
 using ZalvaNex.CommonControls.UI.TreeConfiguration.Classes;
-using ZalvaNex.CommonControls.UI.TreeConfiguration.Interfaces;
 
 using ZalvaNex.Revit.FramingExtensions4D.Forms.SmartAssemblies;
 using ZalvaNex.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;

@@ -1,5 +1,4 @@
 using Autodesk.Revit.DB;
-using Ac.Products.Licence;
 
 namespace ZalvaNex.Revit.FramingExtensions4D.Forms
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ZalvaNex.Repository.Common;
 using ZalvaNex.Repository.Configuration;
-using ZalvaNex.Repository.Configuration.Interfaces;
 using ZalvaNex.Repository.Repositories.Implementations;
 using ZalvaNex.Utilities;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.OpeningModel.Configurations.LayeredTypes;

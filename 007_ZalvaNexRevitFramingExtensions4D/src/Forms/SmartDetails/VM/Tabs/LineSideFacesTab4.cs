@@ -8,17 +8,8 @@ using ZalvaNex.Revit.FramingExtensions4D.Classes.Utils;
 using System.Windows.Controls;
 using System.Windows;
 using System.Windows.Media.Media3D;
-using Autodesk.Revit.DB.Structure;
-using Autodesk.Revit.DB.Analysis;
 using System.Windows.Interop;
-using ZalvaNex.BimElementUtils;
-using ZalvaNex.Revit.FramingExtensions4D.Classes.Details.DetailCreators;
-using ZalvaNex.Revit.FramingExtensions4D.Classes.V3.Mains;
 using Autodesk.Revit.UI;
-using ZalvaNex.Classes;
-using bf = ZalvaNex.BimElementUtils.BimBuiltInCategories;
-using ZalvaNex.Revit.FramingExtensions4D.Classes.Utils.Info;
-using ZalvaNex.Revit.FramingExtensions4D.Classes.V3.DetailsLogic.ParamRetreivers;
 
 namespace ZalvaNex.Revit.FramingExtensions4D.Forms.SmartDetails.VM.Tabs
 {

@@ -1,6 +1,4 @@
-using ZalvaNex.Revit.FramingExtensions4D.Forms.FramingDimensioning.UI.ModelWrappers.BeamsConnections;
 using ZalvaNex.Revit.FramingExtensions4D.Forms.FramingDimensioning.UI.ModelWrappers.TextNote;
-using ZalvaNex.WorkshopDrawings.BeamsConnections;
 using ZalvaNex.WorkshopDrawings.TextNote;
 
 namespace ZalvaNex.Revit.FramingExtensions4D.Forms.FramingDimensioning.UI.ViewModels.TextNotes

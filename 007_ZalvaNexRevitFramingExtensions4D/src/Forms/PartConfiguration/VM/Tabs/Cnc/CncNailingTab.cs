@@ -1,8 +1,6 @@
 using ZalvaNex.Revit.FramingExtensions4D.Classes.CNC.ExportConfig;
-using ZalvaNex.Revit.FramingExtensions4D.Classes.CNC.ExportConfig.Sheathing.NailingPatern.SNS;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.Utils;
 using System.Windows.Controls;
-using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.AdvancedReinforcement;
 
 namespace ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.Cnc
 {

@@ -1,0 +1,25 @@
+using Autodesk.Revit.DB;
+
+namespace ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.OpeningModel.Configurations.LayeredTypes
+{
+    /// <summary>
+    /// A Revit type as a configuration keeps it: by name and unique id, so it is found again in
+    /// another document.
+    /// </summary>
+    public class SerializedType
+    {
+        public SerializedType()
+        {
+        }
+
+        public SerializedType(ElementType type)
+        {
+            TypeName = type.Name;
+            TypeUID = type.UniqueId;
+        }
+
+        public string TypeName { get; set; }
+
+        public string TypeUID { get; set; }
+    }
+}
