@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using System.Xml.Serialization;
 using ZalvaNex.CommonControls.UI.TreeConfiguration.Classes.Interfaces;
 
 namespace ZalvaNex.CommonControls.UI.TreeConfiguration.Classes
@@ -49,7 +48,6 @@ namespace ZalvaNex.CommonControls.UI.TreeConfiguration.Classes
             set { SetValue(ref _tabOutterImage, value); }
         }
 
-        [XmlIgnore]
         public object Data
         {
             get { return _data; }
