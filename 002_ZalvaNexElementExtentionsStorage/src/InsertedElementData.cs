@@ -3,17 +3,9 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB.Mechanical;
 using Autodesk.Revit.Exceptions;
-using Autodesk.Revit.DB.Structure;
-using ZalvaNex.MepUtils;
 using System.Data.OleDb;
-using Application = Autodesk.Revit.ApplicationServices.Application;
 using View = Autodesk.Revit.DB.View;
-using static ZalvaNex.ElementUtils.ElementIsClosed;
-using ZalvaNex.GlobalConstants;
-using ZalvaNex.Revit.UnitUtilities;
 using ZalvaNex.Utilities;
-using Tallenex.ProgressBar;
-using Autodesk.Revit.DB.Architecture;
 using ZalvaNex.Geometry;
 
 namespace ZalvaNex.ElementExtentions.StorageClasses

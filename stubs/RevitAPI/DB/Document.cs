@@ -17,6 +17,8 @@ namespace Autodesk.Revit.DB
 
         public bool IsModifiable => OpenTransaction != null;
 
+        public Creation.Document Create => new Creation.Document(this);
+
         public Element GetElement(ElementId id) =>
             id != null && _elements.TryGetValue(id.IntegerValue, out Element element) ? element : null;
 

@@ -15,6 +15,11 @@ namespace Autodesk.Revit.DB
 
         public ElementId GetTypeId() => TypeId;
 
+        public Location Location { get; set; }
+
+        /// <summary>The group the element is a member of, or the invalid id.</summary>
+        public ElementId GroupId { get; set; } = ElementId.InvalidElementId;
+
         /// <summary>A copy of this record, kept by a transaction to restore on rollback.</summary>
         protected internal virtual Element Copy() => (Element)MemberwiseClone();
     }

@@ -2,7 +2,6 @@ using ZalvaNex.GeometryAnalyzer.GeometryParsers.BeamParsers.Interfaces;
 using ZalvaNex.GeometryAnalyzer.GeometryParsers.CutParsing.CutTypes;
 using ZalvaNex.GeometryAnalyzer.Models;
 using ZalvaNex.GeometryAnalyzer.ValueObjects;
-using ZalvaNex.Utilities.Mathematics;
 using Autodesk.Revit.DB;
 using System.Collections.Generic;
 

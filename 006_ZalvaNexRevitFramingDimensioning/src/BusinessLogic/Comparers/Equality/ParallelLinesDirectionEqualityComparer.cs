@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ZalvaNex.Common.Extentions;
 using ZalvaNex.Common.Geometry.VectorComparing.Equality;
 using Autodesk.Revit.DB;
 

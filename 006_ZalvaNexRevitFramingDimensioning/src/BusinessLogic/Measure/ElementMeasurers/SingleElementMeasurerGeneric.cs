@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using ZalvaNex.ElementExtentions;
 using ZalvaNex.Revit.FramingDimensioning.BusinessLogic.Model.Rule;
 using ZalvaNex.Revit.FramingDimensioning.DataAccess.Repositories;
-using ZalvaNex.WorkshopDrawings.Parts.BrowserElements;
 using Autodesk.Revit.DB;
 
 namespace ZalvaNex.Revit.FramingDimensioning.BusinessLogic.Measure.ElementMeasurers;

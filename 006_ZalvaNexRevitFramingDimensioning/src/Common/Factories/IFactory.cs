@@ -1,0 +1,7 @@
+namespace ZalvaNex.Revit.FramingDimensioning.Common.Factories
+{
+    public interface IFactory<TProduct, TKey>
+    {
+        TProduct Create(TKey key);
+    }
+}
