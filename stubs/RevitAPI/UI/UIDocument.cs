@@ -1,5 +1,4 @@
-// Stand-in for Revit's UIDocument (RevitAPI stub): the open document as the user works in it.
-using System.Linq;
+// Stand-in for Revit's UIDocument (RevitAPI stub): an open document with its selection and active view.
 using Autodesk.Revit.DB;
 
 namespace Autodesk.Revit.UI
@@ -13,7 +12,14 @@ namespace Autodesk.Revit.UI
 
         public Document Document { get; }
 
-        /// <summary>The document's active view: its first view element, in id order.</summary>
-        public View ActiveView => Document.Elements.OfType<View>().FirstOrDefault();
+        public View ActiveView
+        {
+            get => Document.ActiveView;
+            set => Document.ActiveViewId = value.Id;
+        }
+
+        public UIApplication Application { get; internal set; }
+
+        public Selection.Selection Selection { get; } = new Selection.Selection();
     }
 }
