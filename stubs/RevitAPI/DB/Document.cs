@@ -17,6 +17,10 @@ namespace Autodesk.Revit.DB
 
         public bool IsModifiable => OpenTransaction != null;
 
+        internal ElementId ActiveViewId { get; set; } = ElementId.InvalidElementId;
+
+        public View ActiveView => GetElement(ActiveViewId) as View;
+
         public Element GetElement(ElementId id) =>
             id != null && _elements.TryGetValue(id.IntegerValue, out Element element) ? element : null;
 

@@ -1,0 +1,16 @@
+// Stand-in for Revit's TransactionAttribute (RevitAPI stub): how a command handles transactions.
+using System;
+
+namespace Autodesk.Revit.Attributes
+{
+    [AttributeUsage(AttributeTargets.Class)]
+    public class TransactionAttribute : Attribute
+    {
+        public TransactionAttribute(TransactionMode mode)
+        {
+            Mode = mode;
+        }
+
+        public TransactionMode Mode { get; }
+    }
+}

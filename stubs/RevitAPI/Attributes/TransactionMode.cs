@@ -1,0 +1,9 @@
+// Stand-in for Revit's TransactionMode (RevitAPI stub).
+namespace Autodesk.Revit.Attributes
+{
+    public enum TransactionMode
+    {
+        Manual,
+        ReadOnly
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for Revit's BuiltInCategory (RevitAPI stub): the categories the suite tells apart.
+namespace Autodesk.Revit.DB
+{
+    public enum BuiltInCategory
+    {
+        INVALID = -1,
+        OST_Doors = -2000023,
+        OST_Windows = -2000014,
+        OST_GenericModel = -2000151
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for Revit's RebarHookType (RevitAPI stub): a hook type with its angle (radians).
+namespace Autodesk.Revit.DB.Structure
+{
+    public class RebarHookType : ElementType
+    {
+        public double HookAngle { get; set; }
+    }
+}

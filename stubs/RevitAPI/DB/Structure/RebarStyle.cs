@@ -1,0 +1,9 @@
+// Stand-in for Revit's RebarStyle (RevitAPI stub).
+namespace Autodesk.Revit.DB.Structure
+{
+    public enum RebarStyle
+    {
+        Standard = 0,
+        StirrupTie = 1
+    }
+}

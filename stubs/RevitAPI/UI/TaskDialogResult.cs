@@ -1,0 +1,14 @@
+// Stand-in for Revit's TaskDialogResult (RevitAPI stub): the button a dialog was closed with.
+namespace Autodesk.Revit.UI
+{
+    public enum TaskDialogResult
+    {
+        None = 0,
+        Ok = 1,
+        Cancel = 2,
+        Retry = 4,
+        Yes = 6,
+        No = 7,
+        Close = 8
+    }
+}

@@ -1,0 +1,23 @@
+// Stand-in for Revit's UIApplication (RevitAPI stub): the session with its active document.
+using Autodesk.Revit.ApplicationServices;
+
+namespace Autodesk.Revit.UI
+{
+    public class UIApplication
+    {
+        public UIApplication(Application application)
+        {
+            Application = application;
+        }
+
+        public Application Application { get; }
+
+        public UIDocument ActiveUIDocument { get; private set; }
+
+        public UIDocument OpenAndActivateDocument(string fileName)
+        {
+            ActiveUIDocument = new UIDocument(Application.OpenDocumentFile(fileName)) { Application = this };
+            return ActiveUIDocument;
+        }
+    }
+}
