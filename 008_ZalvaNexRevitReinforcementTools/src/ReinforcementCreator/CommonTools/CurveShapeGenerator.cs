@@ -1,0 +1,228 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Structure;
+using ZalvaNex.Geometry;
+using ZalvaNex.Geometry.DataClasses;
+using ZalvaNex.Revit.ReinforcementTools.Enums;
+using ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors;
+using ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters.ViewModelHybrid;
+
+namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
+{
+    /// <summary>Builds, moves, trims and filters the curves of bars. A bar is a list of connected curves.</summary>
+    public static class CurveShapeGenerator
+    {
+        #region Parts
+
+        /// <summary>
+        /// Divides the wall into parts (inside the caller's sub-transaction) and returns the part of the
+        /// configured layer, by default of the first core layer.
+        /// </summary>
+        public static Element GetPartByElement(Document doc, Element wall, HostObjectLayerConfigVM layerInfo)
+        {
+            PartUtils.CreateParts(doc, new List<ElementId> { wall.Id });
+            int layerIndex = layerInfo?.LayerIndex ?? ((Wall)wall).WallType.GetCompoundStructure().GetFirstCoreLayerIndex();
+            return PartUtils.GetAssociatedParts(doc, wall.Id, false, false)
+                .Select(doc.GetElement).OfType<Part>().First(p => p.LayerIndex == layerIndex);
+        }
+
+        #endregion
+
+        #region Moving
+
+        /// <summary>A copy of the curve moved by the distance along the direction.</summary>
+        public static Curve OffsetCurveByDirection(Curve curve, XYZ direction, double distance)
+        {
+            return curve.CreateTransformed(Transform.CreateTranslation(direction.Normalize() * distance));
+        }
+
+        public static List<Curve> GetCurvesOffsetByDirection(this List<Curve> curves, double distance, XYZ direction)
+        {
+            return curves.Select(c => OffsetCurveByDirection(c, direction, distance)).ToList();
+        }
+
+        public static List<List<Curve>> GetCurvesOffsetByDirection(this List<List<Curve>> curves, double distance, XYZ direction)
+        {
+            return curves.Select(c => c.GetCurvesOffsetByDirection(distance, direction)).ToList();
+        }
+
+        #endregion
+
+        #region Opening bars
+
+        /// <summary>For each opening, its named corner moved by the offset along the direction.</summary>
+        public static List<List<XYZ>> GetOpeningsCornerPointsOffsetByCurveSideAndDirection(
+            List<OpeningProfile> profiles, double offset, XYZ direction, PositionName corner)
+        {
+            return profiles.Select(p => new List<XYZ> { GetCorner(p, corner).OffsetPoint(offset, direction) }).ToList();
+        }
+
+        /// <summary>BottomLeft is the left end of the bottom side, LeftBottom the bottom end of the left side, and so on.</summary>
+        private static XYZ GetCorner(OpeningProfile profile, PositionName corner)
+        {
+            switch (corner)
+            {
+                case PositionName.BottomLeft: return profile.Bottom.GetEndPoint(0);
+                case PositionName.BottomRight: return profile.Bottom.GetEndPoint(1);
+                case PositionName.RightBottom: return profile.Right.GetEndPoint(0);
+                case PositionName.RightTop: return profile.Right.GetEndPoint(1);
+                case PositionName.TopRight: return profile.Top.GetEndPoint(0);
+                case PositionName.TopLeft: return profile.Top.GetEndPoint(1);
+                case PositionName.LeftTop: return profile.Left.GetEndPoint(0);
+                case PositionName.LeftBottom: return profile.Left.GetEndPoint(1);
+                default: throw new ArgumentException("Not a corner: " + corner);
+            }
+        }
+
+        /// <summary>For each pair of start and end points, the line between them lengthened at both ends.</summary>
+        public static List<List<Curve>> GetLengthenedCurvesFromTwoPoints(
+            List<List<XYZ>> startPoints, List<List<XYZ>> endPoints, double atStart, double atEnd)
+        {
+            var result = new List<List<Curve>>();
+            for (int i = 0; i < startPoints.Count; i++)
+            {
+                result.Add(startPoints[i].Select((p, j) => Line.CreateBound(p, endPoints[i][j]).LenthenCurve(atStart, atEnd)).ToList());
+            }
+            return result;
+        }
+
+        #endregion
+
+        #region Trimming at stop lines
+
+        /// <summary>
+        /// The start or end half of the bar (from its end to its midpoint, in the bar's direction), cut where
+        /// it first crosses a stop line going out from the midpoint.
+        /// </summary>
+        public static List<Curve> GetBentOrStraightHalfCurveOnPlane(Curve curve, CurvePartName curvePartName,
+            List<Curve> cuttingCurves, List<Curve> checkPerimeter, WallDataCollector elementData,
+            RebarBarType rebarBarType, double planeDist)
+        {
+            XYZ middle = curve.GetMiddlePointOfCurve();
+            XYZ end = curvePartName == CurvePartName.Start ? curve.GetEndPoint(0) : curve.GetEndPoint(1);
+            XYZ stop = GetFirstCrossing(middle, end, cuttingCurves) ?? end;
+            return new List<Curve>
+            {
+                curvePartName == CurvePartName.Start ? Line.CreateBound(stop, middle) : Line.CreateBound(middle, stop)
+            };
+        }
+
+        /// <summary>The bar with its start or end cut where it first crosses a stop line in that half.</summary>
+        public static List<Curve> GetBentOrStraightCurveOnPlane(Curve curve, CurvePartName curvePartName,
+            List<Curve> cuttingCurves, List<Curve> checkPerimeter, WallDataCollector elementData,
+            RebarBarType rebarBarType, double planeDist)
+        {
+            XYZ middle = curve.GetMiddlePointOfCurve();
+            XYZ start = curve.GetEndPoint(0);
+            XYZ end = curve.GetEndPoint(1);
+            if (curvePartName == CurvePartName.Start)
+                start = GetFirstCrossing(middle, start, cuttingCurves) ?? start;
+            else
+                end = GetFirstCrossing(middle, end, cuttingCurves) ?? end;
+            return new List<Curve> { Line.CreateBound(start, end) };
+        }
+
+        /// <summary>The crossing of the segment from..to with the lines nearest to from (not at from itself), or null.</summary>
+        private static XYZ GetFirstCrossing(XYZ from, XYZ to, List<Curve> lines)
+        {
+            XYZ direction = to - from;
+            double best = double.MaxValue;
+            foreach (Curve line in lines)
+            {
+                XYZ a = line.GetEndPoint(0);
+                XYZ edge = line.GetEndPoint(1) - a;
+                XYZ normal = direction.CrossProduct(edge);
+                double denom = normal.DotProduct(normal);
+                if (denom < 1e-12 * direction.DotProduct(direction) * edge.DotProduct(edge))
+                    continue;
+                double t = (a - from).CrossProduct(edge).DotProduct(normal) / denom;
+                double s = (a - from).CrossProduct(direction).DotProduct(normal) / denom;
+                XYZ onBar = from + direction * t;
+                if (t > 1e-9 && t <= 1 + 1e-9 && s >= -1e-9 && s <= 1 + 1e-9 && onBar.IsTwoPointsEqual(a + edge * s))
+                    best = Math.Min(best, t);
+            }
+            return best == double.MaxValue || best * direction.GetLength() < Line.ShortCurveTolerance ? null : from + direction * Math.Min(best, 1);
+        }
+
+        /// <summary>Joins each start half with its end half; the two segments meeting at the midpoint become one.</summary>
+        public static List<List<Curve>> GetBentOrStraightCurves(List<List<Curve>> startHalves, List<List<Curve>> endHalves)
+        {
+            var result = new List<List<Curve>>();
+            for (int i = 0; i < startHalves.Count; i++)
+            {
+                var start = startHalves[i];
+                var end = endHalves[i];
+                var bar = start.Take(start.Count - 1).ToList();
+                bar.Add(Line.CreateBound(start.Last().GetEndPoint(0), end.First().GetEndPoint(1)));
+                bar.AddRange(end.Skip(1));
+                result.Add(bar);
+            }
+            return result;
+        }
+
+        public static List<List<List<Curve>>> GetOpeningsBentOrStraightCurves(List<List<List<Curve>>> startHalves, List<List<List<Curve>>> endHalves)
+        {
+            return startHalves.Select((s, i) => GetBentOrStraightCurves(s, endHalves[i])).ToList();
+        }
+
+        /// <summary>The pieces of the curve inside the solid, in the curve's direction.</summary>
+        public static List<Curve> GetCutCurvesBySolid(Curve curve, Solid solid)
+        {
+            return solid.IntersectWithCurve(curve, null).GetConnectedCutCurves();
+        }
+
+        #endregion
+
+        #region Filters
+
+        /// <summary>Removes, in place, the bars shorter than the minimal length (bars with no curve too).</summary>
+        public static void FilterCurvesByMinLength(this List<List<Curve>> bars, double minLength)
+        {
+            bars.RemoveAll(b => b.Count == 0 || b.Sum(c => c.Length) < minLength);
+        }
+
+        /// <summary>Removes, in place, the short bars of each opening; the openings' lists stay.</summary>
+        public static void FilterCurvesByMinLength(List<List<List<Curve>>> bars, double minLength)
+        {
+            bars.ForEach(b => b.FilterCurvesByMinLength(minLength));
+        }
+
+        /// <summary>The bars without those that repeat an earlier bar, in the same or the reversed direction.</summary>
+        public static List<List<Curve>> CheckForEqualReverseCurves(this List<List<Curve>> bars)
+        {
+            var result = new List<List<Curve>>();
+            foreach (var bar in bars)
+            {
+                if (!result.Any(kept => IsSameBar(kept, bar) || IsSameBar(kept, Reversed(bar))))
+                    result.Add(bar);
+            }
+            return result;
+        }
+
+        private static List<Curve> Reversed(List<Curve> bar)
+        {
+            return bar.Select(c => c.CreateReversed()).Reverse().ToList();
+        }
+
+        internal static bool IsSameBar(List<Curve> first, IList<Curve> second)
+        {
+            return first.Count == second.Count && first.Zip(second, (a, b) =>
+                a.GetEndPoint(0).IsTwoPointsEqual(b.GetEndPoint(0)) && a.GetEndPoint(1).IsTwoPointsEqual(b.GetEndPoint(1))).All(x => x);
+        }
+
+        /// <summary>Removes the doors whose width (the length of their head or sill) is outside [minWidth, maxWidth].</summary>
+        public static void FilterDoorCurvesByDoorWidth(List<List<RebarCurve>> doors, double minWidth, double maxWidth)
+        {
+            doors.RemoveAll(door =>
+            {
+                double width = door.Where(c => c.Side == PositionName.Top || c.Side == PositionName.Bottom)
+                    .Select(c => c.Curve.Length).DefaultIfEmpty(0).Max();
+                return width < minWidth - PointUtils.Tolerance || width > maxWidth + PointUtils.Tolerance;
+            });
+        }
+
+        #endregion
+    }
+}
