@@ -46,7 +46,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamS
                     return creationRebars;
                 }
 
-                if (beamData.BeamType != BeamType.NonBeam)
+                if (beamData.BeamType != SectionShape.NonBeam)
                 {
                     var hostDir = beamData.HandleDirect;
 
@@ -96,7 +96,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamS
 
                         // Rows other than U0D5 need main bars to wrap, so a row with no main bar
                         // data is skipped instead of ending the run.
-                        if (stirrup.RowPos != LongTrRowPos.U0D5 && mainData.Item1.Count == 0)
+                        if (stirrup.RowPos != RowPosition.U0D5 && mainData.Item1.Count == 0)
                             continue;
 
                         // The largest stirrup diameter across all items goes to the curve builder
