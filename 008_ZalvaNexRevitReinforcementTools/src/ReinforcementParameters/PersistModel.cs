@@ -1,9 +1,11 @@
 namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters
 {
-    /// <summary>Reference to a Revit type by its id and name.</summary>
+    /// <summary>
+    /// Saved reference to a Revit type by its id and name; the id "-1" means none.
+    /// </summary>
     public class PersistModel
     {
-        public int Id;
-        public string Name;
+        public string Id = "-1";
+        public string Name = "";
     }
 }

@@ -17,9 +17,12 @@ namespace Autodesk.Revit.DB
 
         public bool IsModifiable => OpenTransaction != null;
 
+        public Creation.Document Create => new Creation.Document(this);
+
         internal ElementId ActiveViewId { get; set; } = ElementId.InvalidElementId;
 
-        public View ActiveView => GetElement(ActiveViewId) as View;
+        /// <summary>The view set active, else the first view in id order.</summary>
+        public View ActiveView => GetElement(ActiveViewId) as View ?? Elements.OfType<View>().FirstOrDefault();
 
         public Element GetElement(ElementId id) =>
             id != null && _elements.TryGetValue(id.IntegerValue, out Element element) ? element : null;

@@ -1,6 +1,6 @@
-// Stand-in for Revit's FamilyInstance (RevitAPI stub): a placed family type, possibly hosted. A door or window
-// in a wall has its point on the wall's location line at the wall's base, its width along the wall, its
-// height and its sill height.
+// Stand-in for Revit's FamilyInstance (RevitAPI stub): a placed family (door, window, beam, column, ...) as a plain record.
+// A door or window hosted in a wall stands at its location point on the wall's location line at the wall's base,
+// with its width along the wall, its height and its sill height.
 namespace Autodesk.Revit.DB
 {
     public class FamilyInstance : Element
@@ -10,8 +10,6 @@ namespace Autodesk.Revit.DB
         public Element Host => Document?.GetElement(HostId);
 
         public BuiltInCategory Category { get; set; }
-
-        public XYZ Point { get; set; }
 
         public double Width { get; set; }
 

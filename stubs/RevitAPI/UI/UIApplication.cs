@@ -1,5 +1,6 @@
 // Stand-in for Revit's UIApplication (RevitAPI stub): the session with its active document.
 using Autodesk.Revit.ApplicationServices;
+using Autodesk.Revit.DB;
 
 namespace Autodesk.Revit.UI
 {
@@ -8,6 +9,12 @@ namespace Autodesk.Revit.UI
         public UIApplication(Application application)
         {
             Application = application;
+        }
+
+        /// <summary>A session whose active document is already open.</summary>
+        public UIApplication(Document activeDocument) : this(new Application())
+        {
+            ActiveUIDocument = new UIDocument(activeDocument) { Application = this };
         }
 
         public Application Application { get; }

@@ -46,8 +46,9 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
             HorizontalDirection = VerticalDirection.CrossProduct(WallNormal);
             FaceNormal = layerSideName == LayerSideName.Internal ? WallNormal.Negate() : WallNormal;
 
-            XYZ start = wall.LocationLine.GetEndPoint(0);
-            XYZ end = wall.LocationLine.GetEndPoint(1);
+            Curve location = ((LocationCurve)wall.Location).Curve;
+            XYZ start = location.GetEndPoint(0);
+            XYZ end = location.GetEndPoint(1);
             XYZ left = (end - start).DotProduct(HorizontalDirection) > 0 ? start : end;
             _length = Math.Abs((end - start).DotProduct(HorizontalDirection));
             _height = wall.Height;
@@ -67,10 +68,11 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
                         Doc.Delete(id);
                     continue;
                 }
-                double u = (insert.Point - _origin).DotProduct(HorizontalDirection);
+                XYZ point = ((LocationPoint)insert.Location).Point;
+                double u = (point - _origin).DotProduct(HorizontalDirection);
                 double a = Math.Max(0, u - insert.Width / 2);
                 double b = Math.Min(_length, u + insert.Width / 2);
-                double bottom = insert.Point.Z - _baseZ + insert.SillHeight;
+                double bottom = point.Z - _baseZ + insert.SillHeight;
                 double top = Math.Min(_height, bottom + insert.Height);
                 if (bottom <= Tolerance)
                 {

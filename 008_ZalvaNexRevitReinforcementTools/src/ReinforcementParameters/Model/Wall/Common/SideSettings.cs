@@ -2,9 +2,11 @@ using System.Collections.Generic;
 
 namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters.Model.Wall.Common
 {
-    /// <summary>The bar items of one side.</summary>
+    /// <summary>
+    /// The bar items of one side, in their order.
+    /// </summary>
     public class SideSettings<T>
     {
-        public List<T> Items { get; set; } = new List<T>();
+        public List<T> Items = new List<T>();
     }
 }

@@ -2,7 +2,9 @@ using ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters.Model.Wall.Commo
 
 namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters.Model.Wall.Edge
 {
-    /// <summary>An edge bar: anchorage length past the edge and leg length of L-shaped corner bars.</summary>
+    /// <summary>
+    /// Edge bars along an opening side or the perimeter.
+    /// </summary>
     public class EdgeItemInConfig : BarItemInConfigBase
     {
         public double AnchorageLength;

@@ -2,10 +2,12 @@ using ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters.Model.Wall.Commo
 
 namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters.Model.Wall.Edge
 {
-    /// <summary>Edge bars of a wall: at openings, along the outline, additional ones and at doors.</summary>
+    /// <summary>
+    /// Edge bars of a wall: openings, perimeter, additional edge bars and doors.
+    /// </summary>
     public class WallEdgeReinforcementConfiguration
     {
-        public WallEdgeReinforcementDifferentFromAnotherSide OpeningSettings = new WallEdgeReinforcementDifferentFromAnotherSide();
+        public OpeningEdgeSettings OpeningSettings = new OpeningEdgeSettings();
         public SingleSideSettings<EdgeItemInConfig> PerimeterSettings = new SingleSideSettings<EdgeItemInConfig>();
         public SingleSideSettings<AddEdgeItemInConfig> AdditionalSettings = new SingleSideSettings<AddEdgeItemInConfig>();
         public SingleSideSettings<ExtendEdgeItemInConfig> DoorSettings = new SingleSideSettings<ExtendEdgeItemInConfig>();
