@@ -27,5 +27,11 @@ namespace ZalvaNex.Geometry
         {
             return curve.Evaluate(0.5, true);
         }
+
+        /// <summary>The two curves are equally long (within the point tolerance).</summary>
+        public static bool IsLengthOfCurvesEqual(Curve first, Curve second)
+        {
+            return System.Math.Abs(first.Length - second.Length) < PointUtils.Tolerance;
+        }
     }
 }

@@ -18,5 +18,18 @@ namespace ZalvaNex.Revit.ReinforcementTools.Services
                     "The bar type of \"{0}\" is not in the project. Ok skips these bars, Cancel stops."), barsName),
                 TaskDialogCommonButtons.Ok | TaskDialogCommonButtons.Cancel);
         }
+
+        /// <summary>
+        /// Tells that the fabric sheet type configured for the named area is not in the project: Ok skips the
+        /// areas, Cancel stops the tool.
+        /// </summary>
+        public static TaskDialogResult ShowFabricSheetWarningCancel(string areaName)
+        {
+            return TaskDialog.Show(
+                Localization.GetString("labelWarning", "Warning"),
+                string.Format(Localization.GetString("labelFabricSheetTypeMissingCancel",
+                    "The fabric sheet type of \"{0}\" is not in the project. Ok skips these areas, Cancel stops."), areaName),
+                TaskDialogCommonButtons.Ok | TaskDialogCommonButtons.Cancel);
+        }
     }
 }

@@ -224,5 +224,92 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         }
 
         #endregion
+
+        #region Main bars
+
+        public static List<List<List<Curve>>> GetCurvesOffsetByDirection(this List<List<List<Curve>>> curves, double distance, XYZ direction)
+        {
+            return curves.Select(c => c.GetCurvesOffsetByDirection(distance, direction)).ToList();
+        }
+
+        /// <summary>The pieces of each curve inside the solid, each piece a bar of its own.</summary>
+        public static List<List<Curve>> GetCutCurvesBySolid(this List<Curve> curves, Solid solid)
+        {
+            return curves.SelectMany(c => GetCutCurvesBySolid(c, solid)).Select(piece => new List<Curve> { piece }).ToList();
+        }
+
+        /// <summary>
+        /// The bars cut again by the solid: a bar of one curve gives a bar for each piece inside; a bar of several
+        /// curves stays, its curves cut, only while each of its curves keeps one piece.
+        /// </summary>
+        public static List<List<Curve>> GetCutCurves(List<List<Curve>> bars, Solid solid)
+        {
+            var result = new List<List<Curve>>();
+            foreach (var bar in bars)
+            {
+                var pieces = bar.Select(c => GetCutCurvesBySolid(c, solid)).ToList();
+                if (bar.Count == 1)
+                    result.AddRange(pieces[0].Select(piece => new List<Curve> { piece }));
+                else if (pieces.All(p => p.Count == 1))
+                    result.Add(pieces.Select(p => p[0]).ToList());
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The grid of main bars on the middle plane of the layer, over the whole extent of its outline: vertical
+        /// lines (upwards) spaced along HorizontalDirection and horizontal lines (along it) spaced upwards, each
+        /// family placed by its distance option, distance from the edge and step. No bar comes nearer to the
+        /// edge than the cover and half its diameter.
+        /// </summary>
+        public static Tuple<List<Curve>, List<Curve>> GetWallMainBarMultipleOriginalCurves(Element part, WallDataCollector data,
+            double cover, XYZ normal, DistanceOption verDistOption, DistanceOption horDistOption, double verDistFromEdge,
+            double horDistFromEdge, double verStep, double horStep, double minDistance, double verDiameter, double horDiameter)
+        {
+            XYZ horizontal = data.HorizontalDirection;
+            XYZ vertical = data.VerticalDirection;
+            var points = data.GetPerimeterProfileOnPlane(data.GetLayerWidth() / 2).Select(c => c.GetEndPoint(0)).ToList();
+            XYZ origin = points[0];
+            double uMin = points.Min(p => (p - origin).DotProduct(horizontal));
+            double uMax = points.Max(p => (p - origin).DotProduct(horizontal));
+            double vMin = points.Min(p => (p - origin).DotProduct(vertical));
+            double vMax = points.Max(p => (p - origin).DotProduct(vertical));
+            XYZ corner = origin + horizontal * uMin + vertical * vMin;
+
+            var verticalCurves = GetMainBarPositions(uMax - uMin, verDistOption, Math.Max(verDistFromEdge, cover + verDiameter / 2), verStep, minDistance)
+                .Select(u => (Curve)Line.CreateBound(corner + horizontal * u, corner + horizontal * u + vertical * (vMax - vMin))).ToList();
+            var horizontalCurves = GetMainBarPositions(vMax - vMin, horDistOption, Math.Max(horDistFromEdge, cover + horDiameter / 2), horStep, minDistance)
+                .Select(v => (Curve)Line.CreateBound(corner + vertical * v, corner + vertical * v + horizontal * (uMax - uMin))).ToList();
+            return Tuple.Create(verticalCurves, horizontalCurves);
+        }
+
+        /// <summary>
+        /// Positions of the bars over the length: from the first edge by the step (DistanceFirst), from the last
+        /// (DistanceLast), from the first with a bar at the last edge too, the one before it dropped when nearer
+        /// than minDistance (DistanceBoth), or evenly spread at no more than the step (DistanceEqual).
+        /// </summary>
+        private static List<double> GetMainBarPositions(double length, DistanceOption option, double edge, double step, double minDistance)
+        {
+            double span = length - 2 * edge;
+            if (span < 0)
+                return new List<double> { length / 2 };
+            if (option == DistanceOption.DistanceEqual)
+            {
+                int count = Math.Max(1, (int)Math.Ceiling(span / step - PointUtils.Tolerance));
+                return Enumerable.Range(0, count + 1).Select(i => edge + span * i / count).ToList();
+            }
+            var positions = new List<double>();
+            for (double p = 0; p <= span + PointUtils.Tolerance; p += step)
+                positions.Add(p);
+            if (option == DistanceOption.DistanceBoth && span - positions.Last() > PointUtils.Tolerance)
+            {
+                if (positions.Count > 1 && span - positions.Last() < minDistance)
+                    positions.RemoveAt(positions.Count - 1);
+                positions.Add(span);
+            }
+            return positions.Select(p => option == DistanceOption.DistanceLast ? length - edge - p : edge + p).OrderBy(p => p).ToList();
+        }
+
+        #endregion
     }
 }

@@ -126,5 +126,26 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         {
             rebars.SelectMany(r => r).ToList().ForEach(r => r.SetUnobscuredInView(view, true));
         }
+
+        /// <summary>The fabric sheet type stored in the configuration, or null when the document has none with its id.</summary>
+        public static FabricSheetType GetFabricSheetType(Document doc, PersistModel fabricSheetType)
+        {
+            return fabricSheetType != null && int.TryParse(fabricSheetType.Id, out int id)
+                ? doc.GetElement(new ElementId(id)) as FabricSheetType
+                : null;
+        }
+
+        /// <summary>The document's first fabric area type.</summary>
+        public static FabricAreaType GetFabricAreaType(Document doc)
+        {
+            return new FilteredElementCollector(doc).OfClass(typeof(FabricAreaType)).Cast<FabricAreaType>().FirstOrDefault();
+        }
+
+        /// <summary>A fabric area on the host bounded by the loops (the outline first), its sheets laid from the origin along the direction.</summary>
+        public static FabricArea CreateFabricSheetArea(Document doc, Element host, List<CurveLoop> loops, XYZ majorDirection, XYZ origin,
+            ElementId areaTypeId, ElementId sheetTypeId)
+        {
+            return FabricArea.Create(doc, host, loops, majorDirection, origin, areaTypeId, sheetTypeId);
+        }
     }
 }

@@ -37,6 +37,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
             Doc = part.Document;
             LayerSideName = layerSideName;
             var wall = (Wall)Doc.GetElement(wallPart.SourceElementId);
+            _wall = wall;
             var layers = wall.WallType.GetCompoundStructure().GetLayers();
             double depthBefore = layers.Take(wallPart.LayerIndex).Sum(l => l.Width);
             _layerWidth = layers[wallPart.LayerIndex].Width;
@@ -280,6 +281,47 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
                 result.Add(new[] { p[0] + p[2] * t, p[1] + p[3] * t });
             }
             return result;
+        }
+
+        private readonly Wall _wall;
+
+        /// <summary>The wall's rebar cover at its exterior face, its interior face and its other faces (0 when not set).</summary>
+        public double ModelExteriorCover => _wall.LookupParameter("Rebar Cover - Exterior Face")?.AsDouble() ?? 0;
+
+        public double ModelInteriorCover => _wall.LookupParameter("Rebar Cover - Interior Face")?.AsDouble() ?? 0;
+
+        public double ModelOtherCover => _wall.LookupParameter("Rebar Cover - Other Faces")?.AsDouble() ?? 0;
+
+        /// <summary>The wall's whole width, all its layers.</summary>
+        public double GetAllWidth() => _wall.Width;
+
+        /// <summary>The wall's location line at the base, in its own direction, moved to the exterior face.</summary>
+        public Curve GetWallExteriorLine() => GetLocationCurveMoved(_wall.Width / 2);
+
+        /// <summary>The wall's location line at the base, in its own direction, moved to the interior face.</summary>
+        public Curve GetWallInteriorLine() => GetLocationCurveMoved(-_wall.Width / 2);
+
+        /// <summary>The wall's location line at the base, in its own direction, moved to the middle of the layer.</summary>
+        public Curve GetLayerCenterCurve()
+        {
+            Curve location = ((LocationCurve)_wall.Location).Curve;
+            double middle = (ToPoint(0, 0, _layerWidth / 2) - location.GetEndPoint(0)).DotProduct(WallNormal);
+            return GetLocationCurveMoved(middle);
+        }
+
+        /// <summary>The layer as a solid: its outline with the openings as holes, swept through the layer's width.</summary>
+        public Solid GetPartSolid()
+        {
+            var loops = new List<CurveLoop> { GetPerimeterProfileOnPlane(0) };
+            loops.AddRange(GetOpeningsCurvesOnPlane(0).Select(CurveLoop.Create));
+            return GeometryCreationUtilities.CreateExtrusionGeometry(loops, FaceNormal.Negate(), _layerWidth);
+        }
+
+        private Curve GetLocationCurveMoved(double distance)
+        {
+            Curve location = ((LocationCurve)_wall.Location).Curve;
+            XYZ shift = WallNormal * distance + XYZ.BasisZ * (_baseZ - location.GetEndPoint(0).Z);
+            return Line.CreateBound(location.GetEndPoint(0) + shift, location.GetEndPoint(1) + shift);
         }
     }
 }

@@ -1,3 +1,4 @@
+using Autodesk.Revit.DB.Structure;
 using ZalvaNex.Revit.ReinforcementTools.Enums;
 using ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters.Model.Wall.Common;
 
@@ -12,5 +13,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters.Model.Wall.F
         public double MinorLapSpliceLength;
         public MajorRebar MajorBar;
         public MajorRebar SheetLayoutDirection;
+        public FabricLapSplicePosition LapSplicePosition;
+        public FabricSheetAlignment HorLayoutRule;
+        public FabricSheetAlignment VerLayoutRule;
     }
 }
