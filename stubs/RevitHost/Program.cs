@@ -120,7 +120,8 @@ namespace RevitHost
             string.Join(", ", target.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
                 .Where(p => p.GetIndexParameters().Length == 0 && p.Name != "Document" && p.Name != "Id" && p.Name != "UniqueId")
                 .Select(p => new { p.Name, Value = Read(p, target) })
-                .Where(p => p.Value != null && !"".Equals(p.Value) && !ElementId.InvalidElementId.Equals(p.Value))
+                .Where(p => p.Value != null && !"".Equals(p.Value) && !ElementId.InvalidElementId.Equals(p.Value)
+                    && !(p.Value is ICollection items && items.Count == 0))
                 .Select(p => p.Name + "=" + Format(p.Value, depth)));
 
         private static object Read(PropertyInfo property, object target)
