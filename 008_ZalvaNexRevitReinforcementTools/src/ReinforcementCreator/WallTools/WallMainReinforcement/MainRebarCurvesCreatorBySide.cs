@@ -667,11 +667,11 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallM
                 new List<List<List<Curve>>>();
 
             // Координаты для сравнения координат горизонтальных стержней
-            double xValue = 0;
-            double yValue = 0;
+            double xValue = double.NaN;
+            double yValue = double.NaN;
 
             // Координаты для сравнения координат вертикальных стержней
-            double zValue = 0;
+            double zValue = double.NaN;
 
             // Поиск кривых с одинаковыми координатами начала линии кривой
             // в зависимости от типа стержня
@@ -706,10 +706,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallM
                 // Вертикальные стержни
                 else
                 {
-                    // For the vertical grouping only Z is compared, rounded to 4 decimals. Because
-                    // zValue starts at 0, the first bar at Z=0 matches the initial value and does
-                    // not start a group, so such bars are grouped only if a later bar with a
-                    // different Z comes first.
+                    // For the vertical grouping only Z is compared, rounded to 4 decimals. zValue
+                    // starts at NaN, which equals no value, so the first bar always starts a group.
                     if (zValue != Math.Round(vector[0].GetEndPoint(0).Z, 4))
                     {
                         zValue = Math.Round(vector[0].GetEndPoint(0).Z, 4);
