@@ -1,4 +1,3 @@
-using ZalvaNex.Revit.FramingExtensions4D.Classes.Framing.Models;
 
 namespace ZalvaNex.Revit.FramingExtensions4D.Classes.Framing.Update
 {

@@ -1,26 +1,9 @@
 using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig;
-using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.LogicalConnections;
-using ZalvaNex.Revit.FramingExtensions4D.Classes.FDec;
-using ZalvaNex.Revit.FramingExtensions4D.Classes.UnitUtils;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.Utils;
-using ACObjects.DataProviders;
 using Autodesk.Revit.DB.Structure;
-using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.ListBoxConfigurations;
-using ZalvaNex.Revit.FramingExtensions4D.FrameHost.HostObjAttributes;
-using ZalvaNex.Revit.FramingExtensions4D.Analytical;
 using System.Windows;
 using System.Xml.Serialization;
-using ZalvaNex.BimCore.DataProviders;
-using ZalvaNex.Common;
-using ZalvaNex.Revit.DesignatedCode.Enums;
-using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.ContructionInfo;
-using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.FramingItemConfig;
-using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.MemberJoin.Model;
-using ZalvaNex.Revit.FramingExtensions4D.Classes.Extensions;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.Mark;
-using ZalvaNex.Revit.FramingExtensions4D.Classes.Roof.Shapes;
-using ZalvaNex.Revit.FramingExtensions4D.Forms.SmartAssemblies.JournalVisitor;
-using ZalvaNex.Revit.FramingExtensions4D.Classes.Mark.Settings;
 
 namespace Ac.Revit.Framing4D.UI.ViewModels
 {
