@@ -1,4 +1,7 @@
 // Stand-in for Revit's Element (RevitAPI stub): a plain record in the document's element table.
+using System.Collections.Generic;
+using System.Linq;
+
 namespace Autodesk.Revit.DB
 {
     public class Element
@@ -15,7 +18,17 @@ namespace Autodesk.Revit.DB
 
         public ElementId GetTypeId() => TypeId;
 
+        /// <summary>The element's named parameters.</summary>
+        public List<Parameter> Parameters { get; set; } = new List<Parameter>();
+
+        public Parameter LookupParameter(string name) => Parameters.FirstOrDefault(p => p.Name == name);
+
         /// <summary>A copy of this record, kept by a transaction to restore on rollback.</summary>
-        protected internal virtual Element Copy() => (Element)MemberwiseClone();
+        protected internal virtual Element Copy()
+        {
+            var copy = (Element)MemberwiseClone();
+            copy.Parameters = Parameters.Select(p => p.Copy()).ToList();
+            return copy;
+        }
     }
 }

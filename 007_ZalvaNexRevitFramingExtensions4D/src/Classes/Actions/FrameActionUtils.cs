@@ -1,0 +1,26 @@
+using System.Linq;
+using Autodesk.Revit.DB;
+using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.FramingElements;
+
+namespace ZalvaNex.Revit.FramingExtensions4D.Classes.Actions
+{
+    public static class FrameActionUtils
+    {
+        /// <summary>
+        /// Called when a host's frame structure changed: the frame members built for the old
+        /// structure (the family instances hosted by it that carry the "Framing" mark) are
+        /// removed, so the next framing run builds the frame of the new configuration.
+        /// </summary>
+        public static void FrameHostStructureChanged(Element host, TotalFrame frame)
+        {
+            Document doc = host.Document;
+            var members = doc.Elements.OfType<FamilyInstance>()
+                .Where(m => m.HostId == host.Id && m.LookupParameter("Framing") != null)
+                .Select(m => m.Id).ToList();
+            foreach (ElementId id in members)
+            {
+                doc.Delete(id);
+            }
+        }
+    }
+}

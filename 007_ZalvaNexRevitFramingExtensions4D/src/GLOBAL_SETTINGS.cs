@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Structure;
+
+namespace ZalvaNex.Revit.FramingExtensions4D
+{
+    /// <summary>
+    /// Process-wide settings and caches of the framing tools.
+    /// </summary>
+    public static class GLOBAL_SETTINGS
+    {
+        /// <summary>Shows every settings tree node, whatever the configuration hides.</summary>
+        public static bool OPEN_ALL_TREE;
+
+        public static Document DocumentStatic;
+
+        /// <summary>The document's framing member types by material class.</summary>
+        public static Dictionary<StructuralMaterialType, List<FamilySymbol>> GlobalBeamsCache;
+
+        /// <summary>The document's detail types by material class.</summary>
+        public static Dictionary<StructuralMaterialType, List<FamilySymbol>> GlobalDetailsStatic;
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in for Revit's FamilySymbol (RevitAPI stub): a family type; its section sizes are parameters.
+using Autodesk.Revit.DB.Structure;
+
+namespace Autodesk.Revit.DB
+{
+    public class FamilySymbol : ElementType
+    {
+        public string FamilyName { get; set; } = string.Empty;
+
+        public StructuralMaterialType StructuralMaterialType { get; set; }
+    }
+}

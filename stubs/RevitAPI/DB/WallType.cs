@@ -1,0 +1,7 @@
+// Stand-in for Revit's WallType (RevitAPI stub).
+namespace Autodesk.Revit.DB
+{
+    public class WallType : HostObjAttributes
+    {
+    }
+}
