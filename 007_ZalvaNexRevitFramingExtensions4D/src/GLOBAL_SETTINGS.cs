@@ -5,11 +5,11 @@ using Autodesk.Revit.DB.Structure;
 namespace ZalvaNex.Revit.FramingExtensions4D
 {
     /// <summary>
-    /// Process-wide settings and caches of the framing tools.
+    /// Process-wide settings of the framing tools: the document the tools work in, and whether the
+    /// settings trees show every node whatever the host kind.
     /// </summary>
     public static class GLOBAL_SETTINGS
     {
-        /// <summary>Shows every settings tree node, whatever the configuration hides.</summary>
         public static bool OPEN_ALL_TREE;
 
         public static Document DocumentStatic;
