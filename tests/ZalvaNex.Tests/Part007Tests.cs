@@ -12,10 +12,11 @@ namespace ZalvaNex.Tests
 
         private static Result Run(IExternalCommand command, Document doc, params Element[] picked)
         {
-            var uiDoc = new UIDocument(doc);
+            var app = new UIApplication(doc);
+            var uiDoc = app.ActiveUIDocument;
             uiDoc.Selection.SetElementIds(picked.Select(e => e.Id).ToList());
             string message = "";
-            return command.Execute(new ExternalCommandData { Application = new UIApplication { ActiveUIDocument = uiDoc } }, ref message, new ElementSet());
+            return command.Execute(new ExternalCommandData { Application = app }, ref message, new ElementSet());
         }
 
         [Fact]

@@ -1,4 +1,4 @@
-// Stand-in for Revit's FamilyInstance (RevitAPI stub): a placed family type, possibly hosted.
+// Stand-in for Revit's FamilyInstance (RevitAPI stub): a placed family (door, window, beam, column, ...) as a plain record.
 namespace Autodesk.Revit.DB
 {
     public class FamilyInstance : Element
@@ -10,7 +10,5 @@ namespace Autodesk.Revit.DB
         public FamilySymbol Symbol => Document?.GetElement(TypeId) as FamilySymbol;
 
         public XYZ FacingOrientation { get; set; } = XYZ.BasisY;
-
-        public Location Location { get; set; }
     }
 }

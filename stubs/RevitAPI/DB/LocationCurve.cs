@@ -1,13 +1,8 @@
-// Stand-in for Revit's LocationCurve (RevitAPI stub): an element placed along a curve.
+// Stand-in for Revit's LocationCurve (RevitAPI stub): the location line of a wall, beam or other curve-driven element.
 namespace Autodesk.Revit.DB
 {
     public class LocationCurve : Location
     {
-        public LocationCurve(Curve curve)
-        {
-            Curve = curve;
-        }
-
         public Curve Curve { get; set; }
     }
 }

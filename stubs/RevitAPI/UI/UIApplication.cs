@@ -1,8 +1,15 @@
-// Stand-in for Revit's UIApplication (RevitAPI stub): the running session and its active document.
+// Stand-in for Revit's UIApplication (RevitAPI stub): the running session with the document the user works in.
+using Autodesk.Revit.DB;
+
 namespace Autodesk.Revit.UI
 {
     public class UIApplication
     {
-        public UIDocument ActiveUIDocument { get; set; }
+        public UIApplication(Document activeDocument)
+        {
+            ActiveUIDocument = new UIDocument(activeDocument);
+        }
+
+        public UIDocument ActiveUIDocument { get; }
     }
 }
