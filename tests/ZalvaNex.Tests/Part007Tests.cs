@@ -16,7 +16,7 @@ namespace ZalvaNex.Tests
             var uiDoc = app.ActiveUIDocument;
             uiDoc.Selection.SetElementIds(picked.Select(e => e.Id).ToList());
             string message = "";
-            return command.Execute(new ExternalCommandData { Application = app }, ref message, new ElementSet());
+            return command.Execute(new ExternalCommandData(app), ref message, new ElementSet());
         }
 
         [Fact]

@@ -1,8 +1,13 @@
-// Stand-in for Revit's ExternalCommandData (RevitAPI stub): what Revit hands a command.
+// Stand-in for Revit's ExternalCommandData (RevitAPI stub): what the host hands to a command.
 namespace Autodesk.Revit.UI
 {
     public class ExternalCommandData
     {
-        public UIApplication Application { get; set; }
+        public ExternalCommandData(UIApplication application)
+        {
+            Application = application;
+        }
+
+        public UIApplication Application { get; }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Revit's IExternalCommand (RevitAPI stub): a command Revit starts from the add-in manifest.
+// Stand-in for Revit's IExternalCommand (RevitAPI stub): a command the host starts from the manifest.
 using Autodesk.Revit.DB;
 
 namespace Autodesk.Revit.UI

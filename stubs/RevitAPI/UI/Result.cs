@@ -1,10 +1,10 @@
-// Stand-in for Revit's Result (RevitAPI stub): how an external command ended.
+// Stand-in for Revit's Result (RevitAPI stub): what a command's Execute returns.
 namespace Autodesk.Revit.UI
 {
     public enum Result
     {
-        Succeeded,
-        Failed,
-        Cancelled
+        Failed = -1,
+        Succeeded = 0,
+        Cancelled = 1
     }
 }

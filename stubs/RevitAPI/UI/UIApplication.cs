@@ -1,4 +1,5 @@
-// Stand-in for Revit's UIApplication (RevitAPI stub): the running session with the document the user works in.
+// Stand-in for Revit's UIApplication (RevitAPI stub): the session with its active document.
+using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB;
 
 namespace Autodesk.Revit.UI
@@ -7,9 +8,22 @@ namespace Autodesk.Revit.UI
     {
         public UIApplication(Document activeDocument)
         {
-            ActiveUIDocument = new UIDocument(activeDocument);
+            ActiveUIDocument = new UIDocument(activeDocument) { Application = this };
         }
 
-        public UIDocument ActiveUIDocument { get; }
+        public UIApplication(Application application)
+        {
+            Application = application;
+        }
+
+        public Application Application { get; }
+
+        public UIDocument ActiveUIDocument { get; private set; }
+
+        public UIDocument OpenAndActivateDocument(string fileName)
+        {
+            ActiveUIDocument = new UIDocument(Application.OpenDocumentFile(fileName)) { Application = this };
+            return ActiveUIDocument;
+        }
     }
 }

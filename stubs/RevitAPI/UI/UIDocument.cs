@@ -13,9 +13,14 @@ namespace Autodesk.Revit.UI
 
         public Document Document { get; }
 
-        public Selection.Selection Selection { get; } = new Selection.Selection();
+        public View ActiveView
+        {
+            get => Document.ActiveView ?? Document.Elements.OfType<View>().FirstOrDefault();
+            set => Document.ActiveViewId = value.Id;
+        }
 
-        /// <summary>The document's active view: its first view element, in id order.</summary>
-        public View ActiveView => Document.Elements.OfType<View>().FirstOrDefault();
+        public UIApplication Application { get; internal set; }
+
+        public Selection.Selection Selection { get; } = new Selection.Selection();
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Revit's Selection (RevitAPI stub): the ids the user has selected.
+// Stand-in for Revit's Selection (RevitAPI stub): the ids of the elements selected in a UIDocument.
 using System.Collections.Generic;
 using Autodesk.Revit.DB;
 
@@ -10,9 +10,9 @@ namespace Autodesk.Revit.UI.Selection
 
         public ICollection<ElementId> GetElementIds() => new List<ElementId>(_ids);
 
-        public void SetElementIds(ICollection<ElementId> ids)
+        public void SetElementIds(ICollection<ElementId> elementIds)
         {
-            _ids = new List<ElementId>(ids);
+            _ids = new List<ElementId>(elementIds);
         }
     }
 }
