@@ -1,51 +1,50 @@
+using System;
+using System.IO;
 using System.Linq;
-using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Xunit;
-using ZalvaNex.Revit.FramingExtensions4D.Commands;
 
 namespace ZalvaNex.Tests
 {
     public class Part007Tests
     {
-        private static Parameter P(string name, string value) => new Parameter { Name = name, StringValue = value };
+        private static readonly string Root = FindRoot(AppDomain.CurrentDomain.BaseDirectory);
 
-        private static Result Run(IExternalCommand command, Document doc, params Element[] picked)
+        private static string FindRoot(string dir) =>
+            File.Exists(Path.Combine(dir, "ZalvaNex.addin")) ? dir : FindRoot(Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar)));
+
+        /// <summary>Runs a manifest command through the host on a model of tests/data; gives the host's output.</summary>
+        private static string Host(string command, string model, out Result result, params int[] ids)
         {
-            var app = new UIApplication(doc);
-            var uiDoc = app.ActiveUIDocument;
-            uiDoc.Selection.SetElementIds(picked.Select(e => e.Id).ToList());
-            string message = "";
-            return command.Execute(new ExternalCommandData(app), ref message, new ElementSet());
+            var output = new StringWriter();
+            TextWriter console = Console.Out;
+            Console.SetOut(output);
+            try
+            {
+                result = RevitHost.Program.Run(Path.Combine(Root, "ZalvaNex.addin"), Path.Combine(Root, "tests", "data", model), command, ids);
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            return output.ToString();
         }
 
         [Fact]
         public void FrameDefaultResetsPickedWallsAndRemovesTheirOldFrameMembers()
         {
-            var doc = new Document();
-            var type = doc.AddElement(new WallType { Name = "Stud 140" });
-            type.Parameters.Add(P("Frame Configuration", "Stud 140 default"));
-            type.Parameters.Add(P("Frame Configuration GUID", "d1"));
-            Wall Framed(string config) => doc.AddElement(new Wall
-            {
-                TypeId = type.Id,
-                Parameters = { P("Frame Configuration", config), P("Frame Configuration GUID", config) }
-            });
-            Wall first = Framed("custom-a"), second = Framed("custom-b"), unpicked = Framed("custom-c");
-            var stud = doc.AddElement(new FamilyInstance { HostId = second.Id, Parameters = { P("Framing", "F1") } });
-            var door = doc.AddElement(new FamilyInstance { HostId = second.Id });
+            string[] lines = Host("FrameDefault", "framed_walls.xml", out Result result, 101, 201).Split('\n');
 
-            Assert.Equal(Result.Succeeded, Run(new FrameDefaultCommand(), doc, first, stud));
-
-            foreach (Wall wall in new[] { first, second })
+            Assert.Equal(Result.Succeeded, result);
+            foreach (string wall in new[] { "changed Wall 101", "changed Wall 102" })
             {
-                Assert.Equal("Stud 140 default", wall.LookupParameter("Frame Configuration").AsString());
-                Assert.Equal("d1", wall.LookupParameter("Frame Configuration GUID").AsString());
+                Assert.Contains("StringValue=Stud 140 default", lines.Single(l => l.StartsWith(wall)));
+                Assert.Contains("StringValue=0d3f-140", lines.Single(l => l.StartsWith(wall)));
             }
-            Assert.Equal("custom-c", unpicked.LookupParameter("Frame Configuration").AsString());
-            Assert.Null(doc.GetElement(stud.Id));
-            Assert.NotNull(doc.GetElement(door.Id));
-            Assert.Equal(Result.Cancelled, Run(new FrameDefaultCommand(), doc, type));
+            Assert.Single(lines, l => l.StartsWith("deleted FamilyInstance 201"));
+            Assert.Equal(3, lines.Count(l => l.StartsWith("changed") || l.StartsWith("deleted")));
+            Host("FrameDefault", "framed_walls.xml", out result);
+            Assert.Equal(Result.Cancelled, result);
         }
     }
 }
