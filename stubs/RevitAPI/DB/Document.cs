@@ -21,7 +21,8 @@ namespace Autodesk.Revit.DB
 
         internal ElementId ActiveViewId { get; set; } = ElementId.InvalidElementId;
 
-        public View ActiveView => GetElement(ActiveViewId) as View;
+        /// <summary>The view set active, else the first view in id order.</summary>
+        public View ActiveView => GetElement(ActiveViewId) as View ?? Elements.OfType<View>().FirstOrDefault();
 
         public Element GetElement(ElementId id) =>
             id != null && _elements.TryGetValue(id.IntegerValue, out Element element) ? element : null;

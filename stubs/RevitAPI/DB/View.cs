@@ -1,4 +1,4 @@
-// Stand-in for Revit's View (RevitAPI stub): a view element; the document's active view is one.
+// Stand-in for Revit's View (RevitAPI stub): a view element; its direction points towards the viewer.
 namespace Autodesk.Revit.DB
 {
     public class View : Element

@@ -6,14 +6,15 @@ namespace Autodesk.Revit.UI
 {
     public class UIApplication
     {
-        public UIApplication(Document activeDocument)
-        {
-            ActiveUIDocument = new UIDocument(activeDocument) { Application = this };
-        }
-
         public UIApplication(Application application)
         {
             Application = application;
+        }
+
+        /// <summary>A session whose active document is already open.</summary>
+        public UIApplication(Document activeDocument) : this(new Application())
+        {
+            ActiveUIDocument = new UIDocument(activeDocument) { Application = this };
         }
 
         public Application Application { get; }

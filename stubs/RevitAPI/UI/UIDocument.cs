@@ -1,5 +1,4 @@
-// Stand-in for Revit's UIDocument (RevitAPI stub): the open document as the user works in it.
-using System.Linq;
+// Stand-in for Revit's UIDocument (RevitAPI stub): an open document with its selection and active view.
 using Autodesk.Revit.DB;
 
 namespace Autodesk.Revit.UI
@@ -15,7 +14,7 @@ namespace Autodesk.Revit.UI
 
         public View ActiveView
         {
-            get => Document.ActiveView ?? Document.Elements.OfType<View>().FirstOrDefault();
+            get => Document.ActiveView;
             set => Document.ActiveViewId = value.Id;
         }
 
