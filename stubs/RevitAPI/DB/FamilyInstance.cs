@@ -3,5 +3,12 @@ namespace Autodesk.Revit.DB
 {
     public class FamilyInstance : Element
     {
+        public ElementId HostId { get; set; } = ElementId.InvalidElementId;
+
+        public Element Host => Document?.GetElement(HostId);
+
+        public FamilySymbol Symbol => Document?.GetElement(TypeId) as FamilySymbol;
+
+        public XYZ FacingOrientation { get; set; } = XYZ.BasisY;
     }
 }
