@@ -1,6 +1,6 @@
-// Stand-in for Revit's FamilyInstance (RevitAPI stub): a placed family type, possibly hosted. A door or window
-// in a wall has its point on the wall's location line at the wall's base, its width along the wall, its
-// height and its sill height.
+// Stand-in for Revit's FamilyInstance (RevitAPI stub): a placed family (door, window, beam, column, ...) as a plain record.
+// A door or window hosted in a wall stands at its location point on the wall's location line at the wall's base,
+// with its width along the wall, its height and its sill height.
 namespace Autodesk.Revit.DB
 {
     public class FamilyInstance : Element
@@ -9,9 +9,11 @@ namespace Autodesk.Revit.DB
 
         public Element Host => Document?.GetElement(HostId);
 
-        public BuiltInCategory Category { get; set; }
+        public FamilySymbol Symbol => Document?.GetElement(TypeId) as FamilySymbol;
 
-        public XYZ Point { get; set; }
+        public XYZ FacingOrientation { get; set; } = XYZ.BasisY;
+
+        public BuiltInCategory Category { get; set; }
 
         public double Width { get; set; }
 

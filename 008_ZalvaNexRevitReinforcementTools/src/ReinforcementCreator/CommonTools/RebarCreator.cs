@@ -18,7 +18,9 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         /// <summary>The bar type stored in the configuration, or null when the document has none with its id.</summary>
         public static RebarBarType GetRebarBarType(Document doc, PersistModel rebarBarType)
         {
-            return rebarBarType == null ? null : doc.GetElement(new ElementId(int.Parse(rebarBarType.Id))) as RebarBarType;
+            return rebarBarType != null && int.TryParse(rebarBarType.Id, out int id)
+                ? doc.GetElement(new ElementId(id)) as RebarBarType
+                : null;
         }
 
         /// <summary>One bar per curve list, in the order of the lists, each normal to the given vector.</summary>
