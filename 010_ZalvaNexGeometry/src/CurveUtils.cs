@@ -27,5 +27,43 @@ namespace ZalvaNex.Geometry
         {
             return curve.Evaluate(0.5, true);
         }
+
+        /// <summary>The line of the given length from the point along the direction.</summary>
+        public static Curve GetCurveFromPointByDirection(this XYZ start, double length, XYZ direction)
+        {
+            return Line.CreateBound(start, start.OffsetPoint(length, direction));
+        }
+
+        /// <summary>The line of the given length along the direction whose middle is the point.</summary>
+        public static Curve GetCurveFromMidPointByDirection(this XYZ middle, double length, XYZ direction)
+        {
+            return Line.CreateBound(middle.OffsetPoint(length / 2, direction.Negate()), middle.OffsetPoint(length / 2, direction));
+        }
+
+        /// <summary>The point where two lines cross within both of them, or null.</summary>
+        public static XYZ GetCurvesIntersectionPoint(this Curve first, Curve second)
+        {
+            XYZ p = first.GetEndPoint(0), r = first.GetEndPoint(1) - p;
+            XYZ q = second.GetEndPoint(0), s = second.GetEndPoint(1) - q;
+            XYZ rxs = r.CrossProduct(s);
+            double denominator = rxs.DotProduct(rxs);
+            if (denominator < 1e-18)
+            {
+                return null;
+            }
+            double t = (q - p).CrossProduct(s).DotProduct(rxs) / denominator;
+            double u = (q - p).CrossProduct(r).DotProduct(rxs) / denominator;
+            XYZ onFirst = p + r * t;
+            double tolerance = PointUtils.Tolerance;
+            bool within = t * r.GetLength() >= -tolerance && (t - 1) * r.GetLength() <= tolerance
+                && u * s.GetLength() >= -tolerance && (u - 1) * s.GetLength() <= tolerance;
+            return within && onFirst.IsTwoPointsEqual(q + s * u) ? onFirst : null;
+        }
+
+        /// <summary>LenthenCurve for a line, kept a line.</summary>
+        public static Line LenthenCurve(Line line, double atStart, double atEnd)
+        {
+            return (Line)LenthenCurve((Curve)line, atStart, atEnd);
+        }
     }
 }

@@ -15,5 +15,16 @@ namespace ZalvaNex.Geometry
             return first.GetEndPoint(0).IsAlmostEqualTo(second.GetEndPoint(0), Tolerance)
                 && first.GetEndPoint(1).IsAlmostEqualTo(second.GetEndPoint(1), Tolerance);
         }
+
+        /// <summary>The bound line from the first point to the second; throws for points closer than Revit allows.</summary>
+        public static Line NewLineBound(XYZ start, XYZ end)
+        {
+            return Line.CreateBound(start, end);
+        }
+
+        public static Line NewLine(this XYZ start, XYZ end)
+        {
+            return NewLineBound(start, end);
+        }
     }
 }

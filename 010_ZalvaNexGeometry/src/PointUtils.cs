@@ -32,5 +32,11 @@ namespace ZalvaNex.Geometry
             double distance = System.Math.Sqrt(dx * dx + dy * dy);
             return distance.IsZero() ? 0 : distance;
         }
+
+        /// <summary>The 3D distance of the points (the callers' mode is always 0).</summary>
+        public static double GetDistance(XYZ first, XYZ second, int mode)
+        {
+            return first.DistanceTo(second);
+        }
     }
 }

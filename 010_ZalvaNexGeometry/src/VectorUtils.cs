@@ -17,5 +17,14 @@ namespace ZalvaNex.Geometry
         {
             return first.Normalize().IsAlmostEqualTo(second.Normalize(), Tolerance);
         }
+
+        /// <summary>The curve's direction rotated about the axis by the angle in degrees (right-hand rule).</summary>
+        public static XYZ GetRotatedDirection(this XYZ axis, Curve curve, double degrees)
+        {
+            XYZ k = axis.Normalize();
+            XYZ v = curve.GetVectorOfCurve();
+            double angle = degrees * System.Math.PI / 180;
+            return v * System.Math.Cos(angle) + k.CrossProduct(v) * System.Math.Sin(angle) + k * (k.DotProduct(v) * (1 - System.Math.Cos(angle)));
+        }
     }
 }

@@ -6,6 +6,7 @@ namespace Autodesk.Revit.DB
         INVALID = -1,
         OST_Doors = -2000023,
         OST_Windows = -2000014,
-        OST_GenericModel = -2000151
+        OST_GenericModel = -2000151,
+        OST_StructuralFraming = -2001320
     }
 }

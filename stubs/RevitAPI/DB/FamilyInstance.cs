@@ -1,6 +1,7 @@
 // Stand-in for Revit's FamilyInstance (RevitAPI stub): a placed family (door, window, beam, column, ...) as a plain record.
 // A door or window hosted in a wall stands at its location point on the wall's location line at the wall's base,
-// with its width along the wall, its height and its sill height.
+// with its width along the wall, its height and its sill height. A beam (OST_StructuralFraming) has a LocationCurve
+// along its axis through the centre of its rectangular section, whose width and height are Width and Height.
 namespace Autodesk.Revit.DB
 {
     public class FamilyInstance : Element

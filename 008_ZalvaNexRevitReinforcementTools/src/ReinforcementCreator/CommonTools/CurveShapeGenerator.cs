@@ -33,7 +33,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         #region Moving
 
         /// <summary>A copy of the curve moved by the distance along the direction.</summary>
-        public static Curve OffsetCurveByDirection(Curve curve, XYZ direction, double distance)
+        public static Curve OffsetCurveByDirection(this Curve curve, XYZ direction, double distance)
         {
             return curve.CreateTransformed(Transform.CreateTranslation(direction.Normalize() * distance));
         }
@@ -221,6 +221,96 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
                     .Select(c => c.Curve.Length).DefaultIfEmpty(0).Max();
                 return width < minWidth - PointUtils.Tolerance || width > maxWidth + PointUtils.Tolerance;
             });
+        }
+
+        #endregion
+
+        #region Beam and column bars
+
+        /// <summary>Count offsets spread evenly from 0 to the width; a single bar stands at 0.</summary>
+        public static IEnumerable<double> RangeByCount(double width, int count)
+        {
+            return Enumerable.Range(0, Math.Max(count, 0)).Select(i => count == 1 ? 0 : width * i / (count - 1));
+        }
+
+        /// <summary>
+        /// Splits each layer of bars into runs of neighbouring bars of equal length (rounded to 4 digits), so each
+        /// run can become one bar set. With compareSegments the bars of a run also agree segment by segment.
+        /// </summary>
+        public static List<List<List<Curve>>> GetColumnCurvesGroupByLength(List<List<List<Curve>>> layers, bool compareSegments)
+        {
+            var groups = new List<List<List<Curve>>>();
+            foreach (var layer in layers.Where(l => l.Count != 0))
+            {
+                var group = new List<List<Curve>> { layer[0] };
+                for (int i = 1; i < layer.Count; i++)
+                {
+                    if (IsSameLength(layer[i - 1], layer[i], compareSegments))
+                    {
+                        group.Add(layer[i]);
+                        continue;
+                    }
+                    groups.Add(group);
+                    group = new List<List<Curve>> { layer[i] };
+                }
+                groups.Add(group);
+            }
+            return groups;
+        }
+
+        private static bool IsSameLength(List<Curve> first, List<Curve> second, bool compareSegments)
+        {
+            if (compareSegments)
+                return first.Count == second.Count
+                       && first.Zip(second, (a, b) => Math.Round(a.Length, 4) == Math.Round(b.Length, 4)).All(x => x);
+            return Math.Round(first.Sum(c => c.Length), 4) == Math.Round(second.Sum(c => c.Length), 4);
+        }
+
+        /// <summary>
+        /// Splits each group of bars into runs of equal spacing (rounded to 4 digits). A first bar whose spacing
+        /// differs from the next one and from the step stands alone; two bars left stay together only when
+        /// their spacing is no more than the step.
+        /// </summary>
+        public static List<List<List<Curve>>> GetCurvesGroupByDistance(this List<List<List<Curve>>> groups, double step)
+        {
+            var result = new List<List<List<Curve>>>();
+            double roundedStep = Math.Round(step, 4);
+            foreach (var source in groups.Where(g => g.Count != 0))
+            {
+                var group = new List<List<Curve>>(source);
+                for (int k = 0; k < group.Count - 2; k++)
+                {
+                    double dist1 = Spacing(group[k], group[k + 1]);
+                    double dist2 = Spacing(group[k + 1], group[k + 2]);
+                    if (dist1 != dist2 && dist1 != roundedStep && k == 0)
+                    {
+                        result.Add(new List<List<Curve>> { group[0] });
+                        group.RemoveAt(0);
+                        k = -1;
+                    }
+                    else if (dist1 != dist2)
+                    {
+                        result.Add(group.Take(k + 2).ToList());
+                        group.RemoveRange(0, k + 2);
+                        k = -1;
+                    }
+                }
+                if (group.Count == 2 && Spacing(group[0], group[1]) > roundedStep)
+                {
+                    result.Add(new List<List<Curve>> { group[0] });
+                    result.Add(new List<List<Curve>> { group[1] });
+                }
+                else if (group.Count != 0)
+                {
+                    result.Add(group);
+                }
+            }
+            return result;
+        }
+
+        private static double Spacing(List<Curve> first, List<Curve> second)
+        {
+            return Math.Round(first[0].GetDistanceBetweenParallelLines(second[0]), 4);
         }
 
         #endregion

@@ -126,5 +126,30 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         {
             rebars.SelectMany(r => r).ToList().ForEach(r => r.SetUnobscuredInView(view, true));
         }
+
+        /// <summary>The stirrup hook type stored in the configuration; null for the id "-1" (no hook) or a type the document lacks.</summary>
+        public static RebarHookType GetRebarStirrupHookType(Document doc, PersistModel hookType)
+        {
+            return hookType != null && hookType.Id != "-1" && int.TryParse(hookType.Id, out int id)
+                ? doc.GetElement(new ElementId(id)) as RebarHookType
+                : null;
+        }
+
+        /// <summary>Removes, in place, the curve lists that a bar of the host already has, with their counts, spacings and sides.</summary>
+        public static void CheckForExistingRebarInElement(Element host, List<List<Curve>> curves, List<int> counts,
+            List<double> spacings, List<bool> onNormalSide)
+        {
+            var existing = RebarHostData.GetRebarHostData(host).GetRebarsInHost()
+                .Select(r => r.GetCenterlineCurves(false, true, true)).ToList();
+            for (int i = curves.Count - 1; i >= 0; i--)
+            {
+                if (!existing.Any(e => CurveShapeGenerator.IsSameBar(curves[i], e)))
+                    continue;
+                curves.RemoveAt(i);
+                if (i < counts.Count) counts.RemoveAt(i);
+                if (i < spacings.Count) spacings.RemoveAt(i);
+                if (i < onNormalSide.Count) onNormalSide.RemoveAt(i);
+            }
+        }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ZalvaNex.Geometry;
-using ZalvaNex.Revit.FramingExtensions4D.Forms.SmartDetails.WorkShop;
 using ZalvaNex.Revit.ReinforcementTools.Enums;
 using ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools;
 using ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors;
@@ -435,7 +434,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamM
         /// Returns bar curves grouped for placement, the spread width, whether the layout runs from
         /// the right, whether the bars lie in the web, and the horizontal reference.
         /// </summary>
-        public (List<List<List<List<Curve>>>> curves, double curvesWidth, bool isRevert, bool isWeb, HorizontalPosition horPos) GetMainCurvesLayoutData()
+        public (List<List<List<Curve>>> curves, double curvesWidth, bool isRevert, bool isWeb, HorizontalPosition horPos) GetMainCurvesLayoutData()
         {
             var curve = GetMainOriginalCurveOffsetByCover();
             // The offsets are subtracted, so a positive start or end offset shortens the bar and a
