@@ -9,7 +9,6 @@ using ZalvaNex.CommonControls.UI.TreeConfiguration.Configuration;
 using ZalvaNex.Common;
 using ZalvaNex.ElementUtils;
 using ZalvaNex.Revit.ReinforcementTools.RebarHost.Model;
-using ZalvaNex.Revit.ReinforcementTools.RebarHost.ViewModelHybrid;
 using ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters;
 using ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters.Model.Beam;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig;
@@ -30,7 +29,6 @@ using ZalvaNex.Revit.ReinforcementTools.View;
 using ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters.Model.Wall;
 using ZalvaNex.Common;
 using ZalvaNex.Utilities.AppDomainUtils;
-using ZalvaNex.CommonControls.Services;
 using Autodesk.Revit.UI;
 using System.IO;
 using System.IO;
@@ -64,11 +62,11 @@ namespace ZalvaNex.Revit.ReinforcementTools.ConfigUtilities
     /// Schema for the wall reinforcement object itself; the GUID identifies the stored entity and
     /// must not change, or data already saved in models can no longer be read.
     /// </summary>
-    public class ReinforcementPersistanceSchemaProvider : IProvider<GeneralElementSchema<WallReinforcementObject>>
+    public class ReinforcementPersistanceSchemaProvider : IProvider<GeneralElementSchema<WallReinforcementConfiguration>>
     {
-        public GeneralElementSchema<WallReinforcementObject> Provide()
+        public GeneralElementSchema<WallReinforcementConfiguration> Provide()
         {
-            return new GeneralElementSchema<WallReinforcementObject>
+            return new GeneralElementSchema<WallReinforcementConfiguration>
                 (new System.Guid("669AF206-D46D-49CE-981B-7CF34C3C48A9"),
                     "Tools4Revit_Inserted_Reinforcement_Info_Schema", "Entity for persisting insertion information",
                     "ReinforcementInsertionInformation");
@@ -93,11 +91,11 @@ namespace ZalvaNex.Revit.ReinforcementTools.ConfigUtilities
     /// Shares the schema name used for walls and columns but has its own GUID, so the GUID rather
     /// than the name tells the schemas apart.
     /// </summary>
-    public class BeamReinforcementSchemaProvider : IProvider<GeneralElementSchema<BeamReinforcementObject>>
+    public class BeamReinforcementSchemaProvider : IProvider<GeneralElementSchema<BeamReinforcementConfig>>
     {
-        public GeneralElementSchema<BeamReinforcementObject> Provide()
+        public GeneralElementSchema<BeamReinforcementConfig> Provide()
         {
-            return new GeneralElementSchema<BeamReinforcementObject>
+            return new GeneralElementSchema<BeamReinforcementConfig>
                 (new System.Guid("4848BB46-0BCA-49E2-9D4E-6F2EAA59AE0C"),
                     "Tools4Revit_Inserted_Reinforcement_Info_Schema", "Entity for persisting insertion information",
                     "BeamReinforcementInsertionInformation");
@@ -118,11 +116,11 @@ namespace ZalvaNex.Revit.ReinforcementTools.ConfigUtilities
                 "BeamReinforcementConfigurationInformation");
         }
     }
-    public class ColumnReinforcementSchemaProvider : IProvider<GeneralElementSchema<ColumnReinforcementObject>>
+    public class ColumnReinforcementSchemaProvider : IProvider<GeneralElementSchema<ColumnReinforcementConfig>>
     {
-        public GeneralElementSchema<ColumnReinforcementObject> Provide()
+        public GeneralElementSchema<ColumnReinforcementConfig> Provide()
         {
-            return new GeneralElementSchema<ColumnReinforcementObject>
+            return new GeneralElementSchema<ColumnReinforcementConfig>
                 (new System.Guid("BC2A0D68-3C9A-4A29-9D0D-CA6128C484AF"),
                     "Tools4Revit_Inserted_Reinforcement_Info_Schema", "Entity for persisting insertion information",
                     "ColumnReinforcementInsertionInformation");

@@ -28,6 +28,23 @@ namespace Autodesk.Revit.DB
         /// <summary>The group the element is a member of, or the invalid id.</summary>
         public ElementId GroupId { get; set; } = ElementId.InvalidElementId;
 
+        private System.Collections.Generic.Dictionary<System.Guid, ExtensibleStorage.Entity> _entities =
+            new System.Collections.Generic.Dictionary<System.Guid, ExtensibleStorage.Entity>();
+
+        /// <summary>The entity of the schema stored on the element; an invalid entity when there is none.</summary>
+        public ExtensibleStorage.Entity GetEntity(ExtensibleStorage.Schema schema) =>
+            _entities.TryGetValue(schema.GUID, out var entity) ? entity : new ExtensibleStorage.Entity();
+
+        /// <summary>Stores the entity under its schema. The table is replaced, not changed, so a rollback's copy keeps the old one.</summary>
+        public void SetEntity(ExtensibleStorage.Entity entity)
+        {
+            if (Document != null && !Document.IsModifiable)
+            {
+                throw new System.InvalidOperationException("The document can be changed only inside a transaction.");
+            }
+            _entities = new System.Collections.Generic.Dictionary<System.Guid, ExtensibleStorage.Entity>(_entities) { [entity.Schema.GUID] = entity };
+        }
+
         /// <summary>A copy of this record, kept by a transaction to restore on rollback.</summary>
         protected internal virtual Element Copy()
         {

@@ -116,13 +116,13 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         {
         }
 
-        public static void SetSolidIn3DViewRebar(View view, List<List<Rebar>> rebars)
+        public static void SetSolidIn3DViewRebar(Autodesk.Revit.DB.View view, List<List<Rebar>> rebars)
         {
             if (view is View3D view3D)
                 rebars.SelectMany(r => r).ToList().ForEach(r => r.SetSolidInView(view3D, true));
         }
 
-        public static void SetUnobscuredInViewRebar(View view, List<List<Rebar>> rebars)
+        public static void SetUnobscuredInViewRebar(Autodesk.Revit.DB.View view, List<List<Rebar>> rebars)
         {
             rebars.SelectMany(r => r).ToList().ForEach(r => r.SetUnobscuredInView(view, true));
         }

@@ -16,6 +16,7 @@ using ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters.ViewModel.Beam;
 using ZalvaNex.Revit.ReinforcementTools.Services;
 using Ac.Gui.Forms;
 using Ac.Mui;
+using Localization = Ac.Mui.Localization;
 using ZalvaNex.Utilities.AppDomainUtils;
 using ZalvaNex.Repository.Repositories.Implementations;
 using ZalvaNex.Common.UI;

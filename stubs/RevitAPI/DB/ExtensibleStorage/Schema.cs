@@ -16,7 +16,15 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
             ReadAccessLevel = readAccessLevel;
             WriteAccessLevel = writeAccessLevel;
             _fields = fields;
+            Registered[guid] = this;
         }
+
+        private static readonly Dictionary<Guid, Schema> Registered = new Dictionary<Guid, Schema>();
+
+        /// <summary>The schema finished under this GUID in this session, or null.</summary>
+        public static Schema Lookup(Guid guid) => Registered.TryGetValue(guid, out var schema) ? schema : null;
+
+        public string Documentation { get; internal set; }
 
         public Guid GUID { get; }
 

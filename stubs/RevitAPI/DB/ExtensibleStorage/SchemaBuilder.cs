@@ -10,6 +10,7 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         private readonly Guid _guid;
         private readonly List<FieldBuilder> _fields = new List<FieldBuilder>();
         private string _schemaName;
+        private string _documentation;
         private AccessLevel _readAccessLevel = AccessLevel.Public;
         private AccessLevel _writeAccessLevel = AccessLevel.Vendor;
 
@@ -36,6 +37,19 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
             return this;
         }
 
+        public SchemaBuilder SetDocumentation(string documentation)
+        {
+            _documentation = documentation;
+            return this;
+        }
+
+        public FieldBuilder AddSimpleField(string fieldName, Type fieldType)
+        {
+            var fieldBuilder = new FieldBuilder(new Field(fieldName, ContainerType.Simple, null, fieldType));
+            _fields.Add(fieldBuilder);
+            return fieldBuilder;
+        }
+
         public FieldBuilder AddMapField(string fieldName, Type keyType, Type valueType)
         {
             var fieldBuilder = new FieldBuilder(new Field(fieldName, ContainerType.Map, keyType, valueType));
@@ -44,6 +58,6 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         }
 
         public Schema Finish() =>
-            new Schema(_guid, _schemaName, _readAccessLevel, _writeAccessLevel, _fields.Select(f => f.Field).ToList());
+            new Schema(_guid, _schemaName, _readAccessLevel, _writeAccessLevel, _fields.Select(f => f.Field).ToList()) { Documentation = _documentation };
     }
 }

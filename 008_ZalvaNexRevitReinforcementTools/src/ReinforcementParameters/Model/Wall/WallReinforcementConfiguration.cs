@@ -1,3 +1,5 @@
+using ZalvaNex.Repository.Configuration;
+using ZalvaNex.Revit.ReinforcementTools.ConfigUtilities;
 using ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters.Model.Common;
 using ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters.Model.Wall.Additional;
 using ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters.Model.Wall.Connections;
@@ -12,10 +14,10 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters.Model.Wall
     /// <summary>
     /// A saved wall reinforcement configuration: name, identity and every group of bars.
     /// </summary>
-    public class WallReinforcementConfiguration
+    public class WallReinforcementConfiguration : IXmlConfiguration, IXmlConfigurationWithPersistance<WallReinforcementConfiguration>
     {
-        public string GUID = "";
-        public string ConfigurationName = "";
+        public string GUID { get; set; } = "";
+        public string ConfigurationName { get; set; } = "";
         public bool IsPedefinedConfig;
         public CommonSettings CommonSettings = new CommonSettings();
         public DoorCommonSettings DoorCommonSettings = new DoorCommonSettings();
@@ -26,5 +28,18 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters.Model.Wall
         public WallConnectionsConfiguration WallConnections = new WallConnectionsConfiguration();
         public WallAdditionalReinforcementConfiguration WallAdditionalBars = new WallAdditionalReinforcementConfiguration();
         public WallFabricSheetReinfConfiguration WallFabricSheets = new WallFabricSheetReinfConfiguration();
+
+        /// <summary>
+        /// Writes the configuration into the folder given, or into its repository's folder.
+        /// </summary>
+        public void Persist(string path)
+        {
+            XmlConfigurationFile.Save(this, string.IsNullOrEmpty(path) ? WallReinforcementRepository.GetPathToConfigs() : path, ConfigurationName);
+        }
+
+        public WallReinforcementConfiguration Copy()
+        {
+            return XmlConfigurationFile.Copy(this);
+        }
     }
 }

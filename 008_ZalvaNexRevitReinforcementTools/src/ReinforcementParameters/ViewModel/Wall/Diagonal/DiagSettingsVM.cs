@@ -10,6 +10,7 @@ using System.Linq;
 using System.Collections.Generic;
 using ZalvaNex.Revit.ReinforcementTools.ConfigUtilities;
 using Ac.Mui;
+using Localization = Ac.Mui.Localization;
 using ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters.ViewModel.Wall.Common;
 
 namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters.ViewModel.Wall.Diagonal

@@ -1,0 +1,9 @@
+namespace ZalvaNex.Revit.FramingExtensions4D.Classes.Joins.CustomFramingJoins.Model
+{
+    /// <summary>
+    /// Settings of a custom connection between framing members.
+    /// </summary>
+    public class CustomConnectionBase
+    {
+    }
+}

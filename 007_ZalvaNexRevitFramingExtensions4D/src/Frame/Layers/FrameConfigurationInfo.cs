@@ -1,0 +1,9 @@
+namespace ZalvaNex.Revit.FramingExtensions4D.Frame.Layers
+{
+    /// <summary>
+    /// A framing configuration of a layer type.
+    /// </summary>
+    public class FrameConfigurationInfo
+    {
+    }
+}

@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Autodesk.Revit.DB;
+using ZalvaNex.Repository;
+using ZalvaNex.Repository.Common;
+using ZalvaNex.Repository.Repositories.Implementations;
+using ZalvaNex.Revit.ReinforcementTools.Enums;
+using ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters.DataCollectors;
+using ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters.Model.Beam;
+
+namespace ZalvaNex.Revit.ReinforcementTools.ConfigUtilities
+{
+    /// <summary>
+    /// Repository of beam configuration files; a section-shape filter limits the list to the
+    /// configurations of that shape, and an empty folder gets a predefined default.
+    /// </summary>
+    public class BeamReinforcementRepository : GenericRepository<BeamReinforcementConfig>
+    {
+        private SectionShape? _filter;
+
+        protected BeamReinforcementRepository() : base(false)
+        {
+        }
+
+        public static BeamReinforcementRepository GetRepository(Document doc)
+        {
+            var repo = new BeamReinforcementRepository();
+            repo.Init();
+            if (!repo.Configurations.Any())
+            {
+                RebarBarCollector.GetRebarBarTypes(doc);
+                RebarBarCollector.GetRebarStirrupTieHookTypes(doc);
+                new BeamReinforcementConfig
+                {
+                    ConfigurationName = "Default Configuration",
+                    GUID = Guid.NewGuid().ToString(),
+                    IsPedefinedConfig = true
+                }.Persist("");
+                repo.ReLoad();
+            }
+            return repo;
+        }
+
+        public void SetFilter(SectionShape bType)
+        {
+            _filter = bType;
+            ReLoad();
+        }
+
+        protected override IEnumerable<DeserializedObjectFromFile<BeamReinforcementConfig>> OnAllConfigurationsWasReadFromRepository(IEnumerable<DeserializedObjectFromFile<BeamReinforcementConfig>> configs)
+        {
+            return configs.Where(x => _filter == null || x.Item.BType == _filter);
+        }
+
+        public override string GetPath()
+        {
+            return GetPathToConfigs();
+        }
+
+        public static string GetPathToConfigs()
+        {
+            string configurationPath = Path.Combine(ConfigurePathsUtils.GetConfigurationsFolderPath(""), "Beam Reinforcement Configurations");
+            Directory.CreateDirectory(configurationPath);
+            return configurationPath;
+        }
+    }
+}

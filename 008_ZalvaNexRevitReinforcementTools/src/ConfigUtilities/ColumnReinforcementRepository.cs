@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Autodesk.Revit.DB;
+using ZalvaNex.Repository;
+using ZalvaNex.Repository.Common;
+using ZalvaNex.Repository.Repositories.Implementations;
+using ZalvaNex.Revit.ReinforcementTools.Enums;
+using ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters.DataCollectors;
+using ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters.Model.Column;
+
+namespace ZalvaNex.Revit.ReinforcementTools.ConfigUtilities
+{
+    /// <summary>
+    /// Repository of column configuration files; a section-shape filter limits the list to the
+    /// configurations of that shape, and an empty folder gets a predefined default.
+    /// </summary>
+    public class ColumnReinforcementRepository : GenericRepository<ColumnReinforcementConfig>
+    {
+        private SectionShape? _filter;
+
+        protected ColumnReinforcementRepository() : base(false)
+        {
+        }
+
+        public static ColumnReinforcementRepository GetRepository(Document doc)
+        {
+            var repo = new ColumnReinforcementRepository();
+            repo.Init();
+            if (!repo.Configurations.Any())
+            {
+                RebarBarCollector.GetRebarBarTypes(doc);
+                RebarBarCollector.GetRebarStirrupTieHookTypes(doc);
+                new ColumnReinforcementConfig
+                {
+                    ConfigurationName = "Default Configuration",
+                    GUID = Guid.NewGuid().ToString(),
+                    IsPedefinedConfig = true
+                }.Persist("");
+                repo.ReLoad();
+            }
+            return repo;
+        }
+
+        public void SetFilter(SectionShape bType)
+        {
+            _filter = bType;
+            ReLoad();
+        }
+
+        protected override IEnumerable<DeserializedObjectFromFile<ColumnReinforcementConfig>> OnAllConfigurationsWasReadFromRepository(IEnumerable<DeserializedObjectFromFile<ColumnReinforcementConfig>> configs)
+        {
+            return configs.Where(x => _filter == null || x.Item.BType == _filter);
+        }
+
+        public override string GetPath()
+        {
+            return GetPathToConfigs();
+        }
+
+        public static string GetPathToConfigs()
+        {
+            string configurationPath = Path.Combine(ConfigurePathsUtils.GetConfigurationsFolderPath(""), "Column Reinforcement Configurations");
+            Directory.CreateDirectory(configurationPath);
+            return configurationPath;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for Revit's RebarCoverType (RevitAPI stub): a named concrete cover with its distance (feet).
+namespace Autodesk.Revit.DB
+{
+    public class RebarCoverType : ElementType
+    {
+        public double CoverDistance { get; set; }
+    }
+}
