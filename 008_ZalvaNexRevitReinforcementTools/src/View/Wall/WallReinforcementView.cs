@@ -209,20 +209,20 @@ namespace ZalvaNex.Revit.ReinforcementTools.View.Wall
                             case OwnerProperty.OpeningBottomEdgeBar:
                                 nodeIndex = _shower.Form.Nodes.TreeNodes.IndexOf(openingNode);
                                 _shower.Form.listBox.SelectedIndex = nodeIndex;
-                                var generalEdgeOpeningTab = _shower.Form.Nodes.TreeNodes[nodeIndex].TabsProvider.Where((tab) => tab.DisplayName == "Opening edge rebar").FirstOrDefault();
+                                var generalEdgeOpeningTab = _shower.Form.Nodes.TreeNodes[nodeIndex].TabsProvider.Where((tab) => tab.DisplayName == "Opening Edge Rebar").FirstOrDefault();
                                 _selectedTabNr = _shower.Form.Nodes.TreeNodes[nodeIndex].TabsProvider.IndexOf(generalEdgeOpeningTab);
                                 break;
                             case OwnerProperty.OpeningLeftEdgeBar:
                             case OwnerProperty.OpeningRightEdgeBar:
                                 nodeIndex = _shower.Form.Nodes.TreeNodes.IndexOf(openingNode);
                                 _shower.Form.listBox.SelectedIndex = nodeIndex;
-                                var generalEdgeOpeningTab1 = _shower.Form.Nodes.TreeNodes[nodeIndex].TabsProvider.Where((tab) => tab.DisplayName == "Opening edge rebar").FirstOrDefault();
+                                var generalEdgeOpeningTab1 = _shower.Form.Nodes.TreeNodes[nodeIndex].TabsProvider.Where((tab) => tab.DisplayName == "Opening Edge Rebar").FirstOrDefault();
                                 _selectedTabNr = _shower.Form.Nodes.TreeNodes[nodeIndex].TabsProvider.IndexOf(generalEdgeOpeningTab1);
                                 break;
                             case OwnerProperty.OpeningDiagonalEdgeBar:
                                 nodeIndex = _shower.Form.Nodes.TreeNodes.IndexOf(openingNode);
                                 _shower.Form.listBox.SelectedIndex = nodeIndex;
-                                var diagonalOpeningTab = _shower.Form.Nodes.TreeNodes[nodeIndex].TabsProvider.Where((tab) => tab.DisplayName == "Opening diagonal rebar").FirstOrDefault();
+                                var diagonalOpeningTab = _shower.Form.Nodes.TreeNodes[nodeIndex].TabsProvider.Where((tab) => tab.DisplayName == "Opening Diagonal Rebar").FirstOrDefault();
                                 _selectedTabNr = _shower.Form.Nodes.TreeNodes[nodeIndex].TabsProvider.IndexOf(diagonalOpeningTab);
                                 break;
                             case OwnerProperty.PerimeterEdge:

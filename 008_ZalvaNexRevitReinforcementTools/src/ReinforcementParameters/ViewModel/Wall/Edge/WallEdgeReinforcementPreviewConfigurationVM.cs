@@ -108,11 +108,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters.ViewModel.Wa
                 OpeningLeftEdgeBarTitle = Localization
                     .GetString("labelLeftEdgeUStirrupConfiguration",
                         "Left Edge U-Stirrup Configuration");
-                // This key is the same one used for the Edge right title, while the fallback text
-                // names a U-stirrup, so the shown text depends on which string the key resolves
-                // to.
                 OpeningRightEdgeBarTitle = Localization
-                    .GetString("labelRightEdgeBarConfiguration",
+                    .GetString("labelRightEdgeUStirrupConfiguration",
                         "Right Edge U-Stirrup Configuration");
             }
         }
