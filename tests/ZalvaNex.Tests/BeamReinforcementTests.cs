@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Autodesk.Revit.ApplicationServices;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Structure;
+using Autodesk.Revit.UI;
+using Xunit;
+using ZalvaNex.Revit.ReinforcementTools.Commands;
+using ZalvaNex.Revit.ReinforcementTools.ConfigUtilities;
+
+namespace ZalvaNex.Tests
+{
+    /// <summary>
+    /// The beam command on tests/data/beam.xml (1 x 2 ft section, axis at z = 3 from x = 0 to 10) with the configuration
+    /// of tests/data/config: covers 0.1, stirrups 0.04 with a 0.16 bend diameter, main bars 0.08 (lengths in feet).
+    /// </summary>
+    public class BeamReinforcementTests
+    {
+        private static readonly string Data = Path.Combine(FindRoot(AppDomain.CurrentDomain.BaseDirectory), "tests", "data");
+
+        private static string FindRoot(string dir) =>
+            File.Exists(Path.Combine(dir, "ZalvaNex.addin")) ? dir : FindRoot(Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar)));
+
+        private static List<Rebar> Reinforce(int runs)
+        {
+            string home = Path.Combine(Path.GetTempPath(), "zalvanex-beam-tests");
+            if (Directory.Exists(home))
+            {
+                Directory.Delete(home, true);
+            }
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
+            File.Copy(Directory.GetFiles(Data, "Beam 1 x 2 ft.xml", SearchOption.AllDirectories).Single(),
+                Path.Combine(BeamReinforcementRepository.GetPathToConfigs(), "Beam 1 x 2 ft.xml"));
+            var application = new UIApplication(new Application());
+            UIDocument uiDoc = application.OpenAndActivateDocument(Path.Combine(Data, "beam.xml"));
+            uiDoc.Selection.SetElementIds(new List<ElementId> { new ElementId(101) });
+            string message = "";
+            for (int i = 0; i < runs; i++)
+            {
+                Assert.Equal(Result.Succeeded, new BeamReinforcementCommand().Execute(new ExternalCommandData(application), ref message, new ElementSet()));
+            }
+            return uiDoc.Document.Elements.OfType<Rebar>().ToList();
+        }
+
+        private static string Ends(Curve c) => c.GetEndPoint(0) + "-" + c.GetEndPoint(1);
+
+        [Fact]
+        public void MainBarsRunTheBeamLengthInsideTheStirrups()
+        {
+            var main = Reinforce(1).Where(r => r.TypeId.IntegerValue == 201).ToList();
+
+            // Bottom: 0.1 + 0.04 + 0.04 above the bottom face, the outer bars 0.1 + 0.04 + 0.08 in from the sides.
+            Assert.Equal(Ends(Line.CreateBound(new XYZ(0, 0.28, 2.18), new XYZ(10, 0.28, 2.18))), Ends(main[0].Curves.Single()));
+            Assert.Equal((3, 0.28, false), (main[0].NumberOfBarPositions, Math.Round(main[0].MaxSpacing, 9), main[0].BarsOnNormalSide));
+            Assert.Equal(new[] { "(0.000000000, 0.280000000, 3.820000000)", "(0.000000000, -0.280000000, 3.820000000)" },
+                main.Skip(1).Select(r => r.Curves.Single().GetEndPoint(0).ToString()));
+        }
+
+        [Fact]
+        public void StirrupsWrapTheBottomBarsInThreeZones()
+        {
+            var stirrups = Reinforce(1).Where(r => r.TypeId.IntegerValue == 202).ToList();
+
+            // Bar centre lines 0.1 + 0.02 in from the faces; the first leg overlaps the last by a bar radius.
+            Assert.Equal(new[] { "(0.250000000, -0.380000000, 3.900000000)-(0.250000000, -0.380000000, 2.120000000)",
+                    "(0.250000000, -0.380000000, 2.120000000)-(0.250000000, 0.380000000, 2.120000000)",
+                    "(0.250000000, 0.380000000, 2.120000000)-(0.250000000, 0.380000000, 3.880000000)",
+                    "(0.250000000, 0.380000000, 3.880000000)-(0.250000000, -0.400000000, 3.880000000)" },
+                stirrups[0].Curves.Select(Ends));
+            Assert.Equal(new[] { (0.25, 6, 0.5, true), (3.5, 4, 1.0, true), (9.75, 6, 0.5, false) },
+                stirrups.Select(r => (Math.Round(r.Curves[0].GetEndPoint(0).X, 9), r.NumberOfBarPositions, r.MaxSpacing, r.BarsOnNormalSide)));
+        }
+
+        [Fact]
+        public void ASecondRunAddsNoBarTheBeamHas()
+        {
+            Assert.Equal(6, Reinforce(2).Count);
+        }
+    }
+}
