@@ -32,5 +32,11 @@ namespace ZalvaNex.Geometry
             double distance = System.Math.Sqrt(dx * dx + dy * dy);
             return distance.IsZero() ? 0 : distance;
         }
+
+        /// <summary>Distance of the points: in space for mode 0, else seen from above.</summary>
+        public static double GetDistance(XYZ first, XYZ second, int mode)
+        {
+            return mode == 0 ? first.DistanceTo(second) : first.Get2DDistance(second);
+        }
     }
 }

@@ -17,5 +17,11 @@ namespace ZalvaNex.Geometry
         {
             return first.Normalize().IsAlmostEqualTo(second.Normalize(), Tolerance);
         }
+
+        /// <summary>Parallel, in the same or the opposite sense.</summary>
+        public static bool IsVectorsEqualAnySide(this XYZ first, XYZ second)
+        {
+            return IsVectorsEqual(first, second) || IsVectorsEqual(first, second.Negate());
+        }
     }
 }

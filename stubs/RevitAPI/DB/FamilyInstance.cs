@@ -1,6 +1,9 @@
 // Stand-in for Revit's FamilyInstance (RevitAPI stub): a placed family type, possibly hosted. A door or window
 // in a wall has its point on the wall's location line at the wall's base, its width along the wall, its
-// height and its sill height.
+// height and its sill height. A column stands on its point (the centre of its base) with its width along
+// the hand orientation, its depth along the facing orientation and its height up; a corbel hosted by a
+// column has its point at the bottom centre of its face against the column, faces out of the column, and
+// has its width along the column face, its depth out of it and its height up.
 namespace Autodesk.Revit.DB
 {
     public class FamilyInstance : Element
@@ -18,5 +21,11 @@ namespace Autodesk.Revit.DB
         public double Height { get; set; }
 
         public double SillHeight { get; set; }
+
+        public XYZ FacingOrientation { get; set; } = XYZ.BasisY;
+
+        public XYZ HandOrientation { get; set; } = XYZ.BasisX;
+
+        public double Depth { get; set; }
     }
 }
