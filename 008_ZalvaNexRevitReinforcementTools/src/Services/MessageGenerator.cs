@@ -1,20 +1,32 @@
-using Autodesk.Revit.UI;
 using Ac.Mui;
+using Autodesk.Revit.UI;
 
 namespace ZalvaNex.Revit.ReinforcementTools.Services
 {
-    /// <summary>
-    /// The tools' warnings to the user, shown as Revit task dialogs, and their count.
-    /// </summary>
+    /// <summary>The dialogs of the reinforcement tools.</summary>
     public static class MessageGenerator
     {
+        /// <summary>
+        /// Tells that the bar type configured for the named bars is not in the project: Ok skips those bars,
+        /// Cancel stops the tool.
+        /// </summary>
+        public static TaskDialogResult ShowRebarTypeWarningCancel(string barsName)
+        {
+            return TaskDialog.Show(
+                Localization.GetString("labelWarning", "Warning"),
+                string.Format(Localization.GetString("labelRebarTypeMissingCancel",
+                    "The bar type of \"{0}\" is not in the project. Ok skips these bars, Cancel stops."), barsName),
+                TaskDialogCommonButtons.Ok | TaskDialogCommonButtons.Cancel);
+        }
+    
+
         public static int WarningCount { get; set; }
 
-        /// <summary>The configuration names a bar type the document does not hold.</summary>
+        /// <summary>Tells that the bar type configured for the named bars is not in the project.</summary>
         public static void ShowRebarTypeWarning(string fullRebarType)
         {
             TaskDialog.Show(Localization.GetString("labelWarning", "Warning"),
-                Localization.GetString("labelRebarTypeNotFound", "The rebar type is not found in the project") + ": " + fullRebarType);
+                string.Format(Localization.GetString("labelRebarTypeMissing", "The bar type of \"{0}\" is not in the project."), fullRebarType));
         }
     }
 }

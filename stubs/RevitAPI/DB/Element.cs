@@ -18,15 +18,15 @@ namespace Autodesk.Revit.DB
 
         public ElementId GetTypeId() => TypeId;
 
-        public Location Location { get; set; }
-
-        /// <summary>The group the element is a member of, or the invalid id.</summary>
-        public ElementId GroupId { get; set; } = ElementId.InvalidElementId;
-
         /// <summary>The element's named parameters.</summary>
         public List<Parameter> Parameters { get; set; } = new List<Parameter>();
 
         public Parameter LookupParameter(string name) => Parameters.FirstOrDefault(p => p.Name == name);
+
+        public Location Location { get; set; }
+
+        /// <summary>The group the element is a member of, or the invalid id.</summary>
+        public ElementId GroupId { get; set; } = ElementId.InvalidElementId;
 
         /// <summary>A copy of this record, kept by a transaction to restore on rollback.</summary>
         protected internal virtual Element Copy()

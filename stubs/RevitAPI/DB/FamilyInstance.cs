@@ -1,9 +1,9 @@
-// Stand-in for Revit's FamilyInstance (RevitAPI stub): a placed family type, possibly hosted. A door or window
-// in a wall has its point on the wall's location line at the wall's base, its width along the wall, its
-// height and its sill height. A column stands on its point (the centre of its base) with its width along
-// the hand orientation, its depth along the facing orientation and its height up; a corbel hosted by a
-// column has its point at the bottom centre of its face against the column, faces out of the column, and
-// has its width along the column face, its depth out of it and its height up.
+// Stand-in for Revit's FamilyInstance (RevitAPI stub): a placed family (door, window, beam, column, ...) as a plain record.
+// A door or window hosted in a wall stands at its location point on the wall's location line at the wall's base,
+// with its width along the wall, its height and its sill height. A column stands on its location point (the
+// centre of its base) with its width along the hand orientation, its depth along the facing orientation and its
+// height up; a corbel hosted by a column has its location point at the bottom centre of its face against the
+// column, faces out of the column, and has its width along the column face, its depth out of it and its height up.
 namespace Autodesk.Revit.DB
 {
     public class FamilyInstance : Element
@@ -13,8 +13,6 @@ namespace Autodesk.Revit.DB
         public Element Host => Document?.GetElement(HostId);
 
         public BuiltInCategory Category { get; set; }
-
-        public XYZ Point { get; set; }
 
         public double Width { get; set; }
 

@@ -52,10 +52,12 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
         public double WebWidth { get; }
         public Solid InstanceSolid { get; }
 
+        private XYZ BasePoint => ((LocationPoint)_column.Location).Point;
+
         /// <summary>The axis from the centre of the base to the centre of the top.</summary>
         public Curve GetLocationCurve()
         {
-            return Line.CreateBound(_column.Point, _column.Point.OffsetPoint(_column.Height, Normal));
+            return Line.CreateBound(BasePoint, BasePoint.OffsetPoint(_column.Height, Normal));
         }
 
         /// <summary>The centre of the section at mid-height.</summary>

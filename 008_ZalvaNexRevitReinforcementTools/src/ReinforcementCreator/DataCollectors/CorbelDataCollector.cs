@@ -49,7 +49,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
         /// <summary>The centre of the corbel's face against the column.</summary>
         public XYZ GetFaceAtColumnCenterPoint()
         {
-            return _corbel.Point.OffsetPoint(Height / 2, FacingDirect);
+            return ((LocationPoint)_corbel.Location).Point.OffsetPoint(Height / 2, FacingDirect);
         }
 
         /// <summary>The centre of the corbel's vertical section at the parameter of its width (0 at the column).</summary>

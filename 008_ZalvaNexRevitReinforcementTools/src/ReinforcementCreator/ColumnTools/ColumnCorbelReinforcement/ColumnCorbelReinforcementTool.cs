@@ -33,7 +33,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
             {
                 var corbelData = new CorbelDataCollector(corbel);
                 var pair = corbels.FirstOrDefault(x => x != corbel && VectorUtils.IsVectorsEqual(x.FacingOrientation, corbelData.Normal.Negate())
-                    && (x.Point.Z - corbel.Point.Z).IsZero());
+                    && (x.Location as LocationPoint).Point.Z.IsDoublesEqual((corbel.Location as LocationPoint).Point.Z));
                 if (pair != null)
                 {
                     pairedCorbels.Add(pair);

@@ -1,7 +1,7 @@
 namespace ZalvaNex.Common.Model
 {
     /// <summary>
-    /// An item shown in a list: the id it is stored under and the name the user sees.
+    /// An item shown in a list: its id and its display name.
     /// </summary>
     public class DisplayModel
     {

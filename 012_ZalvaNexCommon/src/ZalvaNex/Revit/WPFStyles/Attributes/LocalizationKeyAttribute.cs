@@ -1,16 +1,28 @@
-using ZalvaNex.SplitExtentions.HelperClasses;
+using System;
+using System.ComponentModel;
 
 namespace ZalvaNex.Revit.WPFStyles.Attributes
 {
     /// <summary>
-    /// Localized caption of an enum value: the text of the key in the current UI language, else the
-    /// default, after the prefix.
+    /// The caption of an enum value by its localization key; the default text stands where the
+    /// key is not translated. It reads as the value's Description.
     /// </summary>
-    public class LocalizationKeyAttribute : LocalizedAttributeSplitExtensions
+    [AttributeUsage(AttributeTargets.All)]
+    public class LocalizationKeyAttribute : DescriptionAttribute
     {
-        public LocalizationKeyAttribute(string displayNameKey, string defaultValue, string prefix)
-            : base(displayNameKey, defaultValue, prefix, "")
+        public LocalizationKeyAttribute(string key, string defaultText, string toolTipKey) : base(key)
         {
+            Key = key;
+            DefaultText = defaultText;
+            ToolTipKey = toolTipKey;
         }
+
+        public string Key { get; }
+
+        public string DefaultText { get; }
+
+        public string ToolTipKey { get; }
+
+        public override string Description => Ac.Mui.Localization.GetString(Key, DefaultText);
     }
 }
