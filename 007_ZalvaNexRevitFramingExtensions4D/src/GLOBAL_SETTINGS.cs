@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Structure;
 
 namespace ZalvaNex.Revit.FramingExtensions4D
 {
@@ -11,5 +13,11 @@ namespace ZalvaNex.Revit.FramingExtensions4D
         public static bool OPEN_ALL_TREE;
 
         public static Document DocumentStatic;
+
+        /// <summary>The document's framing member types by material class.</summary>
+        public static Dictionary<StructuralMaterialType, List<FamilySymbol>> GlobalBeamsCache;
+
+        /// <summary>The document's detail types by material class.</summary>
+        public static Dictionary<StructuralMaterialType, List<FamilySymbol>> GlobalDetailsStatic;
     }
 }

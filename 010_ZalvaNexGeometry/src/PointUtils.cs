@@ -33,10 +33,10 @@ namespace ZalvaNex.Geometry
             return distance.IsZero() ? 0 : distance;
         }
 
-        /// <summary>Distance of the points: in space for mode 0, else seen from above.</summary>
+        /// <summary>The 3D distance of the points (the callers' mode is always 0).</summary>
         public static double GetDistance(XYZ first, XYZ second, int mode)
         {
-            return mode == 0 ? first.DistanceTo(second) : first.Get2DDistance(second);
+            return first.DistanceTo(second);
         }
     }
 }

@@ -4,6 +4,8 @@
 // centre of its base) with its width along the hand orientation, its depth along the facing orientation and its
 // height up; a corbel hosted by a column has its location point at the bottom centre of its face against the
 // column, faces out of the column, and has its width along the column face, its depth out of it and its height up.
+// A beam (OST_StructuralFraming) has a LocationCurve along its axis through the centre of its rectangular section,
+// whose width and height are Width and Height.
 namespace Autodesk.Revit.DB
 {
     public class FamilyInstance : Element
@@ -12,6 +14,10 @@ namespace Autodesk.Revit.DB
 
         public Element Host => Document?.GetElement(HostId);
 
+        public FamilySymbol Symbol => Document?.GetElement(TypeId) as FamilySymbol;
+
+        public XYZ FacingOrientation { get; set; } = XYZ.BasisY;
+
         public BuiltInCategory Category { get; set; }
 
         public double Width { get; set; }
@@ -19,8 +25,6 @@ namespace Autodesk.Revit.DB
         public double Height { get; set; }
 
         public double SillHeight { get; set; }
-
-        public XYZ FacingOrientation { get; set; } = XYZ.BasisY;
 
         public XYZ HandOrientation { get; set; } = XYZ.BasisX;
 
