@@ -59,7 +59,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
         /// <summary>
         /// One rebar a group (bars of one shape, each a copy of the first moved by one spacing): the first bar laid
         /// out as the group's count at that spacing. A single bar's normal is its plane's, or the given one for a
-        /// straight bar. The bars go into the partition when its name is valid.
+        /// straight bar. A bar the host already has is not made again; the bars go into the partition when its name
+        /// is valid.
         /// </summary>
         internal static List<List<Rebar>> CreateRebarByGroups(Document doc, Element host, List<List<List<Curve>>> groups, RebarStyle style,
             RebarBarType barType, RebarHookType startHook, RebarHookType endHook, XYZ straightBarNormal, string partition)
@@ -71,7 +72,13 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
                 XYZ step = group.Count > 1 ? group[1][0].GetEndPoint(0) - group[0][0].GetEndPoint(0) : null;
                 XYZ normal = step?.Normalize() ?? group[0].Skip(1).Select(c => group[0][0].GetVectorOfCurve().CrossProduct(c.GetVectorOfCurve()))
                     .FirstOrDefault(n => n.GetLength() > 1e-6)?.Normalize() ?? straightBarNormal;
-                var rebarCreatorData = new RebarCreatorData(host, new List<List<Curve>> { group[0] }, style, barType, startHook, endHook,
+                var curves = new List<List<Curve>> { group[0] };
+                RebarCreator.CheckForExistingRebarInElement(host, curves);
+                if (curves.Count == 0)
+                {
+                    continue;
+                }
+                var rebarCreatorData = new RebarCreatorData(host, curves, style, barType, startHook, endHook,
                     RebarHookOrientation.Left, RebarHookOrientation.Left);
                 List<Rebar> rebars = RebarCreator.CreateRebar(doc, rebarCreatorData, normal);
                 if (rebars.Count == 0)
