@@ -83,6 +83,18 @@ namespace ZalvaNex.Tests
         }
 
         [Fact]
+        public void TwoCorbelsBackToBackShareTheirBarsThroughTheColumn()
+        {
+            var bars = Reinforce(1, doc => doc.AddElement(new FamilyInstance { HostId = new ElementId(101), Width = 1.5, Depth = 1,
+                Height = 1.5, HandOrientation = new XYZ(0, 1, 0), FacingOrientation = new XYZ(-1, 0, 0),
+                Location = new LocationPoint { Point = new XYZ(-1, 0, 7) } })).Where(r => r.HostId.IntegerValue != 101).ToList();
+
+            // The U bar runs from the first corbel's front through the column to the other's front, and back in 0.5.
+            Assert.Equal(2, bars.Count);
+            Assert.Equal("(-1.875000000, 0.600000000, 7.125000000)-(-0.500000000, 0.600000000, 7.125000000)", Ends(bars[0].Curves.Last()));
+        }
+
+        [Fact]
         public void AMissingBarTypeLeavesItsBarsOutAndASecondRunAddsNone()
         {
             Assert.Equal(3, Reinforce(2, doc => doc.Delete(new ElementId(202))).Count);

@@ -29,8 +29,12 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
             var corbels = doc.Elements.OfType<FamilyInstance>().Where(x => x.HostId == column.Id).ToList();
             var pairedCorbels = new List<FamilyInstance>();
 
-            foreach (var corbel in corbels.Where(x => !pairedCorbels.Contains(x)).ToList())
+            foreach (var corbel in corbels)
             {
+                if (pairedCorbels.Contains(corbel))
+                {
+                    continue;
+                }
                 var corbelData = new CorbelDataCollector(corbel);
                 var pair = corbels.FirstOrDefault(x => x != corbel && VectorUtils.IsVectorsEqual(x.FacingOrientation, corbelData.Normal.Negate())
                     && (x.Location as LocationPoint).Point.Z.IsDoublesEqual((corbel.Location as LocationPoint).Point.Z));
