@@ -18,6 +18,12 @@ namespace ZalvaNex.Geometry
             return first.Normalize().IsAlmostEqualTo(second.Normalize(), Tolerance);
         }
 
+        /// <summary>Parallel, in the same or the opposite sense.</summary>
+        public static bool IsVectorsEqualAnySide(this XYZ first, XYZ second)
+        {
+            return IsVectorsEqual(first, second) || IsVectorsEqual(first, second.Negate());
+        }
+
         /// <summary>The curve's direction rotated about the axis by the angle in degrees (right-hand rule).</summary>
         public static XYZ GetRotatedDirection(this XYZ axis, Curve curve, double degrees)
         {

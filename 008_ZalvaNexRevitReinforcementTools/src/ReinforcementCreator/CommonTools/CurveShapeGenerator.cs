@@ -314,5 +314,12 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         }
 
         #endregion
+    
+
+        /// <summary>Splits each set into runs of neighbouring bars of equal total length; the sets stay apart.</summary>
+        public static List<List<List<Curve>>> GetCurvesGroupByLength(List<List<List<Curve>>> sets)
+        {
+            return GetColumnCurvesGroupByLength(sets, false);
+        }
     }
 }

@@ -1,7 +1,7 @@
 namespace ZalvaNex.Common.Model
 {
     /// <summary>
-    /// An item shown in a list: its id and its display name.
+    /// An item shown in a list: the id it is stored under and the name the user sees.
     /// </summary>
     public class DisplayModel
     {
