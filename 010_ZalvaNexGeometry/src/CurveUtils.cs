@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using Autodesk.Revit.DB;
 
 namespace ZalvaNex.Geometry
@@ -32,6 +34,77 @@ namespace ZalvaNex.Geometry
         public static bool IsLengthOfCurvesEqual(Curve first, Curve second)
         {
             return System.Math.Abs(first.Length - second.Length) < PointUtils.Tolerance;
+        }
+
+        /// <summary>The curve lengthened along itself at its start and end; the stand-in's curves are lines.</summary>
+        public static Curve LenthenCurveArc(Curve curve, double atStart, double atEnd)
+        {
+            return curve.LenthenCurve(atStart, atEnd);
+        }
+
+        /// <summary>
+        /// The closed loop of lines offset in its plane: a positive offset moves each side along its direction
+        /// crossed with the normal (outwards for a loop counter-clockwise about the normal).
+        /// </summary>
+        public static IEnumerable<Curve> GetCurveLoopOffset(CurveLoop loop, double offset, XYZ normal)
+        {
+            List<Curve> sides = loop.Select(c => c.OffsetSide(offset, normal)).ToList();
+            var corners = new List<XYZ>();
+            for (int i = 0; i < sides.Count; i++)
+            {
+                Curve previous = sides[(i + sides.Count - 1) % sides.Count];
+                XYZ d1 = previous.GetVectorOfCurve();
+                XYZ d2 = sides[i].GetVectorOfCurve();
+                XYZ p1 = previous.GetEndPoint(0);
+                XYZ p2 = sides[i].GetEndPoint(0);
+                XYZ cross = d1.CrossProduct(d2);
+                corners.Add(cross.IsZeroLength() ? p2 : p2 + d2 * ((p2 - p1).CrossProduct(d1).DotProduct(cross) / cross.DotProduct(cross)));
+            }
+            return corners.Select((c, i) => (Curve)Line.CreateBound(c, corners[(i + 1) % corners.Count])).ToList();
+        }
+
+        private static Curve OffsetSide(this Curve curve, double offset, XYZ normal)
+        {
+            XYZ shift = curve.GetVectorOfCurve().CrossProduct(normal.Normalize()) * offset;
+            return Line.CreateBound(curve.GetEndPoint(0) + shift, curve.GetEndPoint(1) + shift);
+        }
+
+        /// <summary>The line of the given length from the point along the direction.</summary>
+        public static Curve GetCurveFromPointByDirection(this XYZ start, double length, XYZ direction)
+        {
+            return Line.CreateBound(start, start.OffsetPoint(length, direction));
+        }
+
+        /// <summary>The line of the given length along the direction whose middle is the point.</summary>
+        public static Curve GetCurveFromMidPointByDirection(this XYZ middle, double length, XYZ direction)
+        {
+            return Line.CreateBound(middle.OffsetPoint(length / 2, direction.Negate()), middle.OffsetPoint(length / 2, direction));
+        }
+
+        /// <summary>The point where two lines cross within both of them, or null.</summary>
+        public static XYZ GetCurvesIntersectionPoint(this Curve first, Curve second)
+        {
+            XYZ p = first.GetEndPoint(0), r = first.GetEndPoint(1) - p;
+            XYZ q = second.GetEndPoint(0), s = second.GetEndPoint(1) - q;
+            XYZ rxs = r.CrossProduct(s);
+            double denominator = rxs.DotProduct(rxs);
+            if (denominator < 1e-18)
+            {
+                return null;
+            }
+            double t = (q - p).CrossProduct(s).DotProduct(rxs) / denominator;
+            double u = (q - p).CrossProduct(r).DotProduct(rxs) / denominator;
+            XYZ onFirst = p + r * t;
+            double tolerance = PointUtils.Tolerance;
+            bool within = t * r.GetLength() >= -tolerance && (t - 1) * r.GetLength() <= tolerance
+                && u * s.GetLength() >= -tolerance && (u - 1) * s.GetLength() <= tolerance;
+            return within && onFirst.IsTwoPointsEqual(q + s * u) ? onFirst : null;
+        }
+
+        /// <summary>LenthenCurve for a line, kept a line.</summary>
+        public static Line LenthenCurve(Line line, double atStart, double atEnd)
+        {
+            return (Line)LenthenCurve((Curve)line, atStart, atEnd);
         }
     }
 }
