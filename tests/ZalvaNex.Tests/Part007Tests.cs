@@ -1,10 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
+using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
 using Xunit;
 using ZalvaNex.Revit.FramingExtensions4D;
+using ZalvaNex.Revit.FramingExtensions4D.Classes.Bounding;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.ViewModel.Noggings;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.ViewModel.Openings;
@@ -110,6 +112,31 @@ namespace ZalvaNex.Tests
             Assert.Equal("Group I", invalid.DisplayName);
             Assert.Equal("Kept", opening.DisplayName);
             Assert.Equal("Bridging 1", inner.DisplayName);
+        }
+    
+        [Fact]
+        public void MemberBoxIsHitByCrossingMembersAndTouchedOnlyWithEdgesIncluded()
+        {
+            var doc = new Document();
+            var symbol = doc.AddElement(new FamilySymbol { Parameters = { new Parameter { Name = "b", DoubleValue = 0.5 }, new Parameter { Name = "h", DoubleValue = 1 } } });
+            var beam = doc.AddElement(new FamilyInstance { TypeId = symbol.Id, Location = new LocationCurve { Curve = Line.CreateBound(XYZ.Zero, new XYZ(10, 0, 0)) } });
+            var box = new OrientedBoundingBoxFromElement(beam);
+
+            Assert.True(box.IsIntersecting(Line.CreateBound(new XYZ(5, 0.4, -5), new XYZ(5, 0.4, 5)), symbol, XYZ.BasisY.Negate() * 3));
+            Line beside = Line.CreateBound(new XYZ(2, 0.5, 0), new XYZ(8, 0.5, 0));
+            Assert.True(box.IsIntersecting(beside, symbol, XYZ.BasisY));
+            Assert.False(box.IsIntersecting(beside, symbol, XYZ.BasisY, includeIntersectionsOnEdge: false));
+            Assert.False(box.IsIntersecting(Line.CreateBound(new XYZ(11, 0, 0), new XYZ(12, 0, 0)), symbol, XYZ.BasisY));
+
+            using (var transaction = new Transaction(doc, "draw"))
+            {
+                transaction.Start();
+                box.Draw(doc);
+                transaction.Commit();
+            }
+            var edges = doc.Elements.OfType<ModelCurve>().Select(c => c.GeometryCurve).ToList();
+            Assert.Equal(12, edges.Count);
+            Assert.Equal(4 * 10 + 4 * 0.5 + 4 * 1, edges.Sum(e => e.Length), 9);
         }
     }
 }

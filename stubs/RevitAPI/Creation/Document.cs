@@ -22,5 +22,23 @@ namespace Autodesk.Revit.Creation
             }
             return _document.AddElement(new Dimension { OwnerViewId = view.Id, Curve = line, References = references, DimensionType = dimensionType });
         }
+
+        /// <summary>A model line on the sketch plane; the curve must lie in the plane; needs an open transaction.</summary>
+        public ModelCurve NewModelCurve(Curve curve, SketchPlane sketchPlane)
+        {
+            if (!_document.IsModifiable)
+            {
+                throw new InvalidOperationException("Modifying the document needs an open transaction.");
+            }
+            Plane plane = sketchPlane.GetPlane();
+            for (int i = 0; i < 2; i++)
+            {
+                if (System.Math.Abs((curve.GetEndPoint(i) - plane.Origin).DotProduct(plane.Normal)) > 1e-9)
+                {
+                    throw new ArgumentException("The curve does not lie in the sketch plane.");
+                }
+            }
+            return _document.AddElement(new ModelCurve { GeometryCurve = curve, SketchPlane = sketchPlane });
+        }
     }
 }
