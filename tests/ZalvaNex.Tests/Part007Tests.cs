@@ -138,5 +138,19 @@ namespace ZalvaNex.Tests
             Assert.Equal(12, edges.Count);
             Assert.Equal(4 * 10 + 4 * 0.5 + 4 * 1, edges.Sum(e => e.Length), 9);
         }
+    
+        [Fact]
+        public void FramingMarksAreWrittenToTheMember()
+        {
+            var stud = new FamilyInstance();
+            foreach (string name in new[] { "Framing", "Framing Layer", "Mark", "FM Wood Grade" })
+            {
+                stud.Parameters.Add(new Parameter { Name = name, StringValue = "old" });
+            }
+
+            new MarkParametersWithFramingLayer { Framing = "F1", FramingLayer = "L2", Mark = "S-3", FmWoodGrade = "C24" }.Apply(stud);
+
+            Assert.Equal(new[] { "F1", "L2", "S-3", "old" }, stud.Parameters.Select(p => p.AsString()));
+        }
     }
 }
