@@ -1,7 +1,6 @@
 using ZalvaNex.CommonControls.UI.TreeConfiguration;
 using System;
 using System.Windows;
-using ZalvaNex.Revit.FramingExtensions4D.Utilities;
 
 public static class TreeConfigWindowHelper
 {

@@ -1,8 +1,7 @@
 using ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.Model;
 using ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.View;
 using ZalvaNex.Revit.WPFStyles.Base;
-using ZalvaNex.Utilities;
-using Ac.Products.Licence;
+using AppDomainUtils = ZalvaNex.Utilities.AppDomainUtils;
 using System;
 using System.ComponentModel;
 using System.Windows;
@@ -11,7 +10,7 @@ using System.Xml.Serialization;
 using WindowsInput;
 using WindowsInput.Native;
 using ZalvaNex.Common.UI;
-using Ac.Mui;
+using Localization = Ac.Mui.Localization;
 
 namespace ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.SpliSinglePart
 {
