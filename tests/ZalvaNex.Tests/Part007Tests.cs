@@ -11,7 +11,16 @@ using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.ViewModel.Noggings;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.ViewModel.Openings;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.Mark;
+using Ac.Revit.Framing4D.UI.ViewModels;
+using ZalvaNex.CommonControls.UI.TreeConfiguration.Classes;
+using ZalvaNex.Revit.FramingExtensions4D.Classes.CNC.ExportConfig;
+using ZalvaNex.Revit.FramingExtensions4D.Classes.CNC.MarkingConfig;
+using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig;
 using ZalvaNex.Revit.FramingExtensions4D.Forms;
+using ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.Cnc;
+using ZalvaNex.Revit.FramingExtensions4D.Forms.SmartAssemblies;
+using ZalvaNex.Revit.FramingExtensions4D.Forms.SmartAssemblies.DimensioningConfig;
+using ZalvaNex.Revit.FramingExtensions4D.Forms.SmartDetails.VM;
 using ZalvaNex.Revit.FramingExtensions4D.Forms.RP;
 using ZalvaNex.Revit.WPFStyles.ObservableCollections;
 
@@ -151,6 +160,77 @@ namespace ZalvaNex.Tests
             new MarkParametersWithFramingLayer { Framing = "F1", FramingLayer = "L2", Mark = "S-3", FmWoodGrade = "C24" }.Apply(stud);
 
             Assert.Equal(new[] { "F1", "L2", "S-3", "old" }, stud.Parameters.Select(p => p.AsString()));
+        }
+    
+        private static TreeViewTabProviderBase Tab(TreeWindowVM tree, string tag) =>
+            tree.TreeNodes.SelectMany(n => n.TabsProvider).Cast<TreeViewTabProviderBase>().Single(t => t.TAG == tag);
+
+        [Fact]
+        public void SmartAssembliesTreeRedrawsTabPicturesWhenSettingsChange()
+        {
+            var settings = new SmartAssembliesSettingsVM();
+            var tree = new SmartAssembliesTreeWindowVM(settings);
+
+            Assert.Equal(11, tree.TreeNodes.Sum(n => n.TabsProvider.Count));
+            Assert.EndsWith(@"SM\Tabs\OpeningsDC.png", Tab(tree, "Openings").TabInnerImage);
+            settings.JoinOpeningsInOneLine = true;
+            settings.CutIsOpeningIfBiggerThen = 5;
+            Assert.EndsWith(@"SM\Tabs\OpeningsJDO.png", Tab(tree, "Openings").TabInnerImage);
+            Assert.Same(settings, Tab(tree, "Openings").Data);
+        }
+
+        [Fact]
+        public void SmartDetailsTreeHasFourPrioritiesPerPlacement()
+        {
+            var tree = new SmartDetailsTreeWindowVM(new SmartDetailsConfiguration());
+
+            Assert.Equal(7, tree.TreeNodes.Count);
+            Assert.All(tree.TreeNodes, n => Assert.Equal(4, n.TabsProvider.Count));
+            Assert.Equal(28, tree.TreeNodes.SelectMany(n => n.TabsProvider).Cast<TreeViewTabProviderBase>().Select(t => t.TAG).Distinct().Count());
+        }
+
+        [Fact]
+        public void CncTreesHoldTheNailingAndOneMarkingTabPerCategory()
+        {
+            var marking = new CncMarkingTreeWindowVM(new MarkingConfigVM());
+            var export = new CncExportTreeWindowVM(new AdvancedConfigVM());
+
+            Assert.Equal(System.Enum.GetNames(typeof(MarkingUiCategory)), marking.TreeNodes.Single().TabsProvider.Cast<TreeViewTabProviderBase>().Select(t => t.TAG));
+            Assert.Contains(Tab(export, "InteriorSheatingNailingTab"), export.TreeNodes[0].TabsProvider);
+        }
+
+        [Fact]
+        public void FrameConfigurationTreeFollowsTheCladdingKind()
+        {
+            var tree = new FrameConfigurationTreeWindowVM(new FrameConfigurationBase("Log", "1", Config.ConfigurationType.Wood, 3));
+            TreeViewNodeProvider Node(string tag) => tree.TreeNodes.Single(n => n.TAG == tag);
+
+            Assert.True(Node("Brace").IsVisible);
+            tree.ConfigurationType = Config.ConfigurationType.WoodLog;
+            Assert.False(Node("Brace").IsVisible);
+            Assert.Equal("Wood Log", Node("Nogging").Name);
+            Assert.EndsWith(@"Tree\Log\Noging.png", Node("Nogging").ImageResourceName);
+        }
+
+        [Fact]
+        public void DialogCommandsAreRegisteredAndStopWhereWpfIsNeeded()
+        {
+            foreach (string command in new[] { "PartConfiguration", "SheathingConfiguration", "SplitSinglePart", "SmartAssembliesSettings",
+                "SmartDetailsSettings", "CncExportSettings", "CncMarkingSettings", "FrameConfiguration" })
+            {
+                // A host process per command: a window type that failed to load stays failed in a process.
+                var start = new System.Diagnostics.ProcessStartInfo("mono", $"RevitHost.exe \"{Path.Combine(Root, "ZalvaNex.addin")}\" \"{Path.Combine(Root, "tests", "data", "framed_walls.xml")}\" {command}")
+                {
+                    WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory,
+                    RedirectStandardOutput = true,
+                    UseShellExecute = false
+                };
+                using (var host = System.Diagnostics.Process.Start(start))
+                {
+                    Assert.Equal(command + ": WPF is needed here (the command opens a WPF window) and Mono has no WPF.", host.StandardOutput.ReadLine());
+                    host.WaitForExit();
+                }
+            }
         }
     }
 }
