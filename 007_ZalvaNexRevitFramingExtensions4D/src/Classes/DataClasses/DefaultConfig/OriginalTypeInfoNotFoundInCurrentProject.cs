@@ -1,4 +1,3 @@
-using ZalvaNex.Revit.FramingDimensioning.Classes.DataClasses.DefaultConfig;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.OpeningModel.Configurations.LayeredTypes;
 
 namespace ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig

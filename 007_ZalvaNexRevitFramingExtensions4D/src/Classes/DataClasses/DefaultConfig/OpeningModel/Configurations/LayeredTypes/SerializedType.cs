@@ -21,5 +21,11 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.O
         public string TypeName { get; set; }
 
         public string TypeUID { get; set; }
+
+        public string TypeFamilyName { get; set; }
+
+        public double Width { get; set; }
+
+        public double Depth { get; set; }
     }
 }
