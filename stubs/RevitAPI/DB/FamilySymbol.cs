@@ -5,8 +5,6 @@ namespace Autodesk.Revit.DB
 {
     public class FamilySymbol : ElementType
     {
-        public string FamilyName { get; set; } = string.Empty;
-
         public StructuralMaterialType StructuralMaterialType { get; set; }
     }
 }

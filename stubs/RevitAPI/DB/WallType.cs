@@ -3,5 +3,6 @@ namespace Autodesk.Revit.DB
 {
     public class WallType : HostObjAttributes
     {
+        public WallKind Kind { get; set; }
     }
 }

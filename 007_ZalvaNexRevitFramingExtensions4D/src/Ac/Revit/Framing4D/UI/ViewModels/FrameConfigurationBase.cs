@@ -3,6 +3,7 @@ using ZalvaNex.Revit.FramingExtensions4D.Classes.Utils;
 using Autodesk.Revit.DB.Structure;
 using System.Windows;
 using System.Xml.Serialization;
+using ZalvaNex.Common;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.Mark;
 
 namespace Ac.Revit.Framing4D.UI.ViewModels

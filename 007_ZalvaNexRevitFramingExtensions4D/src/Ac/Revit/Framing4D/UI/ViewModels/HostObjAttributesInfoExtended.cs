@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Media.Imaging;
 using System.Xml.Serialization;
 using Autodesk.Revit.DB;
-using ZalvaNex.Revit.FramingExtensions4D.Analytical;
 using ZalvaNex.Revit.FramingExtensions4D.FrameHost.HostObjAttributes;
 
 namespace Ac.Revit.Framing4D.UI.ViewModels

@@ -16,6 +16,7 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.O
         {
             TypeName = type.Name;
             TypeUID = type.UniqueId;
+            TypeFamilyName = type.FamilyName;
         }
 
         public string TypeName { get; set; }
