@@ -96,6 +96,7 @@ namespace ZalvaNex.Tests
         {
             Assert.Equal("BattenWindowFraming_Header", TreeNodesInfoVM.GetBattenInfo(FrameHostType.WallFrame).GetPreviewImage("OpeningFraming", StudType.HeaderStud));
             Assert.Equal("LogNogging", TreeNodesInfoVM.GetSidingInfo(FrameHostType.WallFrame).GetPreviewImage("Nogging", StudType.NoggingStud));
+            Assert.Equal("FloorOpeningFrame", TreeNodesInfoVM.GetFloorInfo().GetPreviewImage("WindowFraming", StudType.NoggingStud));
             Assert.Equal("FloorWallFraming_Bottom_Plate_Cut", TreeNodesInfoVM.GetFloorInfo().GetPreviewImage("Bottom_Plate_Cut", StudType.BottomStud));
             Assert.Equal("WallFraming_Top_Plate", new TreeNodesInfoVM(FrameHostType.WallFrame) { Ct = 0 }.GetPreviewImage("x", StudType.TopStud));
         }
