@@ -15,7 +15,11 @@ using Ac.Revit.Framing4D.UI.ViewModels;
 using ZalvaNex.CommonControls.UI.TreeConfiguration.Classes;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.CNC.ExportConfig;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.CNC.MarkingConfig;
+using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.AdditionalElement;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig;
+using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.ViewModel;
+using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.FramingElements;
+using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.InputForms.ViewModel;
 using ZalvaNex.Revit.FramingExtensions4D.Forms;
 using ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.Cnc;
 using ZalvaNex.Revit.FramingExtensions4D.Forms.SmartAssemblies;
@@ -232,6 +236,22 @@ namespace ZalvaNex.Tests
                     host.WaitForExit();
                 }
             }
+        }
+    
+        [Fact]
+        public void HorizontalAdditionalNoggingIsOneBlockOfTheFramesConfiguration()
+        {
+            var frame = new TotalFrame { Configuration = new FrameConfigurationBase("Log", "1", Config.ConfigurationType.WoodLog, 3) };
+            frame.CommonWallFrameInfo.ToolsSettings.EnableFormulasForWoodElements = true;
+            var settings = new AdditionalElementCreateData();
+
+            NoggingBlockVm vm = HorizontalAdditonalNoggingVmFactory.CreateStandard(settings, frame, new ZalvaNex.Repository.Filter.TypesFilter(), true, new Document(), FormShowReason.Modify, null);
+
+            Assert.Same(settings.NoggingSettings.Block, vm.Block);
+            Assert.Equal((StudType.Nogging, Config.ConfigurationType.WoodLog, TypeOfNogging.HorizontalAdditional, false), (vm.StudsType, vm.ConfigurationType, vm.TypeOfNogging, vm.MultipleNoggingsModel));
+            Assert.Equal(FormShowReason.Modify, vm.HorAdditionalElement.showReason);
+            Assert.True(vm.HorAdditionalElement.EnableFormulasForWoodElements);
+            Assert.Same(frame, vm.HorAdditionalElement.Frame);
         }
     }
 }

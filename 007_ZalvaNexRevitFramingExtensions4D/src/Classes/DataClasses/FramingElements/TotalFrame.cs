@@ -16,6 +16,8 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.FramingElements
 
         public FrameConfigurationBase Configuration;
 
+        public CommonWallFrameInfo CommonWallFrameInfo = new CommonWallFrameInfo();
+
         public Config.ConfigurationType GetConfigurationType()
         {
             return Configuration?.Ct ?? Config.ConfigurationType.NONE;

@@ -1,11 +1,9 @@
-using ZalvaNex.CommonControls.Filtering.Implementations.Persistance;
 using ZalvaNex.Repository.Filter;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.AdditionalElement;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.ViewModel.Noggings;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.FramingElements;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.InputForms.ViewModel;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.Mark;
-using ZalvaNex.Revit.FramingExtensions4D.Config;
 
 namespace ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.ViewModel
 {

@@ -1,3 +1,8 @@
+using Autodesk.Revit.DB;
+using Prism.Events;
+using ZalvaNex.Repository.Filter;
+using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.AdditionalElement;
+using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.InputForms.ViewModel;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.Mark;
 using ZalvaNex.Revit.FramingExtensions4D.Forms.RP;
 
@@ -8,6 +13,57 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.V
     /// </summary>
     public class NoggingBlockVm : IRuleParameterExtendedProvider
     {
+        public NoggingBlockVm()
+        {
+        }
+
+        /// <summary>
+        /// The slots that a horizontal additional block leaves empty (null) belong to the other
+        /// kinds of nogging and are not kept here.
+        /// </summary>
+        public NoggingBlockVm(object level, object levelBlocks, NoggingBlock block, bool extendEndsEnabled, StudType studType,
+            Config.ConfigurationType configurationType, bool multipleNoggingsModel, TypesFilter typesFilter, Document doc,
+            TypeOfNogging typeOfNogging, IEventAggregator eventAggregator, object elementBefore, HorAdditionalElementVM horAdditionalElement,
+            object elementAfter)
+        {
+            Block = block;
+            ExtendEndsEnabled = extendEndsEnabled;
+            StudsType = studType;
+            ConfigurationType = configurationType;
+            MultipleNoggingsModel = multipleNoggingsModel;
+            TypesFilter = typesFilter;
+            Document = doc;
+            TypeOfNogging = typeOfNogging;
+            EventAggregator = eventAggregator;
+            HorAdditionalElement = horAdditionalElement;
+        }
+
+        public NoggingBlock Block { get; }
+
+        public bool ExtendEndsEnabled { get; }
+
+        /// <summary>The block's noggings reach past the end studs; only where that is enabled.</summary>
+        public bool ExtendEnds
+        {
+            get => Block.ExtendEnds;
+            set => Block.ExtendEnds = ExtendEndsEnabled && value;
+        }
+
+        public Config.ConfigurationType ConfigurationType { get; }
+
+        /// <summary>The block models a set of repeated noggings, not a single piece.</summary>
+        public bool MultipleNoggingsModel { get; }
+
+        public TypesFilter TypesFilter { get; }
+
+        public Document Document { get; }
+
+        public TypeOfNogging TypeOfNogging { get; }
+
+        public IEventAggregator EventAggregator { get; }
+
+        public HorAdditionalElementVM HorAdditionalElement { get; }
+
         public string TAG { get; set; }
 
         public string DisplayName { get; set; }
