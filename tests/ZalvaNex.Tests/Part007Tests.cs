@@ -10,6 +10,8 @@ using ZalvaNex.Revit.FramingExtensions4D.Classes.Bounding;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.ViewModel.Noggings;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.ViewModel.Openings;
+using ZalvaNex.Revit.FramingExtensions4D.Classes.Framing.Update.Cut;
+using ZalvaNex.Revit.FramingExtensions4D.Classes.Joins.CustomFramingJoins.Model;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.Mark;
 using Ac.Revit.Framing4D.UI.ViewModels;
 using ZalvaNex.CommonControls.UI.TreeConfiguration.Classes;
@@ -128,12 +130,18 @@ namespace ZalvaNex.Tests
             Assert.Equal("Bridging 1", inner.DisplayName);
         }
     
+        private static FamilyInstance Member(Document doc, FamilySymbol symbol, XYZ start, XYZ end) =>
+            doc.AddElement(new FamilyInstance { TypeId = symbol.Id, Location = new LocationCurve { Curve = Line.CreateBound(start, end) } });
+
+        private static FamilySymbol Section(Document doc) =>
+            doc.AddElement(new FamilySymbol { Parameters = { new Parameter { Name = "b", DoubleValue = 0.5 }, new Parameter { Name = "h", DoubleValue = 1 } } });
+
         [Fact]
         public void MemberBoxIsHitByCrossingMembersAndTouchedOnlyWithEdgesIncluded()
         {
             var doc = new Document();
-            var symbol = doc.AddElement(new FamilySymbol { Parameters = { new Parameter { Name = "b", DoubleValue = 0.5 }, new Parameter { Name = "h", DoubleValue = 1 } } });
-            var beam = doc.AddElement(new FamilyInstance { TypeId = symbol.Id, Location = new LocationCurve { Curve = Line.CreateBound(XYZ.Zero, new XYZ(10, 0, 0)) } });
+            var symbol = Section(doc);
+            var beam = Member(doc, symbol, XYZ.Zero, new XYZ(10, 0, 0));
             var box = new OrientedBoundingBoxFromElement(beam);
 
             Assert.True(box.IsIntersecting(Line.CreateBound(new XYZ(5, 0.4, -5), new XYZ(5, 0.4, 5)), symbol, XYZ.BasisY.Negate() * 3));
@@ -252,6 +260,28 @@ namespace ZalvaNex.Tests
             Assert.Equal(FormShowReason.Modify, vm.HorAdditionalElement.showReason);
             Assert.True(vm.HorAdditionalElement.EnableFormulasForWoodElements);
             Assert.Same(frame, vm.HorAdditionalElement.Frame);
+        }
+    
+        [Fact]
+        public void ConnectionCutsTheBeamsItCrossesButNotThoseEndingInIt()
+        {
+            var doc = new Document();
+            var symbol = Section(doc);
+            var header = Member(doc, symbol, new XYZ(0, 0, 5), new XYZ(6, 0, 5));
+            var through = Member(doc, symbol, new XYZ(3, 0, 0), new XYZ(3, 0, 9));
+            var ending = Member(doc, symbol, new XYZ(1, 0, 0), new XYZ(1, 0, 5));
+            var apart = Member(doc, symbol, new XYZ(10, 0, 0), new XYZ(10, 0, 9));
+
+            using (var transaction = new Transaction(doc, "cut"))
+            {
+                transaction.Start();
+                SolidSolidCutUtils.AddCutBetweenSolids(doc, ending, header);
+                new CustomConnectionCutterCutWithoutEndsCutter(new CustomConnectionBase(), new System.Collections.Generic.List<FamilyInstance> { header },
+                    new[] { header, through, ending, apart }, useUnCut: true).Cut();
+                transaction.Commit();
+            }
+
+            Assert.Equal(new[] { true, false, false }, new[] { through, ending, apart }.Select(b => SolidSolidCutUtils.CutExistsBetweenElements(header, b, out _)));
         }
     }
 }

@@ -45,6 +45,9 @@ namespace Autodesk.Revit.DB
             _entities = new System.Collections.Generic.Dictionary<System.Guid, ExtensibleStorage.Entity>(_entities) { [entity.Schema.GUID] = entity };
         }
 
+        /// <summary>The ids of the elements whose solids cut this one (SolidSolidCutUtils); replaced, not changed, on each cut.</summary>
+        internal List<ElementId> CuttingSolidIds { get; set; } = new List<ElementId>();
+
         /// <summary>A copy of this record, kept by a transaction to restore on rollback.</summary>
         protected internal virtual Element Copy()
         {

@@ -41,6 +41,20 @@ namespace ZalvaNex.Revit.Extentions.Calculate.Intersections
         /// <summary>A point's box coordinates (along, facing, across).</summary>
         public XYZ ToBox(XYZ point) => new XYZ(point.DotProduct(Along), point.DotProduct(Facing), point.DotProduct(Perpendicular));
 
+        /// <summary>Whether the point lies in the box or on its faces.</summary>
+        public bool Contains(XYZ point)
+        {
+            XYZ p = ToBox(point);
+            for (int axis = 0; axis < 3; axis++)
+            {
+                if (p[axis] < Min[axis] - 1e-9 || p[axis] > Max[axis] + 1e-9)
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
         /// <summary>The model point of box coordinates.</summary>
         public XYZ FromBox(double along, double facing, double across) => Along * along + Facing * facing + Perpendicular * across;
 

@@ -5,5 +5,7 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Classes.Joins.CustomFramingJoins.Mo
     /// </summary>
     public class CustomConnectionBase
     {
+        /// <summary>The members the connection is made of.</summary>
+        public CustomJoinDefinition Definition { get; set; } = new CustomJoinDefinition();
     }
 }

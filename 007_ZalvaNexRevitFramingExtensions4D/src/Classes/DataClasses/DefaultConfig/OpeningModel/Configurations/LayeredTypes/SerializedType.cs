@@ -28,5 +28,10 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.O
         public double Width { get; set; }
 
         public double Depth { get; set; }
+
+        public CommonTypeInfoBase ToCommonTypeInfoBase()
+        {
+            return new CommonTypeInfoBase { TypeName = TypeName, TypeFamilyName = TypeFamilyName, TypeUID = TypeUID, Width = Width, Depth = Depth };
+        }
     }
 }

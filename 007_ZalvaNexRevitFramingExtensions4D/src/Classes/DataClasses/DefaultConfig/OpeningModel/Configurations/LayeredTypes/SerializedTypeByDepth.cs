@@ -3,7 +3,7 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.O
     /// <summary>
     /// A type saved by reference together with the depth it takes in a layered item.
     /// </summary>
-    public class SerializedTypeByDepth
+    public class SerializedTypeByDepth : SerializedType
     {
         public SerializedTypeByDepth()
         {
