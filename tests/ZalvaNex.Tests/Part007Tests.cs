@@ -72,6 +72,20 @@ namespace ZalvaNex.Tests
             Host("FrameDefault", "framed_walls.xml", out result);
             Assert.Equal(Result.Cancelled, result);
         }
+
+        [Fact]
+        public void FrameDefaultOfATypeWithoutDefaultIsNone()
+        {
+            var doc = new Document();
+            var wall = doc.AddElement(new Wall { TypeId = doc.AddElement(new WallType()).Id });
+            wall.Parameters.Add(new Parameter { Name = "Frame Configuration GUID", StringValue = "7a21" });
+            var app = new UIApplication(doc);
+            app.ActiveUIDocument.Selection.SetElementIds(new[] { wall.Id });
+
+            new ZalvaNex.Revit.FramingExtensions4D.Classes.DefaultFrameSettignsApplyer(app.ActiveUIDocument).ChangeWallFramingToDefault();
+
+            Assert.Equal(new[] { "None", "-1" }, new[] { "Frame Configuration", "Frame Configuration GUID" }.Select(n => wall.LookupParameter(n).AsString()));
+        }
     
         [Fact]
         public void FloorTreeNodesAreCopiedOntoTheLiveTabsByTag()
