@@ -1,6 +1,7 @@
 using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.Utils;
 using Autodesk.Revit.DB.Structure;
+using ZalvaNex.Revit.FramingExtensions4D.FrameHost.HostObjAttributes;
 using System.Windows;
 using System.Xml.Serialization;
 using ZalvaNex.Common;
