@@ -92,7 +92,8 @@ namespace ZalvaNex.Tests
 
             Assert.Same(instance, repository.Configurations.Single().Item);
             Assert.Same(instance, repository.GetDefaultConfig().Item);
-            Assert.Equal("", repository.GetPath());
+            repository.SaveConfigurationWithInstanceLogic(instance);
+            Assert.Same(instance, repository.Configurations.Single().Item);
         }
 
         [Fact]

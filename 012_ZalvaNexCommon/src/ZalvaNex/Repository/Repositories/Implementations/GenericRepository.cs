@@ -83,11 +83,12 @@ namespace ZalvaNex.Repository.Repositories.Implementations
 
         /// <summary>
         /// Writes the configuration into the folder and reads the folder again. A repository of
-        /// files holds no instances, so with plsOnlyInstances nothing is saved.
+        /// files holds no instances, so with plsOnlyInstances nothing is saved; a repository with no
+        /// folder holds its configurations in memory only, so nothing is written.
         /// </summary>
         public virtual bool SaveConfigurationWithInstanceLogic(T config, bool plsOnlyInstances = false)
         {
-            if (plsOnlyInstances)
+            if (plsOnlyInstances || string.IsNullOrEmpty(GetPath()))
             {
                 return false;
             }
