@@ -125,7 +125,8 @@ namespace ZalvaNex.Tests
             TaskDialog.HostAnswer = TaskDialogResult.Cancel;
             try
             {
-                Assert.Equal(Result.Cancelled, Run(101, out Document doc, c => c.WallEdgeBars.PerimeterSettings.SideSettings.Items[0].RebarBarType.Id = "999"));
+                Assert.Equal(Result.Cancelled, Run(101, out Document doc, c => c.WallEdgeBars.PerimeterSettings.SideSettings.Items[0].RebarBarType =
+                    new Revit.ReinforcementTools.ReinforcementParameters.PersistModel { Id = "999", Name = "20 mm" }));
                 Assert.Empty(doc.Elements.OfType<Rebar>());
             }
             finally

@@ -15,12 +15,14 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         /// <summary>Name of the parameter that tells which configured bar kind created a bar.</summary>
         public const string OwnerParameterName = "Rebar Owner";
 
-        /// <summary>The bar type stored in the configuration, or null when the document has none with its id.</summary>
+        /// <summary>The bar type stored in the configuration, found by its id, else by its name; null when there is none.</summary>
         public static RebarBarType GetRebarBarType(Document doc, PersistModel rebarBarType)
         {
-            return rebarBarType != null && int.TryParse(rebarBarType.Id, out int id)
-                ? doc.GetElement(new ElementId(id)) as RebarBarType
-                : null;
+            if (rebarBarType == null)
+                return null;
+            var byId = int.TryParse(rebarBarType.Id, out int id) ? doc.GetElement(new ElementId(id)) as RebarBarType : null;
+            return byId ?? new FilteredElementCollector(doc).OfClass(typeof(RebarBarType)).Cast<RebarBarType>()
+                .FirstOrDefault(t => t.Name == rebarBarType.Name);
         }
 
         /// <summary>One bar per curve list, in the order of the lists, each normal to the given vector.</summary>
