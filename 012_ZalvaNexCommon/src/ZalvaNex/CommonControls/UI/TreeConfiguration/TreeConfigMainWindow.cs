@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using ZalvaNex.CommonControls.UI.TreeConfiguration.Classes;
+using ZalvaNex.ElementExtentions;
 
 namespace ZalvaNex.CommonControls.UI.TreeConfiguration
 {
@@ -67,7 +68,7 @@ namespace ZalvaNex.CommonControls.UI.TreeConfiguration
         /// <summary>
         /// The document the window edits configurations for.
         /// </summary>
-        public object DocHolder { get; set; }
+        public DocumentContainer DocHolder { get; set; }
 
         public string HelpUrl { get; set; }
 
