@@ -1,8 +1,10 @@
 using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.Utils;
 using Autodesk.Revit.DB.Structure;
+using ZalvaNex.Revit.FramingExtensions4D.FrameHost.HostObjAttributes;
 using System.Windows;
 using System.Xml.Serialization;
+using ZalvaNex.Common;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.Mark;
 
 namespace Ac.Revit.Framing4D.UI.ViewModels
