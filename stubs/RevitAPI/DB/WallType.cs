@@ -3,6 +3,8 @@ namespace Autodesk.Revit.DB
 {
     public class WallType : HostObjAttributes
     {
+        public WallKind Kind { get; set; }
+
         public CompoundStructure Structure { get; set; } = new CompoundStructure();
 
         public double Width => Structure.GetWidth();
