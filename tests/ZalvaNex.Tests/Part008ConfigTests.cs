@@ -59,8 +59,8 @@ namespace ZalvaNex.Tests
         [Fact]
         public void RepositoryCreatesDefaultSavesAndReloadsConfigurations()
         {
-            ConfigAppDomain.SetValue("ApplicationData_ProductBR21", "ZalvaNexTests" + Guid.NewGuid().ToString("N"));
-            string folder = WallReinforcementRepository.GetPathToConfigs();
+            string product = "ZalvaNexTests" + Guid.NewGuid().ToString("N");
+            ConfigAppDomain.SetValue("ApplicationData_ProductBR21", product);
             try
             {
                 var doc = new Document();
@@ -80,7 +80,7 @@ namespace ZalvaNex.Tests
             }
             finally
             {
-                Directory.Delete(Path.GetDirectoryName(Path.GetDirectoryName(folder.TrimEnd(Path.DirectorySeparatorChar))), true);
+                Directory.Delete(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), product), true);
             }
         }
 
