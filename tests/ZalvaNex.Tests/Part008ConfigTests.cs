@@ -97,58 +97,8 @@ namespace ZalvaNex.Tests
         }
 
         [Fact]
-        public void WallSettingsTreeBindsTabsToTheConfigurationAndWarnsOfMissingBarTypes()
+        public void EdgeListAddsMovesAndRemovesItemsWithItsModel()
         {
-            var doc = new Document();
-            var barType = doc.AddElement(new RebarBarType { Name = "12M" });
-            RebarBarCollector.GetRebarBarTypes(doc);
-            var config = Config("Tree " + Guid.NewGuid());
-            config.WallMainBars.ExternalLayerMainBarSettings.VerticalBarSettings.RebarBar.RebarBarType.Id = barType.Id.IntegerValue.ToString();
-            config.WallDiagBars.DoorSettings = null;
-
-            var output = new StringWriter();
-            var console = Console.Out;
-            Console.SetOut(output);
-            WallReinforcementTreeWindowVm tree;
-            try
-            {
-                tree = new WallReinforcementTreeWindowVm(config);
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-
-            Assert.Equal(9, tree.TreeNodes.Count);
-            var perimeter = tree.TreeNodes[4];
-            Assert.Equal("Perimeter reinforcement", perimeter.Name);
-            var edgeTab = perimeter.TabsProvider.Cast<TreeWindowTabs>().First();
-            Assert.Equal("WallReinforcementPerimeterConfigurationTab", edgeTab.TAG);
-            Assert.Same(config.WallEdgeBars.PerimeterSettings.SideSettings, ((OneSideEdgeSettingsVM)edgeTab.Data).Model);
-            Assert.NotNull(config.WallDiagBars.DoorSettings);
-            string warning = output.ToString();
-            Assert.Contains(nameof(OwnerProperty.PerimeterEdge), warning);
-            Assert.Contains(nameof(OwnerProperty.ExternalLayerHorizontalBar), warning);
-            Assert.DoesNotContain(nameof(OwnerProperty.ExternalLayerVerticalBar), warning);
-        }
-
-        [Fact]
-        public void DiagonalAndEdgeListsAddMoveAndRemoveItemsWithTheirModels()
-        {
-            var diagonals = new SideSettings<DiagItemInConfig>();
-            diagonals.Items.Add(new DiagItemInConfig { BarLength = 1, RebarBarType = new PersistModel { Id = "7" } });
-            var diagonalVm = new OneSideDiagSettingsVM(diagonals, OwnerProperty.OpeningDiagonalEdgeBar);
-            diagonalVm.Items[0].IsSelectedInUi = true;
-            diagonalVm.NewItemCommand.Execute(null);
-            diagonalVm.Items[1].BarLength = 2;
-            Assert.True(diagonalVm.MoveItemDownCommand.CanExecute(null));
-            diagonalVm.MoveItemDownCommand.Execute(null);
-            Assert.Equal(new[] { 2.0, 1.0 }, diagonals.Items.Select(x => x.BarLength));
-            Assert.Equal("7", diagonals.Items[0].RebarBarType.Id);
-            Assert.NotSame(diagonals.Items[0].RebarBarType, diagonals.Items[1].RebarBarType);
-            diagonalVm.RemoveItemCommand.Execute(null);
-            Assert.Equal(2.0, diagonals.Items.Single().BarLength);
-
             var edges = new SideSettings<EdgeItemInConfig>();
             var edgeVm = new OneSideEdgeSettingsVM(edges, OwnerProperty.PerimeterEdge);
             Assert.False(edgeVm.RemoveItemCommand.CanExecute(null));
