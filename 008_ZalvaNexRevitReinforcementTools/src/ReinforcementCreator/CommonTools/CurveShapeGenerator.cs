@@ -93,8 +93,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         #region Trimming at stop lines
 
         /// <summary>
-        /// The start or end half of the bar (from its end to its midpoint, in the bar's direction), cut where
-        /// it first crosses a stop line going out from the midpoint.
+        /// The start or end half of the bar (from its end to its midpoint, in the bar's direction), cut at the
+        /// first stop line it meets going out from the midpoint beyond which it leaves the checked region.
         /// </summary>
         public static List<Curve> GetBentOrStraightHalfCurveOnPlane(Curve curve, CurvePartName curvePartName,
             List<Curve> cuttingCurves, List<Curve> checkPerimeter, WallDataCollector elementData,
@@ -102,14 +102,14 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         {
             XYZ middle = curve.GetMiddlePointOfCurve();
             XYZ end = curvePartName == CurvePartName.Start ? curve.GetEndPoint(0) : curve.GetEndPoint(1);
-            XYZ stop = GetFirstCrossing(middle, end, cuttingCurves) ?? end;
+            XYZ stop = GetStopPoint(middle, end, cuttingCurves, checkPerimeter) ?? end;
             return new List<Curve>
             {
                 curvePartName == CurvePartName.Start ? Line.CreateBound(stop, middle) : Line.CreateBound(middle, stop)
             };
         }
 
-        /// <summary>The bar with its start or end cut where it first crosses a stop line in that half.</summary>
+        /// <summary>The bar with its start or end cut as GetBentOrStraightHalfCurveOnPlane cuts that half.</summary>
         public static List<Curve> GetBentOrStraightCurveOnPlane(Curve curve, CurvePartName curvePartName,
             List<Curve> cuttingCurves, List<Curve> checkPerimeter, WallDataCollector elementData,
             RebarBarType rebarBarType, double planeDist)
@@ -118,17 +118,34 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
             XYZ start = curve.GetEndPoint(0);
             XYZ end = curve.GetEndPoint(1);
             if (curvePartName == CurvePartName.Start)
-                start = GetFirstCrossing(middle, start, cuttingCurves) ?? start;
+                start = GetStopPoint(middle, start, cuttingCurves, checkPerimeter) ?? start;
             else
-                end = GetFirstCrossing(middle, end, cuttingCurves) ?? end;
+                end = GetStopPoint(middle, end, cuttingCurves, checkPerimeter) ?? end;
             return new List<Curve> { Line.CreateBound(start, end) };
         }
 
-        /// <summary>The crossing of the segment from..to with the lines nearest to from (not at from itself), or null.</summary>
-        private static XYZ GetFirstCrossing(XYZ from, XYZ to, List<Curve> lines)
+        /// <summary>
+        /// Going from "from" to "to", the first point on a stop line after which the rest of the segment crosses
+        /// a line of the check perimeter (it leaves the concrete there); null when there is none. The check
+        /// perimeter lies a little outside the stop lines, so a bar that only touches a stop line or runs on
+        /// inside the concrete past its end is not cut.
+        /// </summary>
+        private static XYZ GetStopPoint(XYZ from, XYZ to, List<Curve> cuttingCurves, List<Curve> checkPerimeter)
+        {
+            foreach (double t in GetCrossings(from, to, cuttingCurves).OrderBy(t => t))
+            {
+                XYZ point = from + (to - from) * t;
+                if (point.DistanceTo(from) >= Line.ShortCurveTolerance && point.DistanceTo(to) >= Line.ShortCurveTolerance
+                    && GetCrossings(point, to, checkPerimeter).Any())
+                    return point;
+            }
+            return null;
+        }
+
+        /// <summary>Parameters (0 excluded, 1 included) where the segment from..to meets the lines.</summary>
+        private static IEnumerable<double> GetCrossings(XYZ from, XYZ to, List<Curve> lines)
         {
             XYZ direction = to - from;
-            double best = double.MaxValue;
             foreach (Curve line in lines)
             {
                 XYZ a = line.GetEndPoint(0);
@@ -139,11 +156,9 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
                     continue;
                 double t = (a - from).CrossProduct(edge).DotProduct(normal) / denom;
                 double s = (a - from).CrossProduct(direction).DotProduct(normal) / denom;
-                XYZ onBar = from + direction * t;
-                if (t > 1e-9 && t <= 1 + 1e-9 && s >= -1e-9 && s <= 1 + 1e-9 && onBar.IsTwoPointsEqual(a + edge * s))
-                    best = Math.Min(best, t);
+                if (t > 1e-9 && t <= 1 + 1e-9 && s >= -1e-9 && s <= 1 + 1e-9 && (from + direction * t).IsTwoPointsEqual(a + edge * s))
+                    yield return Math.Min(t, 1);
             }
-            return best == double.MaxValue || best * direction.GetLength() < Line.ShortCurveTolerance ? null : from + direction * Math.Min(best, 1);
         }
 
         /// <summary>Joins each start half with its end half; the two segments meeting at the midpoint become one.</summary>
