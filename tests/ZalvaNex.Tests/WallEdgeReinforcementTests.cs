@@ -91,6 +91,19 @@ namespace ZalvaNex.Tests
         }
 
         [Fact]
+        public void PerimeterBarsRoundADoorLeftToThemAnchorPastItsHeadCorners()
+        {
+            Run(101, out Document doc, c => c.DoorCommonSettings.CreatePerimeterDoorRebar = false);
+
+            string[] bars = Bars(doc, "PerimeterEdge");
+            // The head has re-entrant corners at both ends: anchorage (2 - 0.12 ft) each way, one diameter in.
+            Assert.Contains("17.50 0.24 7.12 > 10.50 0.24 7.12", bars);
+            // A jamb runs from half a diameter above the bottom bar to the anchorage above the head.
+            Assert.Contains("15.62 0.28 0.14 > 15.62 0.28 9.00", bars);
+            Assert.Empty(Bars(doc, "DoorEdge"));
+        }
+
+        [Fact]
         public void AdditionalBarRunsAlongTheTopEdgeAtItsEdgeCoverAndEndCover()
         {
             Run(101, out Document doc);
