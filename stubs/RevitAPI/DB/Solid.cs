@@ -1,5 +1,6 @@
 // Stand-in for Revit's Solid (RevitAPI stub): a union of prisms, each an extrusion of planar loops (an outer
-// loop and its holes) along a direction by a depth. Curves are clipped against it exactly.
+// loop and its holes) along a direction by a depth. Curves are clipped against it exactly; the volume of a union
+// adds the volumes of its prisms, as if they did not overlap.
 using System;
 using System.Collections.Generic;
 using System.Linq;

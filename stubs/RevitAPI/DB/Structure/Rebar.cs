@@ -45,6 +45,10 @@ namespace Autodesk.Revit.DB.Structure
             {
                 throw new ArgumentsInconsistentException("A bar needs a bar type, a host, a normal and curves.");
             }
+            if (curves.Any(c => Math.Abs((c.GetEndPoint(1) - c.GetEndPoint(0)).Normalize().DotProduct(norm.Normalize())) > 1e-6))
+            {
+                throw new ArgumentsInconsistentException("The curves of a bar must lie in a plane normal to its normal.");
+            }
             for (int i = 1; i < curves.Count; i++)
             {
                 if (!curves[i - 1].GetEndPoint(1).IsAlmostEqualTo(curves[i].GetEndPoint(0), 1e-6))
