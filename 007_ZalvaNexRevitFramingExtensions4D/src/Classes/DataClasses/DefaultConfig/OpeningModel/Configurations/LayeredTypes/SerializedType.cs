@@ -16,10 +16,22 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.O
         {
             TypeName = type.Name;
             TypeUID = type.UniqueId;
+            TypeFamilyName = type.FamilyName;
         }
 
         public string TypeName { get; set; }
 
         public string TypeUID { get; set; }
+
+        public string TypeFamilyName { get; set; }
+
+        public double Width { get; set; }
+
+        public double Depth { get; set; }
+
+        public CommonTypeInfoBase ToCommonTypeInfoBase()
+        {
+            return new CommonTypeInfoBase { TypeName = TypeName, TypeFamilyName = TypeFamilyName, TypeUID = TypeUID, Width = Width, Depth = Depth };
+        }
     }
 }

@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Autodesk.Revit.ApplicationServices;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Structure;
+using Autodesk.Revit.UI;
+using Xunit;
+using ZalvaNex.Revit.ReinforcementTools.Commands;
+using ZalvaNex.Revit.ReinforcementTools.ConfigUtilities;
+
+namespace ZalvaNex.Tests
+{
+    /// <summary>
+    /// The column command on tests/data/column_corbel.xml (column 2 x 1.5 ft, 10 ft high, on the origin; corbel on its
+    /// +x face from z = 7 to 8.5, standing out 1 ft) with the configuration of tests/data/config: covers 0.1, ties 0.03,
+    /// corbel bars 0.05 (lengths in feet).
+    /// </summary>
+    public class ColumnReinforcementTests
+    {
+        private static readonly string Data = Path.Combine(FindRoot(AppDomain.CurrentDomain.BaseDirectory), "tests", "data");
+
+        private static string FindRoot(string dir) =>
+            File.Exists(Path.Combine(dir, "ZalvaNex.addin")) ? dir : FindRoot(Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar)));
+
+        private static List<Rebar> Reinforce(int runs, Action<Document> change = null)
+        {
+            string home = Path.Combine(Path.GetTempPath(), "zalvanex-column-tests");
+            if (Directory.Exists(home))
+            {
+                Directory.Delete(home, true);
+            }
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
+            File.Copy(Directory.GetFiles(Data, "Column 2 x 1.5 ft.xml", SearchOption.AllDirectories).Single(),
+                Path.Combine(ColumnReinforcementRepository.GetPathToConfigs(), "Column 2 x 1.5 ft.xml"));
+            var application = new UIApplication(new Application());
+            UIDocument uiDoc = application.OpenAndActivateDocument(Path.Combine(Data, "column_corbel.xml"));
+            change?.Invoke(uiDoc.Document);
+            uiDoc.Selection.SetElementIds(new List<ElementId> { new ElementId(101) });
+            string message = "";
+            for (int i = 0; i < runs; i++)
+            {
+                Assert.Equal(Result.Succeeded, new ColumnReinforcementCommand().Execute(new ExternalCommandData(application), ref message, new ElementSet()));
+            }
+            return uiDoc.Document.Elements.OfType<Rebar>().ToList();
+        }
+
+        private static string Ends(Curve c) => c.GetEndPoint(0) + "-" + c.GetEndPoint(1);
+
+        [Fact]
+        public void TiesRunAlongTheColumnInThreeZones()
+        {
+            var ties = Reinforce(1).Where(r => r.HostId.IntegerValue == 101).ToList();
+
+            // Centre lines 0.1 + 0.015 in from the faces; the first leg overlaps the last by a bar radius.
+            Assert.Equal(new[] { "(0.885000000, 0.650000000, 0.250000000)-(0.885000000, -0.635000000, 0.250000000)",
+                    "(0.885000000, -0.635000000, 0.250000000)-(-0.885000000, -0.635000000, 0.250000000)",
+                    "(-0.885000000, -0.635000000, 0.250000000)-(-0.885000000, 0.635000000, 0.250000000)",
+                    "(-0.885000000, 0.635000000, 0.250000000)-(0.900000000, 0.635000000, 0.250000000)" },
+                ties[0].Curves.Select(Ends));
+            // 10 ties from 0.25 to 2.5, 9 from 3 to 7, 10 from 9.75 down to 7.5.
+            Assert.Equal(new[] { (0.25, 10, 0.25, 1.0), (3.0, 9, 0.5, 1.0), (9.75, 10, 0.25, -1.0) },
+                ties.Select(r => (Math.Round(r.Curves[0].GetEndPoint(0).Z, 9), r.NumberOfBarPositions, r.MaxSpacing, r.Normal.Z)));
+        }
+
+        [Fact]
+        public void CorbelBarsWrapItsFrontAndRunRoundTheColumn()
+        {
+            var bars = Reinforce(1).Where(r => r.HostId.IntegerValue == 102).ToList();
+
+            // U bar 0.1 + 0.025 inside the bottom, front and top, its legs 0.5 into the column; 3 across the corbel.
+            Assert.Equal(new[] { "(0.500000000, 0.600000000, 7.125000000)-(1.875000000, 0.600000000, 7.125000000)",
+                    "(1.875000000, 0.600000000, 7.125000000)-(1.875000000, 0.600000000, 8.375000000)",
+                    "(1.875000000, 0.600000000, 8.375000000)-(0.500000000, 0.600000000, 8.375000000)" },
+                bars[0].Curves.Select(Ends));
+            Assert.Equal((3, 0.6, -1.0), (bars[0].NumberOfBarPositions, Math.Round(bars[0].MaxSpacing, 9), bars[0].Normal.Y));
+            // Loops from the column's far face to the corbel's front, 3 up the corbel height.
+            Assert.Equal(new[] { "(-0.875000000, 0.600000000, 7.100000000)", "(-0.875000000, -0.575000000, 7.100000000)",
+                    "(1.875000000, -0.575000000, 7.100000000)", "(1.875000000, 0.575000000, 7.100000000)" },
+                bars[1].Curves.Select(c => c.GetEndPoint(0).ToString()));
+            Assert.Equal((3, 0.65), (bars[1].NumberOfBarPositions, Math.Round(bars[1].MaxSpacing, 9)));
+        }
+
+        [Fact]
+        public void TwoCorbelsBackToBackShareTheirBarsThroughTheColumn()
+        {
+            var bars = Reinforce(1, doc => doc.AddElement(new FamilyInstance { HostId = new ElementId(101), Width = 1.5, Depth = 1,
+                Height = 1.5, HandOrientation = new XYZ(0, 1, 0), FacingOrientation = new XYZ(-1, 0, 0),
+                Location = new LocationPoint { Point = new XYZ(-1, 0, 7) } })).Where(r => r.HostId.IntegerValue != 101).ToList();
+
+            // The U bar runs from the first corbel's front through the column to the other's front, and back in 0.5.
+            Assert.Equal(2, bars.Count);
+            Assert.Equal("(-1.875000000, 0.600000000, 7.125000000)-(-0.500000000, 0.600000000, 7.125000000)", Ends(bars[0].Curves.Last()));
+        }
+
+        [Fact]
+        public void AMissingBarTypeLeavesItsBarsOutAndASecondRunAddsNone()
+        {
+            Assert.Equal(3, Reinforce(2, doc => doc.Delete(new ElementId(202))).Count);
+        }
+    }
+}
