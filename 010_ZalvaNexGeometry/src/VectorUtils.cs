@@ -17,5 +17,11 @@ namespace ZalvaNex.Geometry
         {
             return first.Normalize().IsAlmostEqualTo(second.Normalize(), Tolerance);
         }
+
+        /// <summary>The vector points to the side: its component along the side's unit vector is above the tolerance.</summary>
+        public static bool IsVectorPointingToSide(XYZ vector, XYZ side, double tolerance)
+        {
+            return vector.DotProduct(side.Normalize()) > tolerance;
+        }
     }
 }

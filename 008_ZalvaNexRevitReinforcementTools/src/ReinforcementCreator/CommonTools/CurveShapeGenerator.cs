@@ -224,5 +224,328 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         }
 
         #endregion
+
+        #region Diagonal bars
+
+        /// <summary>
+        /// For each top and/or bottom side of the loops (counter-clockwise about the wall normal, so a top side
+        /// runs from its right corner to its left one), a line of the bar length centred on each of its two
+        /// corners, across the corner's bisector: north-west at the start, south-west at the end.
+        /// </summary>
+        public static List<Curve> GetDiagonalOriginalCurves(List<List<RebarCurve>> loops, PositionName sides,
+            double barLength, XYZ northWestDirection, XYZ southWestDirection)
+        {
+            bool top = sides == PositionName.Top || sides == PositionName.TopAndBottom;
+            bool bottom = sides == PositionName.Bottom || sides == PositionName.TopAndBottom;
+            var diagonals = new List<Curve>();
+            foreach (var curve in loops.SelectMany(l => l))
+            {
+                if ((curve.Side == PositionName.Top && top) || (curve.Side == PositionName.Bottom && bottom))
+                {
+                    diagonals.Add(CurveUtils.GetCurveFromMidPointByDirection(curve.Curve.GetEndPoint(0), barLength, northWestDirection));
+                    diagonals.Add(CurveUtils.GetCurveFromMidPointByDirection(curve.Curve.GetEndPoint(1), barLength, southWestDirection));
+                }
+            }
+            return diagonals;
+        }
+
+        /// <summary>
+        /// Each diagonal (centred on its corner) moved off the corner into the concrete by the edge cover, cut
+        /// where it first meets, going out from its middle, the outline or an opening at the end cover (the
+        /// corner's own edges aside); bars shorter than the minimal length are dropped. One list per bar.
+        /// </summary>
+        public static List<List<Curve>> GetDiagonalBarCurves(List<Curve> diagonals, double edgeCover, double endCover,
+            double planeDist, double minBarLength, WallDataCollector elementData, RebarBarType rebarBarType)
+        {
+            var loops = elementData.GetPerimeterAndOpeningsOffsetClosedCurvesOnPlane(0, planeDist);
+            var bars = new List<List<Curve>>();
+            foreach (Curve diagonal in diagonals)
+            {
+                XYZ corner = diagonal.GetMiddlePointOfCurve();
+                XYZ across = diagonal.GetVectorOfCurve().CrossProduct(elementData.WallNormal).Normalize();
+                if (!IsInsideLoops(corner.OffsetPoint(edgeCover, across), loops, elementData.HorizontalDirection, elementData.VerticalDirection))
+                    across = across.Negate();
+                Curve moved = OffsetCurveByDirection(diagonal, across, edgeCover);
+                var stops = elementData.GetAllCuttingCurvesForDiagonalOrUBar(endCover, planeDist, corner);
+                XYZ middle = moved.GetMiddlePointOfCurve();
+                XYZ start = GetFirstCrossing(middle, moved.GetEndPoint(0), stops) ?? moved.GetEndPoint(0);
+                XYZ end = GetFirstCrossing(middle, moved.GetEndPoint(1), stops) ?? moved.GetEndPoint(1);
+                if (start.DistanceTo(end) >= Line.ShortCurveTolerance)
+                    bars.Add(new List<Curve> { Line.CreateBound(start, end) });
+            }
+            bars.FilterCurvesByMinLength(minBarLength);
+            return bars;
+        }
+
+        /// <summary>The point lies inside an odd number of the loops, seen in the plane of the two directions.</summary>
+        private static bool IsInsideLoops(XYZ point, List<List<Curve>> loops, XYZ horizontal, XYZ vertical)
+        {
+            double x = point.DotProduct(horizontal), y = point.DotProduct(vertical);
+            bool inside = false;
+            foreach (Curve edge in loops.SelectMany(l => l))
+            {
+                double ax = edge.GetEndPoint(0).DotProduct(horizontal), ay = edge.GetEndPoint(0).DotProduct(vertical);
+                double bx = edge.GetEndPoint(1).DotProduct(horizontal), by = edge.GetEndPoint(1).DotProduct(vertical);
+                if ((ay > y) != (by > y) && x < ax + (y - ay) * (bx - ax) / (by - ay))
+                    inside = !inside;
+            }
+            return inside;
+        }
+
+        #endregion
+
+        #region U- and O-stirrups
+
+        /// <summary>The copies' offsets: 0, spacing, 2 spacings ... and the length itself, the last copy before it kept only when more than the minimal distance away.</summary>
+        public static IEnumerable<double> Range(double length, double spacing, double minDistance)
+        {
+            if (length < -PointUtils.Tolerance)
+                yield break;
+            double gap = Math.Max(minDistance, PointUtils.Tolerance);
+            for (int k = 0; spacing > 0 && k * spacing < length - gap; k++)
+                yield return k * spacing;
+            yield return Math.Max(length, 0);
+        }
+
+        /// <summary>For each point a line of the length from it along the direction.</summary>
+        public static List<List<Curve>> GetCurvesFromPointByDirection(List<List<XYZ>> points, double length, XYZ direction)
+        {
+            return points.Select(l => l.Select(p => p.GetCurveFromPointByDirection(length, direction)).ToList()).ToList();
+        }
+
+        /// <summary>Each curve reversed and moved by the distance along the direction, in the same order.</summary>
+        public static List<Curve> OffsetReversedCurvesByDirection(this List<Curve> curves, XYZ direction, double distance)
+        {
+            return curves.Select(c => OffsetCurveByDirection(c.CreateReversed(), direction, distance)).ToList();
+        }
+
+        public static List<List<Curve>> OffsetReversedCurvesByDirection(List<List<Curve>> curves, XYZ direction, double distance)
+        {
+            return curves.Select(c => c.OffsetReversedCurvesByDirection(direction, distance)).ToList();
+        }
+
+        public static List<List<List<Curve>>> GetCurvesOffsetByDirection(this List<List<List<Curve>>> curves, double distance, XYZ direction)
+        {
+            return curves.Select(c => c.GetCurvesOffsetByDirection(distance, direction)).ToList();
+        }
+
+        /// <summary>The U- and O-shapes moved by the distance along the direction; empty places stay empty.</summary>
+        public static List<List<Curve>> GetOpeningsUOCurvesOffsetByDirection(this List<List<Curve>> curves, double distance, XYZ direction)
+        {
+            return curves.GetCurvesOffsetByDirection(distance, direction);
+        }
+
+        /// <summary>For each bar, the points where its curves meet the cutting curves.</summary>
+        public static List<List<XYZ>> GetCurvesIntersectionPoints(List<List<Curve>> bars, List<Curve> cuttingCurves)
+        {
+            return bars.Select(bar => bar.SelectMany(c => cuttingCurves.Select(c.GetIntersectPointFirst))
+                .Where(p => p != null).ToList()).ToList();
+        }
+
+        /// <summary>
+        /// For each U (first leg running to the corner at the opening, leg across the wall, far leg) whose first
+        /// leg meets a cutting curve, the closed O from the corner to the nearest of those points: the near leg
+        /// (from half a bar diameter past the point), the leg across, the far leg and the closing leg across
+        /// (half a diameter past the point). An empty list where the U meets nothing, so places stay aligned.
+        /// </summary>
+        public static List<List<List<Curve>>> GetOpeningMultipleOShapeCurves(List<List<List<Curve>>> uCurves,
+            List<List<List<XYZ>>> intersectPoints, XYZ horizontalDirection, XYZ verticalDirection, RebarBarType rebarBarType)
+        {
+            double radius = rebarBarType.BarDiameter / 2;
+            var result = new List<List<List<Curve>>>();
+            for (int i = 0; i < uCurves.Count; i++)
+            {
+                var shapes = new List<List<Curve>>();
+                for (int j = 0; j < uCurves[i].Count; j++)
+                {
+                    var u = uCurves[i][j];
+                    XYZ corner = u.Count == 3 ? u[0].GetEndPoint(1) : null;
+                    XYZ stop = corner == null ? null : intersectPoints[i][j].OrderBy(p => p.DistanceTo(corner)).FirstOrDefault();
+                    if (stop == null || stop.DistanceTo(corner) < Line.ShortCurveTolerance)
+                    {
+                        shapes.Add(new List<Curve>());
+                        continue;
+                    }
+                    XYZ across = u[1].GetEndPoint(1) - u[1].GetEndPoint(0);
+                    Curve far = Line.CreateBound(corner + across, stop + across);
+                    shapes.Add(new List<Curve>
+                    {
+                        Line.CreateBound(stop, corner).LenthenCurve(radius, 0),
+                        u[1],
+                        far,
+                        Line.CreateBound(far.GetEndPoint(1), stop).LenthenCurve(0, radius)
+                    });
+                }
+                result.Add(shapes);
+            }
+            return result;
+        }
+
+        /// <summary>The curve, moved onto the plane of a loop, crosses or touches one of the loop's curves.</summary>
+        public static bool CheckIfCurveIsIntersecting(Curve curve, List<List<Curve>> loops)
+        {
+            foreach (var loop in loops.Where(l => l.Count > 1))
+            {
+                XYZ origin = loop[0].GetEndPoint(0);
+                XYZ normal = loop.Skip(1).Select(c => loop[0].GetVectorOfCurve().CrossProduct(c.GetVectorOfCurve()))
+                    .FirstOrDefault(n => n.GetLength() > VectorUtils.Tolerance)?.Normalize();
+                if (normal == null)
+                    continue;
+                XYZ start = curve.GetEndPoint(0) - normal * (curve.GetEndPoint(0) - origin).DotProduct(normal);
+                XYZ end = curve.GetEndPoint(1) - normal * (curve.GetEndPoint(1) - origin).DotProduct(normal);
+                if (start.DistanceTo(end) < Line.ShortCurveTolerance)
+                    continue;
+                Curve onPlane = Line.CreateBound(start, end);
+                if (loop.Any(c => onPlane.GetIntersectPointFirst(c) != null))
+                    return true;
+            }
+            return false;
+        }
+
+        /// <summary>The bars grouped by the X and Y (byXY) or the Z of their start, in the order the groups are first met.</summary>
+        public static List<List<List<Curve>>> GetCurvesGroupByCoord(this List<List<Curve>> curves, bool byXY)
+        {
+            return curves.Where(c => c.Count > 0).GroupBy(c =>
+            {
+                XYZ start = c[0].GetEndPoint(0);
+                return byXY ? Tuple.Create(Math.Round(start.X, 7), Math.Round(start.Y, 7)) : Tuple.Create(Math.Round(start.Z, 4), 0.0);
+            }).Select(g => g.ToList()).ToList();
+        }
+
+        /// <summary>Each group split into runs of neighbouring bars of one length.</summary>
+        public static List<List<List<Curve>>> GetCurvesGroupByLength(this List<List<List<Curve>>> groups)
+        {
+            return SplitRuns(groups, (a, b) => Math.Round(a.Sum(c => c.Length), 4) == Math.Round(b.Sum(c => c.Length), 4));
+        }
+
+        /// <summary>
+        /// Each group split into runs of bars at one spacing (between their first curves), so that each run can be
+        /// one bar laid out as a set; the step is the spacing the bars were laid out at.
+        /// </summary>
+        public static List<List<List<Curve>>> GetCurvesGroupByDistance(this List<List<List<Curve>>> groups, double step)
+        {
+            var result = new List<List<List<Curve>>>();
+            foreach (var group in groups.Where(g => g.Count > 0))
+            {
+                var run = new List<List<Curve>> { group[0] };
+                double? spacing = null;
+                for (int k = 1; k < group.Count; k++)
+                {
+                    double distance = Math.Round(group[k - 1][0].GetDistanceBetweenParallelLines(group[k][0]), 4);
+                    if (spacing == null || distance == spacing)
+                    {
+                        run.Add(group[k]);
+                        spacing = distance;
+                        continue;
+                    }
+                    result.Add(run);
+                    run = new List<List<Curve>> { group[k] };
+                    spacing = null;
+                }
+                result.Add(run);
+            }
+            return result;
+        }
+
+        private static List<List<List<Curve>>> SplitRuns(List<List<List<Curve>>> groups, Func<List<Curve>, List<Curve>, bool> together)
+        {
+            var result = new List<List<List<Curve>>>();
+            foreach (var group in groups.Where(g => g.Count > 0))
+            {
+                var run = new List<List<Curve>> { group[0] };
+                for (int k = 1; k < group.Count; k++)
+                {
+                    if (!together(group[k - 1], group[k]))
+                    {
+                        result.Add(run);
+                        run = new List<List<Curve>>();
+                    }
+                    run.Add(group[k]);
+                }
+                result.Add(run);
+            }
+            return result;
+        }
+
+        /// <summary>Orders the groups, in place, by where their first bar starts along the direction, then along the normal; the bars of a group keep their order.</summary>
+        public static void SortUOCurvesGroupByNormal(this List<List<List<Curve>>> groups, XYZ direction, XYZ normal)
+        {
+            var sorted = groups.Where(g => g.Count > 0 && g[0].Count > 0)
+                .OrderBy(g => Math.Round(g[0][0].GetEndPoint(0).DotProduct(direction), 6))
+                .ThenBy(g => Math.Round(g[0][0].GetEndPoint(0).DotProduct(normal), 6)).ToList();
+            groups.Clear();
+            groups.AddRange(sorted);
+        }
+
+        /// <summary>U-shapes: the leg, the leg across and the far leg of each index.</summary>
+        public static List<List<Curve>> GetPerimeterOriginalUCurves(this List<Curve> legs, List<Curve> crossLegs, List<Curve> farLegs)
+        {
+            return legs.Select((leg, i) => new List<Curve> { leg, crossLegs[i], farLegs[i] }).ToList();
+        }
+
+        /// <summary>Closed O-shapes: the near leg, the leg across, the far leg and the closing leg of each index.</summary>
+        public static List<List<Curve>> GetPerimeterOriginalOCurves(this List<Curve> nearLegs, List<Curve> crossLegs,
+            List<Curve> farLegs, List<Curve> closingLegs)
+        {
+            return nearLegs.Select((leg, i) => new List<Curve> { leg, crossLegs[i], farLegs[i], closingLegs[i] }).ToList();
+        }
+
+        /// <summary>The pieces of each curve inside the solid, each piece a bar of its own.</summary>
+        public static List<List<Curve>> GetCutCurvesBySolid(this List<Curve> curves, Solid solid)
+        {
+            return curves.SelectMany(c => GetCutCurvesBySolid(c, solid)).Select(c => new List<Curve> { c }).ToList();
+        }
+
+        #endregion
+
+        #region Main-bar grid
+
+        /// <summary>
+        /// The grid of main bars on the layer's mid-plane over the whole outline: vertical lines (Item1) from its
+        /// bottom to its top, laid out along the wall, and horizontal lines (Item2) from its left end to its right
+        /// end, laid out upwards. Each family is laid out between the outline's ends moved in by the cover and half
+        /// its bar diameter, by its distance option, distance from the edge and step.
+        /// </summary>
+        public static (List<Curve>, List<Curve>) GetWallMainBarMultipleOriginalCurves(Element part, WallDataCollector elementData,
+            double cover, XYZ normal, DistanceOption verDistOption, DistanceOption horDistOption, double verDistFromEdge,
+            double horDistFromEdge, double verStep, double horStep, double minDistance, double verDiameter, double horDiameter)
+        {
+            XYZ h = elementData.HorizontalDirection;
+            XYZ v = elementData.VerticalDirection;
+            var points = elementData.GetPerimeterProfileOnPlane(elementData.GetLayerWidth() / 2).Select(c => c.GetEndPoint(0)).ToList();
+            XYZ origin = points[0];
+            double uMin = points.Min(p => (p - origin).DotProduct(h)), uMax = points.Max(p => (p - origin).DotProduct(h));
+            double vMin = points.Min(p => (p - origin).DotProduct(v)), vMax = points.Max(p => (p - origin).DotProduct(v));
+            var vertical = GetLayoutPositions(uMin + cover + verDiameter / 2, uMax - cover - verDiameter / 2, verDistOption, verDistFromEdge, verStep, minDistance)
+                .Select(u => (Curve)Line.CreateBound(origin + h * u + v * vMin, origin + h * u + v * vMax)).ToList();
+            var horizontal = GetLayoutPositions(vMin + cover + horDiameter / 2, vMax - cover - horDiameter / 2, horDistOption, horDistFromEdge, horStep, minDistance)
+                .Select(z => (Curve)Line.CreateBound(origin + v * z + h * uMin, origin + v * z + h * uMax)).ToList();
+            return (vertical, horizontal);
+        }
+
+        /// <summary>
+        /// Ascending positions between start and end: from the start (DistanceFirst), from the end (DistanceLast),
+        /// from both ends (DistanceBoth) at the distance from the edge, or centred with equal ends (DistanceEqual).
+        /// </summary>
+        private static List<double> GetLayoutPositions(double start, double end, DistanceOption option, double distFromEdge, double step, double minDistance)
+        {
+            double length = end - start;
+            step = Math.Max(step, Line.ShortCurveTolerance);
+            int count = length - distFromEdge < -PointUtils.Tolerance ? 0 : (int)Math.Floor((length - distFromEdge) / step + 1e-9) + 1;
+            switch (option)
+            {
+                case DistanceOption.DistanceFirst:
+                    return Enumerable.Range(0, count).Select(k => start + distFromEdge + k * step).ToList();
+                case DistanceOption.DistanceLast:
+                    return Enumerable.Range(0, count).Select(k => end - distFromEdge - k * step).Reverse().ToList();
+                case DistanceOption.DistanceEqual:
+                    double used = Math.Floor((length - 2 * distFromEdge) / step + 1e-9) * step;
+                    return Range(used, step, 0).Select(x => start + (length - used) / 2 + x).ToList();
+                default:
+                    return Range(length - 2 * distFromEdge, step, minDistance).Select(x => start + distFromEdge + x).ToList();
+            }
+        }
+
+        #endregion
     }
 }

@@ -55,7 +55,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         /// Pairs each external bar with its internal twin (the same curves moved along the normal). Returns the
         /// paired external bars, the external and the internal bars left unpaired, and the twins' distances.
         /// </summary>
-        public static Tuple<List<List<Curve>>, List<List<Curve>>, List<List<Curve>>, List<double>> GetCurvesGroupData(
+        public static (List<List<Curve>>, List<List<Curve>>, List<List<Curve>>, List<double>) GetCurvesGroupData(
             List<List<Curve>> externalCurves, List<List<Curve>> internalCurves, XYZ normal)
         {
             var paired = new List<List<Curve>>();
@@ -74,7 +74,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
                 paired.Add(bar);
                 distances.Add(bar[0].GetEndPoint(0).DistanceTo(twin[0].GetEndPoint(0)));
             }
-            return Tuple.Create(paired, singleExternal, singleInternal, distances);
+            return (paired, singleExternal, singleInternal, distances);
         }
 
         private static bool IsTwin(List<Curve> bar, List<Curve> other, XYZ normal)
@@ -125,6 +125,109 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         public static void SetUnobscuredInViewRebar(View view, List<List<Rebar>> rebars)
         {
             rebars.SelectMany(r => r).ToList().ForEach(r => r.SetUnobscuredInView(view, true));
+        }
+
+        /// <summary>The stirrup or tie hook type stored in the configuration, or null when the document has none with its id.</summary>
+        public static RebarHookType GetRebarStirrupHookType(Document doc, PersistModel rebarHookType)
+        {
+            return rebarHookType != null && int.TryParse(rebarHookType.Id, out int id)
+                ? doc.GetElement(new ElementId(id)) as RebarHookType
+                : null;
+        }
+
+        /// <summary>One bar from the first curve list, normal to the given vector.</summary>
+        public static Rebar CreateSingleRebar(Document doc, RebarCreatorData data, XYZ normal)
+        {
+            return CreateRebar(doc, new RebarCreatorData(data.Host, data.Curves.Take(1).ToList(), data.Style, data.BarType,
+                data.StartHookType, data.EndHookType, data.StartHookOrientation, data.EndHookOrientation), normal)[0];
+        }
+
+        /// <summary>
+        /// One stirrup per non-empty curve list, each normal to its own plane (that of its first two legs that are
+        /// not parallel); a straight one is normal to the wall normal.
+        /// </summary>
+        public static List<Rebar> CreatePerimURebar(Document doc, RebarCreatorData data, XYZ wallNormal)
+        {
+            return data.Curves.Where(c => c.Count > 0).Select(curves => Rebar.CreateFromCurves(doc, data.Style, data.BarType,
+                data.StartHookType, data.EndHookType, data.Host, GetPlaneNormal(curves) ?? wallNormal, curves,
+                data.StartHookOrientation, data.EndHookOrientation, true, true)).ToList();
+        }
+
+        /// <summary>The stirrups of all openings (the data's groups), each normal to its own plane; empty places are skipped.</summary>
+        public static List<Rebar> CreateOpenURebar(Document doc, RebarCreatorData data, XYZ wallNormal)
+        {
+            return CreatePerimURebar(doc, data, wallNormal);
+        }
+
+        private static XYZ GetPlaneNormal(List<Curve> curves)
+        {
+            for (int i = 1; i < curves.Count; i++)
+            {
+                XYZ normal = curves[i].GetVectorOfCurve().CrossProduct(curves[i - 1].GetVectorOfCurve());
+                if (normal.GetLength() > VectorUtils.Tolerance)
+                    return normal.Normalize();
+            }
+            return null;
+        }
+
+        /// <summary>Removes, in place, the curve lists of each group that a bar of the host already has.</summary>
+        public static void CheckForExistingRebarInElement(Element host, List<List<List<Curve>>> curves)
+        {
+            curves.ForEach(c => CheckForExistingRebarInElement(host, c));
+        }
+
+        /// <summary>Removes, in place, the groups whose first bar the host already has, with their counts and spacings.</summary>
+        public static void CheckForExistingRebarGroupInElement(Element host, List<List<List<Curve>>> groups, List<int> counts, List<double> spacings)
+        {
+            var existing = RebarHostData.GetRebarHostData(host).GetRebarsInHost()
+                .Select(r => r.GetCenterlineCurves(false, true, true)).ToList();
+            for (int i = groups.Count - 1; i >= 0; i--)
+            {
+                if (groups[i].Count > 0 && existing.Any(e => CurveShapeGenerator.IsSameBar(groups[i][0], e)))
+                {
+                    groups.RemoveAt(i);
+                    counts.RemoveAt(i);
+                    spacings.RemoveAt(i);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Where two diagonal bars cross, moves the one that runs along the south-west direction by its bar diameter
+        /// along the wall normal, towards the layer's centre curve, so that the two no longer meet.
+        /// </summary>
+        public static void MoveDiagonalRebarByDiameterIfIntersects(Document doc, List<List<Rebar>> rebars, XYZ southWestDirection,
+            XYZ wallNormal, Curve wallCenterCurve, Element wall, NumberingSchema rebarNumberingSchema)
+        {
+            var bars = rebars.SelectMany(r => r).ToList();
+            var moving = new HashSet<Rebar>();
+            for (int i = 0; i < bars.Count; i++)
+            {
+                for (int j = i + 1; j < bars.Count; j++)
+                {
+                    var first = bars[i].GetCenterlineCurves(false, true, true);
+                    var second = bars[j].GetCenterlineCurves(false, true, true);
+                    if (!first.Any(a => second.Any(b => a.GetIntersectPointFirst(b) != null)))
+                        continue;
+                    bool firstAlongSouthWest = first[0].GetVectorOfCurve().CrossProduct(southWestDirection).GetLength() < VectorUtils.Tolerance;
+                    moving.Add(firstAlongSouthWest ? bars[i] : bars[j]);
+                }
+            }
+            foreach (Rebar rebar in moving)
+            {
+                XYZ point = rebar.GetCenterlineCurves(false, true, true)[0].GetEndPoint(0);
+                double side = (wallCenterCurve.GetEndPoint(0) - point).DotProduct(wallNormal) >= 0 ? 1 : -1;
+                double diameter = ((RebarBarType)doc.GetElement(rebar.GetTypeId())).BarDiameter;
+                ElementTransformUtils.MoveElement(doc, rebar.Id, wallNormal.Normalize() * (side * diameter));
+            }
+        }
+
+        /// <summary>
+        /// Meant to constrain the diagonal bars' plane and edge handles to the host's faces. The bars are created at
+        /// their final positions from the host's faces; no handle constraint is set.
+        /// </summary>
+        public static void SetPrefferedConstraintToHostFacePlaneEdge(List<List<Rebar>> rebars)
+        {
         }
     }
 }

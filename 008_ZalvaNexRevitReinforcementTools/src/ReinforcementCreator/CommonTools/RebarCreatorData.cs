@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 
@@ -36,5 +37,26 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         public RebarHookOrientation StartHookOrientation { get; }
 
         public RebarHookOrientation EndHookOrientation { get; }
+
+        /// <summary>One bar of the connected curves, hooks turned to the right.</summary>
+        public RebarCreatorData(Element host, List<Curve> curves, RebarStyle style, RebarBarType barType,
+            RebarHookType startHookType, RebarHookType endHookType)
+            : this(host, new List<List<Curve>> { curves }, style, barType, startHookType, endHookType)
+        {
+        }
+
+        /// <summary>One bar per curve list, hooks turned to the right.</summary>
+        public RebarCreatorData(Element host, List<List<Curve>> curves, RebarStyle style, RebarBarType barType,
+            RebarHookType startHookType, RebarHookType endHookType)
+            : this(host, curves, style, barType, startHookType, endHookType, RebarHookOrientation.Right, RebarHookOrientation.Right)
+        {
+        }
+
+        /// <summary>One bar per curve list of every group (empty lists too), group after group, hooks turned to the right.</summary>
+        public RebarCreatorData(Element host, List<List<List<Curve>>> curves, RebarStyle style, RebarBarType barType,
+            RebarHookType startHookType, RebarHookType endHookType)
+            : this(host, curves.SelectMany(c => c).ToList(), style, barType, startHookType, endHookType)
+        {
+        }
     }
 }

@@ -281,5 +281,78 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
             }
             return result;
         }
+
+        /// <summary>Unit diagonal in the face's plane pointing left and up.</summary>
+        public XYZ NorthWestDirection => (VerticalDirection - HorizontalDirection).Normalize();
+
+        /// <summary>Unit diagonal in the face's plane pointing left and down.</summary>
+        public XYZ SouthWestDirection => (HorizontalDirection + VerticalDirection).Negate().Normalize();
+
+        /// <summary>The layer's location line at its mid-thickness at the wall base, from its left end to its right end.</summary>
+        public Curve GetLayerCenterCurve() =>
+            Line.CreateBound(ToPoint(0, 0, _layerWidth / 2), ToPoint(_length, 0, _layerWidth / 2));
+
+        public CurveLoop GetPerimeterProfileOnPlaneWithoutDoors(double planeDist) => GetPerimeterProfileOnPlane(planeDist, true);
+
+        public CurveLoop GetOffsetInsideWallPerimeterOnPlaneWithoutDoors(double offset, double planeDist) =>
+            GetOffsetInsideWallPerimeterOnPlane(offset, planeDist, true);
+
+        /// <summary>The openings that are not doors.</summary>
+        public List<List<Curve>> GetOpeningsCurvesOnPlaneWithoutDoors(double planeDist) =>
+            GetOffsetOpeningsCurvesOnPlaneWithoutDoors(0, planeDist);
+
+        /// <summary>The openings that are not doors, grown by the offset into the concrete.</summary>
+        public List<List<Curve>> GetOffsetOpeningsCurvesOnPlaneWithoutDoors(double offset, double planeDist) =>
+            Enumerable.Range(0, _openings.Count).Where(i => !_openingIsDoor[i])
+                .Select(i => ToCurves(Offset(_openings[i], -offset), planeDist)).ToList();
+
+        /// <summary>For each opening, its side of the given name (a one-curve list).</summary>
+        public List<List<Curve>> GetOpeningsCurvesOnPlaneByPositionName(PositionName positionName, double planeDist) =>
+            GetOpeningsCurvesOnPlane(planeDist).Select(loop => GetRebarCurves(loop)
+                .Where(c => c.Side == positionName).Select(c => c.Curve).ToList()).ToList();
+
+        /// <summary>
+        /// Stop lines of the bars of one opening (its index counts door openings only unless excludeDoors) that
+        /// other openings set: the other openings grown by the cover.
+        /// </summary>
+        public List<Curve> GetOpeningsCuttingCurvesForOpeningsRebarCurveOnPlane(double cover, double planeDist, int openingIndex, bool excludeDoors)
+        {
+            var indexes = Enumerable.Range(0, _openings.Count).Where(i => !excludeDoors || !_openingIsDoor[i]).ToList();
+            int own = indexes[openingIndex];
+            return Enumerable.Range(0, _openings.Count).Where(i => i != own)
+                .SelectMany(i => ToCurves(Offset(_openings[i], -cover), planeDist)).ToList();
+        }
+
+        /// <summary>
+        /// Stop lines of a diagonal at a corner or of a U-bar at an edge: the outline shrunk and the openings
+        /// grown by the cover, without the edges that have the given point as their midpoint or end point.
+        /// </summary>
+        public List<Curve> GetAllCuttingCurvesForDiagonalOrUBar(double cover, double planeDist, XYZ point)
+        {
+            var loops = new List<List<double[]>> { _outline };
+            loops.AddRange(_openings);
+            var curves = new List<Curve>();
+            foreach (var loop in loops)
+            {
+                var edges = ToCurves(loop, planeDist);
+                var stops = ToCurves(Offset(loop, loop == _outline ? cover : -cover), planeDist);
+                for (int i = 0; i < edges.Count; i++)
+                {
+                    Curve edge = edges[i];
+                    if (!edge.Evaluate(0.5, true).IsAlmostEqualTo(point, Tolerance) && !edge.GetEndPoint(0).IsAlmostEqualTo(point, Tolerance)
+                        && !edge.GetEndPoint(1).IsAlmostEqualTo(point, Tolerance))
+                        curves.Add(stops[i]);
+                }
+            }
+            return curves;
+        }
+
+        /// <summary>The outline shrunk and the openings grown by the offset, as closed loops (the outline first).</summary>
+        public List<List<Curve>> GetPerimeterAndOpeningsOffsetClosedCurvesOnPlane(double offset, double planeDist)
+        {
+            var loops = new List<List<Curve>> { GetOffsetInsideWallPerimeterOnPlane(offset, planeDist).ToList() };
+            loops.AddRange(GetOffsetOpeningsCurvesOnPlane(offset, planeDist));
+            return loops;
+        }
     }
 }

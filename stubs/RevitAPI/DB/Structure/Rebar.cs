@@ -86,5 +86,8 @@ namespace Autodesk.Revit.DB.Structure
         public void SetSolidInView(View3D view, bool solid) => IsSolidInView = solid;
 
         public void SetUnobscuredInView(View view, bool unobscured) => IsUnobscuredInView = unobscured;
+
+        internal void Move(XYZ translation) =>
+            Curves = Curves.Select(c => c.CreateTransformed(Transform.CreateTranslation(translation))).ToList();
     }
 }

@@ -587,7 +587,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallU
                         }
                         else
                         {
-                            var line2 = Line.CreateBound(lOffset[i][2].GetEndPoint(1), lOffset[i][0].GetEndPoint(0));
+                            Curve line2 = Line.CreateBound(lOffset[i][2].GetEndPoint(1), lOffset[i][0].GetEndPoint(0));
                             lOffset[i][0] = lOffset[i][0].LenthenCurve(_rebarBarType.BarDiameter / 2, 0);
 
                             line2 = line2.LenthenCurve(0, _rebarBarType.BarDiameter / 2);
