@@ -9,6 +9,10 @@ namespace Autodesk.Revit.DB
 
         public Element Host => Document?.GetElement(HostId);
 
+        public FamilySymbol Symbol => Document?.GetElement(TypeId) as FamilySymbol;
+
+        public XYZ FacingOrientation { get; set; } = XYZ.BasisY;
+
         public BuiltInCategory Category { get; set; }
 
         public double Width { get; set; }
