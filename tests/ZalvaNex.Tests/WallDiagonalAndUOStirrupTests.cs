@@ -73,6 +73,16 @@ namespace ZalvaNex.Tests
         }
 
         [Fact]
+        public void CrossingDiagonalsShiftTheSouthWestOnesOneDiameterTowardsTheWallsMiddle()
+        {
+            // 6 ft bars: the window's corner bars cross under and over it, the door's over its head.
+            Document doc = Run(c => c.WallDiagBars.OpeningSettings.SideSettings.Items[0].BarLength = c.WallDiagBars.DoorSettings.SideSettings.Items[0].BarLength = 6);
+
+            Assert.Equal(new[] { "0.28", "0.24", "0.28", "0.24", "0.28", "0.24" },
+                doc.Elements.OfType<Rebar>().Where(r => r.Style == RebarStyle.Standard).Select(r => r.Curves[0].GetEndPoint(0).Y.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)));
+        }
+
+        [Fact]
         public void StirrupsCapTheWindowEdgesTheDoorJambsAndTheMainBarEnds()
         {
             Document doc = Run();

@@ -50,9 +50,33 @@ namespace Autodesk.Revit.DB
 
         internal Dictionary<int, Element> Snapshot() => _elements.ToDictionary(p => p.Key, p => p.Value.Copy());
 
+        /// <summary>
+        /// Puts the table back as the snapshot holds it. An element that outlives the rollback stays the same object,
+        /// as Revit's handles stay valid: it takes back the state saved in the snapshot.
+        /// </summary>
         internal void Restore(Dictionary<int, Element> snapshot)
         {
-            _elements = snapshot;
+            var restored = new Dictionary<int, Element>();
+            foreach (var pair in snapshot)
+            {
+                if (_elements.TryGetValue(pair.Key, out Element live) && live.GetType() == pair.Value.GetType())
+                {
+                    for (System.Type type = live.GetType(); type != null; type = type.BaseType)
+                    {
+                        foreach (var field in type.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public
+                            | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+                        {
+                            field.SetValue(live, field.GetValue(pair.Value));
+                        }
+                    }
+                    restored[pair.Key] = live;
+                }
+                else
+                {
+                    restored[pair.Key] = pair.Value;
+                }
+            }
+            _elements = restored;
         }
     }
 }
