@@ -8,14 +8,14 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Classes.Actions
     {
         /// <summary>
         /// Called when a host's frame structure changed: the frame members built for the old
-        /// structure (the family instances hosted by it that carry the "Framing" mark) are
-        /// removed, so the next framing run builds the frame of the new configuration.
+        /// structure (the structural framing instances hosted by it) are removed, so the next
+        /// framing run builds the frame of the new configuration.
         /// </summary>
         public static void FrameHostStructureChanged(Element host, TotalFrame frame)
         {
             Document doc = host.Document;
             var members = doc.Elements.OfType<FamilyInstance>()
-                .Where(m => m.HostId == host.Id && m.LookupParameter("Framing") != null)
+                .Where(m => m.HostId == host.Id && m.Category == BuiltInCategory.OST_StructuralFraming)
                 .Select(m => m.Id).ToList();
             foreach (ElementId id in members)
             {

@@ -33,7 +33,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         #region Moving
 
         /// <summary>A copy of the curve moved by the distance along the direction.</summary>
-        public static Curve OffsetCurveByDirection(Curve curve, XYZ direction, double distance)
+        public static Curve OffsetCurveByDirection(this Curve curve, XYZ direction, double distance)
         {
             return curve.CreateTransformed(Transform.CreateTranslation(direction.Normalize() * distance));
         }
@@ -93,8 +93,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         #region Trimming at stop lines
 
         /// <summary>
-        /// The start or end half of the bar (from its end to its midpoint, in the bar's direction), cut where
-        /// it first crosses a stop line going out from the midpoint.
+        /// The start or end half of the bar (from its end to its midpoint, in the bar's direction), cut at the
+        /// first stop line it meets going out from the midpoint beyond which it leaves the checked region.
         /// </summary>
         public static List<Curve> GetBentOrStraightHalfCurveOnPlane(Curve curve, CurvePartName curvePartName,
             List<Curve> cuttingCurves, List<Curve> checkPerimeter, WallDataCollector elementData,
@@ -102,14 +102,14 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         {
             XYZ middle = curve.GetMiddlePointOfCurve();
             XYZ end = curvePartName == CurvePartName.Start ? curve.GetEndPoint(0) : curve.GetEndPoint(1);
-            XYZ stop = GetFirstCrossing(middle, end, cuttingCurves) ?? end;
+            XYZ stop = GetStopPoint(middle, end, cuttingCurves, checkPerimeter) ?? end;
             return new List<Curve>
             {
                 curvePartName == CurvePartName.Start ? Line.CreateBound(stop, middle) : Line.CreateBound(middle, stop)
             };
         }
 
-        /// <summary>The bar with its start or end cut where it first crosses a stop line in that half.</summary>
+        /// <summary>The bar with its start or end cut as GetBentOrStraightHalfCurveOnPlane cuts that half.</summary>
         public static List<Curve> GetBentOrStraightCurveOnPlane(Curve curve, CurvePartName curvePartName,
             List<Curve> cuttingCurves, List<Curve> checkPerimeter, WallDataCollector elementData,
             RebarBarType rebarBarType, double planeDist)
@@ -118,17 +118,34 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
             XYZ start = curve.GetEndPoint(0);
             XYZ end = curve.GetEndPoint(1);
             if (curvePartName == CurvePartName.Start)
-                start = GetFirstCrossing(middle, start, cuttingCurves) ?? start;
+                start = GetStopPoint(middle, start, cuttingCurves, checkPerimeter) ?? start;
             else
-                end = GetFirstCrossing(middle, end, cuttingCurves) ?? end;
+                end = GetStopPoint(middle, end, cuttingCurves, checkPerimeter) ?? end;
             return new List<Curve> { Line.CreateBound(start, end) };
         }
 
-        /// <summary>The crossing of the segment from..to with the lines nearest to from (not at from itself), or null.</summary>
-        private static XYZ GetFirstCrossing(XYZ from, XYZ to, List<Curve> lines)
+        /// <summary>
+        /// Going from "from" to "to", the first point on a stop line after which the rest of the segment crosses
+        /// a line of the check perimeter (it leaves the concrete there); null when there is none. The check
+        /// perimeter lies a little outside the stop lines, so a bar that only touches a stop line or runs on
+        /// inside the concrete past its end is not cut.
+        /// </summary>
+        private static XYZ GetStopPoint(XYZ from, XYZ to, List<Curve> cuttingCurves, List<Curve> checkPerimeter)
+        {
+            foreach (double t in GetCrossings(from, to, cuttingCurves).OrderBy(t => t))
+            {
+                XYZ point = from + (to - from) * t;
+                if (point.DistanceTo(from) >= Line.ShortCurveTolerance && point.DistanceTo(to) >= Line.ShortCurveTolerance
+                    && GetCrossings(point, to, checkPerimeter).Any())
+                    return point;
+            }
+            return null;
+        }
+
+        /// <summary>Parameters (0 excluded, 1 included) where the segment from..to meets the lines.</summary>
+        private static IEnumerable<double> GetCrossings(XYZ from, XYZ to, List<Curve> lines)
         {
             XYZ direction = to - from;
-            double best = double.MaxValue;
             foreach (Curve line in lines)
             {
                 XYZ a = line.GetEndPoint(0);
@@ -139,11 +156,9 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
                     continue;
                 double t = (a - from).CrossProduct(edge).DotProduct(normal) / denom;
                 double s = (a - from).CrossProduct(direction).DotProduct(normal) / denom;
-                XYZ onBar = from + direction * t;
-                if (t > 1e-9 && t <= 1 + 1e-9 && s >= -1e-9 && s <= 1 + 1e-9 && onBar.IsTwoPointsEqual(a + edge * s))
-                    best = Math.Min(best, t);
+                if (t > 1e-9 && t <= 1 + 1e-9 && s >= -1e-9 && s <= 1 + 1e-9 && (from + direction * t).IsTwoPointsEqual(a + edge * s))
+                    yield return Math.Min(t, 1);
             }
-            return best == double.MaxValue || best * direction.GetLength() < Line.ShortCurveTolerance ? null : from + direction * Math.Min(best, 1);
         }
 
         /// <summary>Joins each start half with its end half; the two segments meeting at the midpoint become one.</summary>
@@ -225,6 +240,103 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
 
         #endregion
 
+        #region Beam and column bars
+
+        /// <summary>Count offsets spread evenly from 0 to the width; a single bar stands at 0.</summary>
+        public static IEnumerable<double> RangeByCount(double width, int count)
+        {
+            return Enumerable.Range(0, Math.Max(count, 0)).Select(i => count == 1 ? 0 : width * i / (count - 1));
+        }
+
+        /// <summary>
+        /// Splits each layer of bars into runs of neighbouring bars of equal length (rounded to 4 digits), so each
+        /// run can become one bar set. With compareSegments the bars of a run also agree segment by segment.
+        /// </summary>
+        public static List<List<List<Curve>>> GetColumnCurvesGroupByLength(List<List<List<Curve>>> layers, bool compareSegments)
+        {
+            var groups = new List<List<List<Curve>>>();
+            foreach (var layer in layers.Where(l => l.Count != 0))
+            {
+                var group = new List<List<Curve>> { layer[0] };
+                for (int i = 1; i < layer.Count; i++)
+                {
+                    if (IsSameLength(layer[i - 1], layer[i], compareSegments))
+                    {
+                        group.Add(layer[i]);
+                        continue;
+                    }
+                    groups.Add(group);
+                    group = new List<List<Curve>> { layer[i] };
+                }
+                groups.Add(group);
+            }
+            return groups;
+        }
+
+        private static bool IsSameLength(List<Curve> first, List<Curve> second, bool compareSegments)
+        {
+            if (compareSegments)
+                return first.Count == second.Count
+                       && first.Zip(second, (a, b) => Math.Round(a.Length, 4) == Math.Round(b.Length, 4)).All(x => x);
+            return Math.Round(first.Sum(c => c.Length), 4) == Math.Round(second.Sum(c => c.Length), 4);
+        }
+
+        /// <summary>
+        /// Splits each group of bars into runs of equal spacing (rounded to 4 digits). A first bar whose spacing
+        /// differs from the next one and from the step stands alone; two bars left stay together only when
+        /// their spacing is no more than the step.
+        /// </summary>
+        public static List<List<List<Curve>>> GetCurvesGroupByDistance(this List<List<List<Curve>>> groups, double step)
+        {
+            var result = new List<List<List<Curve>>>();
+            double roundedStep = Math.Round(step, 4);
+            foreach (var source in groups.Where(g => g.Count != 0))
+            {
+                var group = new List<List<Curve>>(source);
+                for (int k = 0; k < group.Count - 2; k++)
+                {
+                    double dist1 = Spacing(group[k], group[k + 1]);
+                    double dist2 = Spacing(group[k + 1], group[k + 2]);
+                    if (dist1 != dist2 && dist1 != roundedStep && k == 0)
+                    {
+                        result.Add(new List<List<Curve>> { group[0] });
+                        group.RemoveAt(0);
+                        k = -1;
+                    }
+                    else if (dist1 != dist2)
+                    {
+                        result.Add(group.Take(k + 2).ToList());
+                        group.RemoveRange(0, k + 2);
+                        k = -1;
+                    }
+                }
+                if (group.Count == 2 && Spacing(group[0], group[1]) > roundedStep)
+                {
+                    result.Add(new List<List<Curve>> { group[0] });
+                    result.Add(new List<List<Curve>> { group[1] });
+                }
+                else if (group.Count != 0)
+                {
+                    result.Add(group);
+                }
+            }
+            return result;
+        }
+
+        private static double Spacing(List<Curve> first, List<Curve> second)
+        {
+            return Math.Round(first[0].GetDistanceBetweenParallelLines(second[0]), 4);
+        }
+
+        #endregion
+    
+
+        /// <summary>Splits each set into runs of neighbouring bars of equal total length; the sets stay apart.</summary>
+        public static List<List<List<Curve>>> GetCurvesGroupByLength(this List<List<List<Curve>>> sets)
+        {
+            return GetColumnCurvesGroupByLength(sets, false);
+        }
+
         #region Diagonal bars
 
         /// <summary>
@@ -268,13 +380,20 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
                 Curve moved = OffsetCurveByDirection(diagonal, across, edgeCover);
                 var stops = elementData.GetAllCuttingCurvesForDiagonalOrUBar(endCover, planeDist, corner);
                 XYZ middle = moved.GetMiddlePointOfCurve();
-                XYZ start = GetFirstCrossing(middle, moved.GetEndPoint(0), stops) ?? moved.GetEndPoint(0);
-                XYZ end = GetFirstCrossing(middle, moved.GetEndPoint(1), stops) ?? moved.GetEndPoint(1);
+                XYZ start = GetFirstStop(middle, moved.GetEndPoint(0), stops);
+                XYZ end = GetFirstStop(middle, moved.GetEndPoint(1), stops);
                 if (start.DistanceTo(end) >= Line.ShortCurveTolerance)
                     bars.Add(new List<Curve> { Line.CreateBound(start, end) });
             }
             bars.FilterCurvesByMinLength(minBarLength);
             return bars;
+        }
+
+        /// <summary>The first point past "from" where the segment meets a stop line, else "to".</summary>
+        private static XYZ GetFirstStop(XYZ from, XYZ to, List<Curve> stops)
+        {
+            var crossings = GetCrossings(from, to, stops).Where(t => (to - from).GetLength() * t >= Line.ShortCurveTolerance).ToList();
+            return crossings.Count == 0 ? to : from + (to - from) * crossings.Min();
         }
 
         /// <summary>The point lies inside an odd number of the loops, seen in the plane of the two directions.</summary>
@@ -410,61 +529,6 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
                 XYZ start = c[0].GetEndPoint(0);
                 return byXY ? Tuple.Create(Math.Round(start.X, 7), Math.Round(start.Y, 7)) : Tuple.Create(Math.Round(start.Z, 4), 0.0);
             }).Select(g => g.ToList()).ToList();
-        }
-
-        /// <summary>Each group split into runs of neighbouring bars of one length.</summary>
-        public static List<List<List<Curve>>> GetCurvesGroupByLength(this List<List<List<Curve>>> groups)
-        {
-            return SplitRuns(groups, (a, b) => Math.Round(a.Sum(c => c.Length), 4) == Math.Round(b.Sum(c => c.Length), 4));
-        }
-
-        /// <summary>
-        /// Each group split into runs of bars at one spacing (between their first curves), so that each run can be
-        /// one bar laid out as a set; the step is the spacing the bars were laid out at.
-        /// </summary>
-        public static List<List<List<Curve>>> GetCurvesGroupByDistance(this List<List<List<Curve>>> groups, double step)
-        {
-            var result = new List<List<List<Curve>>>();
-            foreach (var group in groups.Where(g => g.Count > 0))
-            {
-                var run = new List<List<Curve>> { group[0] };
-                double? spacing = null;
-                for (int k = 1; k < group.Count; k++)
-                {
-                    double distance = Math.Round(group[k - 1][0].GetDistanceBetweenParallelLines(group[k][0]), 4);
-                    if (spacing == null || distance == spacing)
-                    {
-                        run.Add(group[k]);
-                        spacing = distance;
-                        continue;
-                    }
-                    result.Add(run);
-                    run = new List<List<Curve>> { group[k] };
-                    spacing = null;
-                }
-                result.Add(run);
-            }
-            return result;
-        }
-
-        private static List<List<List<Curve>>> SplitRuns(List<List<List<Curve>>> groups, Func<List<Curve>, List<Curve>, bool> together)
-        {
-            var result = new List<List<List<Curve>>>();
-            foreach (var group in groups.Where(g => g.Count > 0))
-            {
-                var run = new List<List<Curve>> { group[0] };
-                for (int k = 1; k < group.Count; k++)
-                {
-                    if (!together(group[k - 1], group[k]))
-                    {
-                        result.Add(run);
-                        run = new List<List<Curve>>();
-                    }
-                    run.Add(group[k]);
-                }
-                result.Add(run);
-            }
-            return result;
         }
 
         /// <summary>Orders the groups, in place, by where their first bar starts along the direction, then along the normal; the bars of a group keep their order.</summary>

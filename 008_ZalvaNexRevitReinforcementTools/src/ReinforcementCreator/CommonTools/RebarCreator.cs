@@ -15,12 +15,14 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         /// <summary>Name of the parameter that tells which configured bar kind created a bar.</summary>
         public const string OwnerParameterName = "Rebar Owner";
 
-        /// <summary>The bar type stored in the configuration, or null when the document has none with its id.</summary>
+        /// <summary>The bar type stored in the configuration, found by its id, else by its name; null when there is none.</summary>
         public static RebarBarType GetRebarBarType(Document doc, PersistModel rebarBarType)
         {
-            return rebarBarType != null && int.TryParse(rebarBarType.Id, out int id)
-                ? doc.GetElement(new ElementId(id)) as RebarBarType
-                : null;
+            if (rebarBarType == null)
+                return null;
+            var byId = int.TryParse(rebarBarType.Id, out int id) ? doc.GetElement(new ElementId(id)) as RebarBarType : null;
+            return byId ?? new FilteredElementCollector(doc).OfClass(typeof(RebarBarType)).Cast<RebarBarType>()
+                .FirstOrDefault(t => t.Name == rebarBarType.Name);
         }
 
         /// <summary>One bar per curve list, in the order of the lists, each normal to the given vector.</summary>
@@ -127,10 +129,10 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
             rebars.SelectMany(r => r).ToList().ForEach(r => r.SetUnobscuredInView(view, true));
         }
 
-        /// <summary>The stirrup or tie hook type stored in the configuration, or null when the document has none with its id.</summary>
-        public static RebarHookType GetRebarStirrupHookType(Document doc, PersistModel rebarHookType)
+        /// <summary>The stirrup hook type stored in the configuration; null for the id "-1" (no hook) or a type the document lacks.</summary>
+        public static RebarHookType GetRebarStirrupHookType(Document doc, PersistModel hookType)
         {
-            return rebarHookType != null && int.TryParse(rebarHookType.Id, out int id)
+            return hookType != null && hookType.Id != "-1" && int.TryParse(hookType.Id, out int id)
                 ? doc.GetElement(new ElementId(id)) as RebarHookType
                 : null;
         }
@@ -228,6 +230,23 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         /// </summary>
         public static void SetPrefferedConstraintToHostFacePlaneEdge(List<List<Rebar>> rebars)
         {
+        }
+
+        /// <summary>Removes, in place, the curve lists that a bar of the host already has, with their counts, spacings and sides.</summary>
+        public static void CheckForExistingRebarInElement(Element host, List<List<Curve>> curves, List<int> counts,
+            List<double> spacings, List<bool> onNormalSide)
+        {
+            var existing = RebarHostData.GetRebarHostData(host).GetRebarsInHost()
+                .Select(r => r.GetCenterlineCurves(false, true, true)).ToList();
+            for (int i = curves.Count - 1; i >= 0; i--)
+            {
+                if (!existing.Any(e => CurveShapeGenerator.IsSameBar(curves[i], e)))
+                    continue;
+                curves.RemoveAt(i);
+                if (i < counts.Count) counts.RemoveAt(i);
+                if (i < spacings.Count) spacings.RemoveAt(i);
+                if (i < onNormalSide.Count) onNormalSide.RemoveAt(i);
+            }
         }
     }
 }
