@@ -106,5 +106,25 @@ namespace ZalvaNex.Geometry
         {
             return (Line)LenthenCurve((Curve)line, atStart, atEnd);
         }
+
+        /// <summary>The curves have the same end points, in the same or the reversed order, within the tolerance.</summary>
+        public static bool IsCurvesEqualAnyDirection(this Curve first, Curve second, double tolerance)
+        {
+            XYZ a0 = first.GetEndPoint(0), a1 = first.GetEndPoint(1), b0 = second.GetEndPoint(0), b1 = second.GetEndPoint(1);
+            return (a0.DistanceTo(b0) < tolerance && a1.DistanceTo(b1) < tolerance)
+                || (a0.DistanceTo(b1) < tolerance && a1.DistanceTo(b0) < tolerance);
+        }
+
+        /// <summary>The curve's end points are at one height.</summary>
+        public static bool IsHorizontal(this Curve curve)
+        {
+            return System.Math.Abs(curve.GetEndPoint(0).Z - curve.GetEndPoint(1).Z) < PointUtils.Tolerance;
+        }
+
+        /// <summary>The point where the two lines meet within both of them, or null.</summary>
+        public static XYZ GetIntersectPointFirst(this Curve curve, Curve other)
+        {
+            return curve.GetCurvesIntersectionPoint(other);
+        }
     }
 }
