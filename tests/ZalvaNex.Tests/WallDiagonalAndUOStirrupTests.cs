@@ -9,6 +9,7 @@ using Autodesk.Revit.UI;
 using Xunit;
 using ZalvaNex.Revit.ReinforcementTools.Commands;
 using ZalvaNex.Revit.ReinforcementTools.ConfigUtilities;
+using ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters;
 using ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters.Model.Wall;
 
 namespace ZalvaNex.Tests
@@ -21,7 +22,7 @@ namespace ZalvaNex.Tests
     /// </summary>
     public class WallDiagonalAndUOStirrupTests
     {
-        private static Document Run(Action<WallReinforcementConfiguration> change = null)
+        private static Document Run(Action<WallReinforcementConfiguration> change = null, Result expected = Result.Succeeded)
         {
             string data = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../data"));
             Document doc = new Application().OpenDocumentFile(Path.Combine(data, "wall_edge.xml"));
@@ -40,7 +41,7 @@ namespace ZalvaNex.Tests
             var application = new UIApplication(doc);
             application.ActiveUIDocument.Selection.SetElementIds(new[] { wall.Id });
             string message = string.Empty;
-            Assert.Equal(Result.Succeeded, new WallReinforcementCommand().Execute(new ExternalCommandData(application), ref message, new ElementSet()));
+            Assert.Equal(expected, new WallReinforcementCommand().Execute(new ExternalCommandData(application), ref message, new ElementSet()));
             return doc;
         }
 
@@ -108,6 +109,22 @@ namespace ZalvaNex.Tests
             // Horizontal main bars: U-stirrups at both wall ends.
             Assert.Contains("1.12 0.28 0.34 > 0.12 0.28 0.34 | 0.12 0.28 0.34 > 0.12 -0.28 0.34 | 0.12 -0.28 0.34 > 1.12 -0.28 0.34 x4@3.00",
                 Bars(doc, "HorizontalPerimeterUStirrup"));
+        }
+
+        [Fact]
+        public void CancelAtAMissingStirrupTypeUndoesTheDiagonalsToo()
+        {
+            TaskDialog.HostAnswer = TaskDialogResult.Cancel;
+            try
+            {
+                Document doc = Run(c => c.WallUStirrups.PerimeterUStirrupSettings.VerticalPerimeterUStirrupSettings.RebarBar.RebarBarType = new PersistModel(),
+                    Result.Cancelled);
+                Assert.Empty(doc.Elements.OfType<Rebar>());
+            }
+            finally
+            {
+                TaskDialog.HostAnswer = TaskDialogResult.Ok;
+            }
         }
     }
 }
