@@ -1,6 +1,4 @@
 // Stand-in for Revit's Part (RevitAPI stub): one compound layer of a wall, made by PartUtils.CreateParts.
-using System.Collections.Generic;
-
 namespace Autodesk.Revit.DB
 {
     public class Part : Element
@@ -9,7 +7,5 @@ namespace Autodesk.Revit.DB
 
         /// <summary>Index of the source wall's compound layer (0 = exterior layer).</summary>
         public int LayerIndex { get; set; }
-
-        public ICollection<ElementId> GetSourceElementIds() => new List<ElementId> { SourceElementId };
     }
 }

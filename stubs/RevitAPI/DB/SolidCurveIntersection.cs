@@ -13,10 +13,6 @@ namespace Autodesk.Revit.DB
             _segments = segments;
         }
 
-        public int SegmentCount => _segments.Count;
-
-        public Curve GetCurveSegment(int index) => _segments[index];
-
         public IEnumerator<Curve> GetEnumerator() => _segments.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();

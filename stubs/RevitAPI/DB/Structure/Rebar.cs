@@ -71,8 +71,6 @@ namespace Autodesk.Revit.DB.Structure
             });
         }
 
-        public ElementId GetHostId() => HostId;
-
         public IList<Curve> GetCenterlineCurves(bool adjustForSelfIntersection, bool suppressHooks, bool suppressBendRadius) => Curves.ToList();
 
         public void SetLayoutAsNumberWithSpacing(int numberOfBarPositions, double spacing, bool barsOnNormalSide, bool includeFirstBar, bool includeLastBar)
