@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
@@ -32,23 +33,23 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
                 data.EndHookType, data.Host, normal, curves, data.StartHookOrientation, data.EndHookOrientation, true, true)).ToList();
         }
 
-        /// <summary>Removes, in place, the curve lists that a bar of the host already has.</summary>
-        public static void CheckForExistingRebarInElement(Element host, List<List<Curve>> curves)
+        /// <summary>Removes, in place, the curve lists that a bar of the host already has, with the items at their places in the other lists.</summary>
+        public static void CheckForExistingRebarInElement(Element host, List<List<Curve>> curves, params IList[] others)
         {
-            CheckForExistingRebarInElement(host, curves, null);
+            RemoveExisting(host, curves.ToList(), others.Prepend(curves));
         }
 
-        /// <summary>Removes, in place, the curve lists that a bar of the host already has, with their array lengths.</summary>
-        public static void CheckForExistingRebarInElement(Element host, List<List<Curve>> curves, List<double> arrayLengths)
+        /// <summary>Removes, in place, the items at the places whose bar the host already has (a null bar is kept).</summary>
+        private static void RemoveExisting(Element host, List<List<Curve>> bars, IEnumerable<IList> lists)
         {
             var existing = RebarHostData.GetRebarHostData(host).GetRebarsInHost()
                 .Select(r => r.GetCenterlineCurves(false, true, true)).ToList();
-            for (int i = curves.Count - 1; i >= 0; i--)
+            for (int i = bars.Count - 1; i >= 0; i--)
             {
-                if (existing.Any(e => CurveShapeGenerator.IsSameBar(curves[i], e)))
+                if (bars[i] != null && existing.Any(e => CurveShapeGenerator.IsSameBar(bars[i], e)))
                 {
-                    curves.RemoveAt(i);
-                    arrayLengths?.RemoveAt(i);
+                    foreach (IList list in lists.Where(l => i < l.Count))
+                        list.RemoveAt(i);
                 }
             }
         }
@@ -181,17 +182,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         /// <summary>Removes, in place, the groups whose first bar the host already has, with their counts and spacings.</summary>
         public static void CheckForExistingRebarGroupInElement(Element host, List<List<List<Curve>>> groups, List<int> counts, List<double> spacings)
         {
-            var existing = RebarHostData.GetRebarHostData(host).GetRebarsInHost()
-                .Select(r => r.GetCenterlineCurves(false, true, true)).ToList();
-            for (int i = groups.Count - 1; i >= 0; i--)
-            {
-                if (groups[i].Count > 0 && existing.Any(e => CurveShapeGenerator.IsSameBar(groups[i][0], e)))
-                {
-                    groups.RemoveAt(i);
-                    counts.RemoveAt(i);
-                    spacings.RemoveAt(i);
-                }
-            }
+            RemoveExisting(host, groups.Select(g => g.FirstOrDefault()).ToList(), new IList[] { groups, counts, spacings });
         }
 
         /// <summary>
@@ -230,23 +221,6 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         /// </summary>
         public static void SetPrefferedConstraintToHostFacePlaneEdge(List<List<Rebar>> rebars)
         {
-        }
-
-        /// <summary>Removes, in place, the curve lists that a bar of the host already has, with their counts, spacings and sides.</summary>
-        public static void CheckForExistingRebarInElement(Element host, List<List<Curve>> curves, List<int> counts,
-            List<double> spacings, List<bool> onNormalSide)
-        {
-            var existing = RebarHostData.GetRebarHostData(host).GetRebarsInHost()
-                .Select(r => r.GetCenterlineCurves(false, true, true)).ToList();
-            for (int i = curves.Count - 1; i >= 0; i--)
-            {
-                if (!existing.Any(e => CurveShapeGenerator.IsSameBar(curves[i], e)))
-                    continue;
-                curves.RemoveAt(i);
-                if (i < counts.Count) counts.RemoveAt(i);
-                if (i < spacings.Count) spacings.RemoveAt(i);
-                if (i < onNormalSide.Count) onNormalSide.RemoveAt(i);
-            }
         }
 
         /// <summary>The fabric sheet type stored in the configuration, or null when the document has none with its id.</summary>
