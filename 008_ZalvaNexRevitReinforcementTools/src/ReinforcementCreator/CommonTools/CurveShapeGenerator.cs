@@ -457,7 +457,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         /// <summary>For each bar, the points where its curves meet the cutting curves.</summary>
         public static List<List<XYZ>> GetCurvesIntersectionPoints(List<List<Curve>> bars, List<Curve> cuttingCurves)
         {
-            return bars.Select(bar => bar.SelectMany(c => cuttingCurves.Select(c.GetIntersectPointFirst))
+            return bars.Select(bar => bar.SelectMany(c => cuttingCurves.Select(c.GetCurvesIntersectionPoint))
                 .Where(p => p != null).ToList()).ToList();
         }
 
@@ -515,7 +515,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
                 if (start.DistanceTo(end) < Line.ShortCurveTolerance)
                     continue;
                 Curve onPlane = Line.CreateBound(start, end);
-                if (loop.Any(c => onPlane.GetIntersectPointFirst(c) != null))
+                if (loop.Any(c => onPlane.GetCurvesIntersectionPoint(c) != null))
                     return true;
             }
             return false;

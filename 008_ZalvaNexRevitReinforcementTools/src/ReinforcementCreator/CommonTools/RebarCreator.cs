@@ -200,7 +200,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
                 {
                     var first = bars[i].GetCenterlineCurves(false, true, true);
                     var second = bars[j].GetCenterlineCurves(false, true, true);
-                    if (!first.Any(a => second.Any(b => a.GetIntersectPointFirst(b) != null)))
+                    if (!first.Any(a => second.Any(b => a.GetCurvesIntersectionPoint(b) != null)))
                         continue;
                     bool firstAlongSouthWest = first[0].GetVectorOfCurve().CrossProduct(southWestDirection).GetLength() < VectorUtils.Tolerance;
                     moving.Add(firstAlongSouthWest ? bars[i] : bars[j]);

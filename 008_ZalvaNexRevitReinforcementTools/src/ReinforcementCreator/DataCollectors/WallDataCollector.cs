@@ -165,14 +165,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
         /// </summary>
         public List<Curve> GetCuttingCurvesForOpeningsRebarCurveOnPlane(double cover, double planeDist, int openingIndex, bool excludeDoors)
         {
-            var indexes = Enumerable.Range(0, _openings.Count).Where(i => !excludeDoors || !_openingIsDoor[i]).ToList();
-            int own = indexes[openingIndex];
             var curves = GetOffsetInsideWallPerimeterOnPlane(cover, planeDist).ToList();
-            for (int i = 0; i < _openings.Count; i++)
-            {
-                if (i != own)
-                    curves.AddRange(ToCurves(Offset(_openings[i], -cover), planeDist));
-            }
+            curves.AddRange(GetOpeningsCuttingCurvesForOpeningsRebarCurveOnPlane(cover, planeDist, openingIndex, excludeDoors));
             return curves;
         }
 
