@@ -73,7 +73,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
         public double WebWidth { get; }
 
         /// <summary>The concrete of the beam: its section swept along the location line.</summary>
-        public Solid InstanceSolid => _instanceSolid ?? (_instanceSolid = GetInstanceSolid());
+        public Solid InstanceSolid => GetInstanceSolid();
 
         public Curve GetLocationCurve()
         {
