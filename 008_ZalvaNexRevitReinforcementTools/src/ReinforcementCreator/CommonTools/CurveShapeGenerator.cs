@@ -506,8 +506,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
             foreach (var loop in loops.Where(l => l.Count > 1))
             {
                 XYZ origin = loop[0].GetEndPoint(0);
-                XYZ normal = loop.Skip(1).Select(c => loop[0].GetVectorOfCurve().CrossProduct(c.GetVectorOfCurve()))
-                    .FirstOrDefault(n => n.GetLength() > VectorUtils.Tolerance)?.Normalize();
+                XYZ normal = RebarCreator.GetPlaneNormal(loop);
                 if (normal == null)
                     continue;
                 XYZ start = curve.GetEndPoint(0) - normal * (curve.GetEndPoint(0) - origin).DotProduct(normal);

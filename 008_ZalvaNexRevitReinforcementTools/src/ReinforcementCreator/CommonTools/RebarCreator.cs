@@ -162,7 +162,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
             return CreatePerimURebar(doc, data, wallNormal);
         }
 
-        private static XYZ GetPlaneNormal(List<Curve> curves)
+        internal static XYZ GetPlaneNormal(List<Curve> curves)
         {
             for (int i = 1; i < curves.Count; i++)
             {
