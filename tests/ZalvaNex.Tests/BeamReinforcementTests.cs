@@ -18,10 +18,7 @@ namespace ZalvaNex.Tests
     /// </summary>
     public class BeamReinforcementTests
     {
-        private static readonly string Data = Path.Combine(FindRoot(AppDomain.CurrentDomain.BaseDirectory), "tests", "data");
-
-        private static string FindRoot(string dir) =>
-            File.Exists(Path.Combine(dir, "ZalvaNex.addin")) ? dir : FindRoot(Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar)));
+        private static readonly string Data = WallEdgeReinforcementTests.Data;
 
         private static List<Rebar> Reinforce(int runs)
         {

@@ -19,10 +19,7 @@ namespace ZalvaNex.Tests
     /// </summary>
     public class ColumnReinforcementTests
     {
-        private static readonly string Data = Path.Combine(FindRoot(AppDomain.CurrentDomain.BaseDirectory), "tests", "data");
-
-        private static string FindRoot(string dir) =>
-            File.Exists(Path.Combine(dir, "ZalvaNex.addin")) ? dir : FindRoot(Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar)));
+        private static readonly string Data = WallEdgeReinforcementTests.Data;
 
         private static List<Rebar> Reinforce(int runs, Action<Document> change = null)
         {

@@ -1,14 +1,9 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Xml.Serialization;
-using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
 using Xunit;
-using ZalvaNex.Revit.ReinforcementTools.Commands;
-using ZalvaNex.Revit.ReinforcementTools.ConfigUtilities;
 using ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters;
 using ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters.Model.Wall;
 
@@ -24,24 +19,8 @@ namespace ZalvaNex.Tests
     {
         private static Document Run(Action<WallReinforcementConfiguration> change = null, Result expected = Result.Succeeded)
         {
-            string data = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../data"));
-            Document doc = new Application().OpenDocumentFile(Path.Combine(data, "wall_edge.xml"));
-            WallReinforcementConfiguration config;
-            using (var file = File.OpenRead(Path.Combine(data, "config_diagonal_stirrup", "ZalvaNex", "Tools", "Configurations",
-                "Wall Reinforcement Configurations", "Diagonal bars and stirrups.xml")))
-                config = (WallReinforcementConfiguration)new XmlSerializer(typeof(WallReinforcementConfiguration)).Deserialize(file);
-            change?.Invoke(config);
-            Element wall = doc.GetElement(new ElementId(101));
-            using (var transaction = new Transaction(doc))
-            {
-                transaction.Start();
-                new ReinforcementPersistanceSchemaProvider().Provide().SetInfo(wall, config);
-                transaction.Commit();
-            }
-            var application = new UIApplication(doc);
-            application.ActiveUIDocument.Selection.SetElementIds(new[] { wall.Id });
-            string message = string.Empty;
-            Assert.Equal(expected, new WallReinforcementCommand().Execute(new ExternalCommandData(application), ref message, new ElementSet()));
+            Assert.Equal(expected, WallEdgeReinforcementTests.RunCommand("wall_edge.xml", "config_diagonal_stirrup", "Diagonal bars and stirrups.xml",
+                101, out Document doc, change));
             return doc;
         }
 
@@ -51,7 +30,7 @@ namespace ZalvaNex.Tests
                 .Select(r => string.Join(" | ", r.Curves.Select(c => P(c.GetEndPoint(0)) + " > " + P(c.GetEndPoint(1))))
                     + (r.NumberOfBarPositions > 1 ? FormattableString.Invariant($" x{r.NumberOfBarPositions}@{r.MaxSpacing:0.00}") : "")).ToArray();
 
-        private static string P(XYZ p) => FormattableString.Invariant($"{p.X:0.00} {p.Y:0.00} {p.Z:0.00}");
+        private static string P(XYZ p) => WallEdgeReinforcementTests.P(p);
 
         [Fact]
         public void DiagonalsCrossTheWindowCornersAndTheDoorHeadCornersAtEdgeCover()

@@ -21,16 +21,21 @@ namespace ZalvaNex.Tests
     /// </summary>
     public class WallEdgeReinforcementTests
     {
-        private static readonly string Data = Path.Combine(FindRoot(AppDomain.CurrentDomain.BaseDirectory), "tests", "data");
+        internal static readonly string Data = Path.Combine(FindRoot(AppDomain.CurrentDomain.BaseDirectory), "tests", "data");
 
         private static string FindRoot(string dir) =>
             File.Exists(Path.Combine(dir, "ZalvaNex.addin")) ? dir : FindRoot(Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar)));
 
-        private static Result Run(int wallId, out Document doc, Action<WallReinforcementConfiguration> change = null)
+        private static Result Run(int wallId, out Document doc, Action<WallReinforcementConfiguration> change = null) =>
+            RunCommand("wall_edge.xml", "config", "Edge bars.xml", wallId, out doc, change);
+
+        /// <summary>Runs the wall command on the model's wall with the configuration of the data folder's wall configurations stored on it.</summary>
+        internal static Result RunCommand(string model, string configFolder, string configName, int wallId, out Document doc,
+            Action<WallReinforcementConfiguration> change)
         {
-            doc = new Application().OpenDocumentFile(Path.Combine(Data, "wall_edge.xml"));
+            doc = new Application().OpenDocumentFile(Path.Combine(Data, model));
             WallReinforcementConfiguration config;
-            using (var file = File.OpenRead(Path.Combine(Data, "config", "ZalvaNex", "Tools", "Configurations", "Wall Reinforcement Configurations", "Edge bars.xml")))
+            using (var file = File.OpenRead(Path.Combine(Data, configFolder, "ZalvaNex", "Tools", "Configurations", "Wall Reinforcement Configurations", configName)))
                 config = (WallReinforcementConfiguration)new XmlSerializer(typeof(WallReinforcementConfiguration)).Deserialize(file);
             change?.Invoke(config);
             Element wall = doc.GetElement(new ElementId(wallId));
@@ -51,7 +56,7 @@ namespace ZalvaNex.Tests
             doc.Elements.OfType<Rebar>().Where(r => r.LookupParameter("Rebar Owner").AsString() == owner)
                 .Select(r => string.Join(" | ", r.Curves.Select(c => P(c.GetEndPoint(0)) + " > " + P(c.GetEndPoint(1))))).ToArray();
 
-        private static string P(XYZ p) => FormattableString.Invariant($"{p.X:0.00} {p.Y:0.00} {p.Z:0.00}");
+        internal static string P(XYZ p) => FormattableString.Invariant($"{p.X:0.00} {p.Y:0.00} {p.Z:0.00}");
 
         [Fact]
         public void OpeningBarsLieAtEdgeCoverOutsideTheWindowAndStopAtTheWallsEndCover()

@@ -1,14 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Xml.Serialization;
-using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
 using Xunit;
-using ZalvaNex.Revit.ReinforcementTools.Commands;
-using ZalvaNex.Revit.ReinforcementTools.ConfigUtilities;
 using ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters;
 using ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters.Model.Wall;
 
@@ -22,33 +18,10 @@ namespace ZalvaNex.Tests
     /// </summary>
     public class WallMainAndFabricTests
     {
-        private static readonly string Data = Path.Combine(FindRoot(AppDomain.CurrentDomain.BaseDirectory), "tests", "data");
+        private static Result Run(out Document doc, Action<WallReinforcementConfiguration> change = null) =>
+            WallEdgeReinforcementTests.RunCommand("wall_main_fabric.xml", "config_main_fabric", "Main bars and fabric.xml", 101, out doc, change);
 
-        private static string FindRoot(string dir) =>
-            File.Exists(Path.Combine(dir, "ZalvaNex.addin")) ? dir : FindRoot(Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar)));
-
-        private static Result Run(out Document doc, Action<WallReinforcementConfiguration> change = null)
-        {
-            doc = new Application().OpenDocumentFile(Path.Combine(Data, "wall_main_fabric.xml"));
-            WallReinforcementConfiguration config;
-            using (var file = File.OpenRead(Path.Combine(Data, "config_main_fabric", "ZalvaNex", "Tools", "Configurations",
-                       "Wall Reinforcement Configurations", "Main bars and fabric.xml")))
-                config = (WallReinforcementConfiguration)new XmlSerializer(typeof(WallReinforcementConfiguration)).Deserialize(file);
-            change?.Invoke(config);
-            Element wall = doc.GetElement(new ElementId(101));
-            using (var transaction = new Transaction(doc))
-            {
-                transaction.Start();
-                new ReinforcementPersistanceSchemaProvider().Provide().SetInfo(wall, config);
-                transaction.Commit();
-            }
-            var application = new UIApplication(doc);
-            application.ActiveUIDocument.Selection.SetElementIds(new[] { wall.Id });
-            string message = string.Empty;
-            return new WallReinforcementCommand().Execute(new ExternalCommandData(application), ref message, new ElementSet());
-        }
-
-        private static string P(XYZ p) => FormattableString.Invariant($"{p.X:0.00} {p.Y:0.00} {p.Z:0.00}");
+        private static string P(XYZ p) => WallEdgeReinforcementTests.P(p);
 
         [Fact]
         public void MainBarsOfBothFacesAreCutAtTheWindowGroupedIntoSetsAndBentIntoTheJoinedWall()
