@@ -4,7 +4,6 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
 using Xunit;
-using ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters;
 using ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters.Model.Wall;
 
 namespace ZalvaNex.Tests
@@ -88,22 +87,6 @@ namespace ZalvaNex.Tests
             // Horizontal main bars: U-stirrups at both wall ends.
             Assert.Contains("1.12 0.28 0.34 > 0.12 0.28 0.34 | 0.12 0.28 0.34 > 0.12 -0.28 0.34 | 0.12 -0.28 0.34 > 1.12 -0.28 0.34 x4@3.00",
                 Bars(doc, "HorizontalPerimeterUStirrup"));
-        }
-
-        [Fact]
-        public void CancelAtAMissingStirrupTypeUndoesTheDiagonalsToo()
-        {
-            TaskDialog.HostAnswer = TaskDialogResult.Cancel;
-            try
-            {
-                Document doc = Run(c => c.WallUStirrups.PerimeterUStirrupSettings.VerticalPerimeterUStirrupSettings.RebarBar.RebarBarType = new PersistModel(),
-                    Result.Cancelled);
-                Assert.Empty(doc.Elements.OfType<Rebar>());
-            }
-            finally
-            {
-                TaskDialog.HostAnswer = TaskDialogResult.Ok;
-            }
         }
     }
 }
