@@ -114,14 +114,9 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
             List<Curve> cuttingCurves, List<Curve> checkPerimeter, WallDataCollector elementData,
             RebarBarType rebarBarType, double planeDist)
         {
-            XYZ middle = curve.GetMiddlePointOfCurve();
-            XYZ start = curve.GetEndPoint(0);
-            XYZ end = curve.GetEndPoint(1);
-            if (curvePartName == CurvePartName.Start)
-                start = GetStopPoint(middle, start, cuttingCurves, checkPerimeter) ?? start;
-            else
-                end = GetStopPoint(middle, end, cuttingCurves, checkPerimeter) ?? end;
-            return new List<Curve> { Line.CreateBound(start, end) };
+            Curve half = GetBentOrStraightHalfCurveOnPlane(curve, curvePartName, cuttingCurves, checkPerimeter, elementData, rebarBarType, planeDist)[0];
+            return new List<Curve> { curvePartName == CurvePartName.Start
+                ? Line.CreateBound(half.GetEndPoint(0), curve.GetEndPoint(1)) : Line.CreateBound(curve.GetEndPoint(0), half.GetEndPoint(1)) };
         }
 
         /// <summary>
