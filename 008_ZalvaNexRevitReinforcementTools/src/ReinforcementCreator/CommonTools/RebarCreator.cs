@@ -21,8 +21,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         {
             if (rebarBarType == null)
                 return null;
-            var byId = int.TryParse(rebarBarType.Id, out int id) ? doc.GetElement(new ElementId(id)) as RebarBarType : null;
-            return byId ?? new FilteredElementCollector(doc).OfClass(typeof(RebarBarType)).Cast<RebarBarType>()
+            return GetTypeById<RebarBarType>(doc, rebarBarType) ?? new FilteredElementCollector(doc).OfClass(typeof(RebarBarType)).Cast<RebarBarType>()
                 .FirstOrDefault(t => t.Name == rebarBarType.Name);
         }
 
@@ -133,9 +132,13 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         /// <summary>The stirrup hook type stored in the configuration; null for the id "-1" (no hook) or a type the document lacks.</summary>
         public static RebarHookType GetRebarStirrupHookType(Document doc, PersistModel hookType)
         {
-            return hookType != null && hookType.Id != "-1" && int.TryParse(hookType.Id, out int id)
-                ? doc.GetElement(new ElementId(id)) as RebarHookType
-                : null;
+            return GetTypeById<RebarHookType>(doc, hookType);
+        }
+
+        /// <summary>The element of the type with the id stored in the configuration, else null.</summary>
+        private static T GetTypeById<T>(Document doc, PersistModel type) where T : Element
+        {
+            return type != null && int.TryParse(type.Id, out int id) ? doc.GetElement(new ElementId(id)) as T : null;
         }
 
         /// <summary>One bar from the first curve list, normal to the given vector.</summary>
@@ -226,9 +229,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         /// <summary>The fabric sheet type stored in the configuration, or null when the document has none with its id.</summary>
         public static FabricSheetType GetFabricSheetType(Document doc, PersistModel fabricSheetType)
         {
-            return fabricSheetType != null && int.TryParse(fabricSheetType.Id, out int id)
-                ? doc.GetElement(new ElementId(id)) as FabricSheetType
-                : null;
+            return GetTypeById<FabricSheetType>(doc, fabricSheetType);
         }
 
         /// <summary>The document's first fabric area type.</summary>
