@@ -7,7 +7,6 @@ using ZalvaNex.Repository;
 using ZalvaNex.Repository.Common;
 using ZalvaNex.Repository.Repositories.Implementations;
 using ZalvaNex.Revit.ReinforcementTools.Enums;
-using ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters.DataCollectors;
 using ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters.Model.Beam;
 
 namespace ZalvaNex.Revit.ReinforcementTools.ConfigUtilities
@@ -30,8 +29,6 @@ namespace ZalvaNex.Revit.ReinforcementTools.ConfigUtilities
             repo.Init();
             if (!repo.Configurations.Any())
             {
-                RebarBarCollector.GetRebarBarTypes(doc);
-                RebarBarCollector.GetRebarStirrupTieHookTypes(doc);
                 new BeamReinforcementConfig
                 {
                     ConfigurationName = "Default Configuration",
