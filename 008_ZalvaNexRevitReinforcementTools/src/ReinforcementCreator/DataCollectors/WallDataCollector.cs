@@ -20,6 +20,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
     {
         private const double Tolerance = 1e-6;
 
+        private readonly Wall _wall;
         private readonly XYZ _origin;
         private readonly double _layerWidth;
         private readonly double _length;
@@ -349,8 +350,6 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
             loops.AddRange(GetOffsetOpeningsCurvesOnPlane(offset, planeDist));
             return loops;
         }
-
-        private readonly Wall _wall;
 
         /// <summary>The wall's rebar cover at its exterior face, its interior face and its other faces (0 when not set).</summary>
         public double ModelExteriorCover => _wall.LookupParameter("Rebar Cover - Exterior Face")?.AsDouble() ?? 0;
