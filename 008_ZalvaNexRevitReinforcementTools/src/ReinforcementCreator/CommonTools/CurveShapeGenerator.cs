@@ -114,14 +114,9 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
             List<Curve> cuttingCurves, List<Curve> checkPerimeter, WallDataCollector elementData,
             RebarBarType rebarBarType, double planeDist)
         {
-            XYZ middle = curve.GetMiddlePointOfCurve();
-            XYZ start = curve.GetEndPoint(0);
-            XYZ end = curve.GetEndPoint(1);
-            if (curvePartName == CurvePartName.Start)
-                start = GetStopPoint(middle, start, cuttingCurves, checkPerimeter) ?? start;
-            else
-                end = GetStopPoint(middle, end, cuttingCurves, checkPerimeter) ?? end;
-            return new List<Curve> { Line.CreateBound(start, end) };
+            Curve half = GetBentOrStraightHalfCurveOnPlane(curve, curvePartName, cuttingCurves, checkPerimeter, elementData, rebarBarType, planeDist)[0];
+            return new List<Curve> { curvePartName == CurvePartName.Start
+                ? Line.CreateBound(half.GetEndPoint(0), curve.GetEndPoint(1)) : Line.CreateBound(curve.GetEndPoint(0), half.GetEndPoint(1)) };
         }
 
         /// <summary>
@@ -457,7 +452,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         /// <summary>For each bar, the points where its curves meet the cutting curves.</summary>
         public static List<List<XYZ>> GetCurvesIntersectionPoints(List<List<Curve>> bars, List<Curve> cuttingCurves)
         {
-            return bars.Select(bar => bar.SelectMany(c => cuttingCurves.Select(c.GetIntersectPointFirst))
+            return bars.Select(bar => bar.SelectMany(c => cuttingCurves.Select(c.GetCurvesIntersectionPoint))
                 .Where(p => p != null).ToList()).ToList();
         }
 
@@ -506,8 +501,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
             foreach (var loop in loops.Where(l => l.Count > 1))
             {
                 XYZ origin = loop[0].GetEndPoint(0);
-                XYZ normal = loop.Skip(1).Select(c => loop[0].GetVectorOfCurve().CrossProduct(c.GetVectorOfCurve()))
-                    .FirstOrDefault(n => n.GetLength() > VectorUtils.Tolerance)?.Normalize();
+                XYZ normal = RebarCreator.GetPlaneNormal(loop);
                 if (normal == null)
                     continue;
                 XYZ start = curve.GetEndPoint(0) - normal * (curve.GetEndPoint(0) - origin).DotProduct(normal);
@@ -515,7 +509,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
                 if (start.DistanceTo(end) < Line.ShortCurveTolerance)
                     continue;
                 Curve onPlane = Line.CreateBound(start, end);
-                if (loop.Any(c => onPlane.GetIntersectPointFirst(c) != null))
+                if (loop.Any(c => onPlane.GetCurvesIntersectionPoint(c) != null))
                     return true;
             }
             return false;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
@@ -20,8 +21,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         {
             if (rebarBarType == null)
                 return null;
-            var byId = int.TryParse(rebarBarType.Id, out int id) ? doc.GetElement(new ElementId(id)) as RebarBarType : null;
-            return byId ?? new FilteredElementCollector(doc).OfClass(typeof(RebarBarType)).Cast<RebarBarType>()
+            return GetTypeById<RebarBarType>(doc, rebarBarType) ?? new FilteredElementCollector(doc).OfClass(typeof(RebarBarType)).Cast<RebarBarType>()
                 .FirstOrDefault(t => t.Name == rebarBarType.Name);
         }
 
@@ -32,23 +32,23 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
                 data.EndHookType, data.Host, normal, curves, data.StartHookOrientation, data.EndHookOrientation, true, true)).ToList();
         }
 
-        /// <summary>Removes, in place, the curve lists that a bar of the host already has.</summary>
-        public static void CheckForExistingRebarInElement(Element host, List<List<Curve>> curves)
+        /// <summary>Removes, in place, the curve lists that a bar of the host already has, with the items at their places in the other lists.</summary>
+        public static void CheckForExistingRebarInElement(Element host, List<List<Curve>> curves, params IList[] others)
         {
-            CheckForExistingRebarInElement(host, curves, null);
+            RemoveExisting(host, curves.ToList(), others.Prepend(curves));
         }
 
-        /// <summary>Removes, in place, the curve lists that a bar of the host already has, with their array lengths.</summary>
-        public static void CheckForExistingRebarInElement(Element host, List<List<Curve>> curves, List<double> arrayLengths)
+        /// <summary>Removes, in place, the items at the places whose bar the host already has (a null bar is kept).</summary>
+        private static void RemoveExisting(Element host, List<List<Curve>> bars, IEnumerable<IList> lists)
         {
             var existing = RebarHostData.GetRebarHostData(host).GetRebarsInHost()
                 .Select(r => r.GetCenterlineCurves(false, true, true)).ToList();
-            for (int i = curves.Count - 1; i >= 0; i--)
+            for (int i = bars.Count - 1; i >= 0; i--)
             {
-                if (existing.Any(e => CurveShapeGenerator.IsSameBar(curves[i], e)))
+                if (bars[i] != null && existing.Any(e => CurveShapeGenerator.IsSameBar(bars[i], e)))
                 {
-                    curves.RemoveAt(i);
-                    arrayLengths?.RemoveAt(i);
+                    foreach (IList list in lists.Where(l => i < l.Count))
+                        list.RemoveAt(i);
                 }
             }
         }
@@ -132,9 +132,13 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         /// <summary>The stirrup hook type stored in the configuration; null for the id "-1" (no hook) or a type the document lacks.</summary>
         public static RebarHookType GetRebarStirrupHookType(Document doc, PersistModel hookType)
         {
-            return hookType != null && hookType.Id != "-1" && int.TryParse(hookType.Id, out int id)
-                ? doc.GetElement(new ElementId(id)) as RebarHookType
-                : null;
+            return GetTypeById<RebarHookType>(doc, hookType);
+        }
+
+        /// <summary>The element of the type with the id stored in the configuration, else null.</summary>
+        private static T GetTypeById<T>(Document doc, PersistModel type) where T : Element
+        {
+            return type != null && int.TryParse(type.Id, out int id) ? doc.GetElement(new ElementId(id)) as T : null;
         }
 
         /// <summary>One bar from the first curve list, normal to the given vector.</summary>
@@ -161,7 +165,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
             return CreatePerimURebar(doc, data, wallNormal);
         }
 
-        private static XYZ GetPlaneNormal(List<Curve> curves)
+        internal static XYZ GetPlaneNormal(List<Curve> curves)
         {
             for (int i = 1; i < curves.Count; i++)
             {
@@ -181,17 +185,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         /// <summary>Removes, in place, the groups whose first bar the host already has, with their counts and spacings.</summary>
         public static void CheckForExistingRebarGroupInElement(Element host, List<List<List<Curve>>> groups, List<int> counts, List<double> spacings)
         {
-            var existing = RebarHostData.GetRebarHostData(host).GetRebarsInHost()
-                .Select(r => r.GetCenterlineCurves(false, true, true)).ToList();
-            for (int i = groups.Count - 1; i >= 0; i--)
-            {
-                if (groups[i].Count > 0 && existing.Any(e => CurveShapeGenerator.IsSameBar(groups[i][0], e)))
-                {
-                    groups.RemoveAt(i);
-                    counts.RemoveAt(i);
-                    spacings.RemoveAt(i);
-                }
-            }
+            RemoveExisting(host, groups.Select(g => g.FirstOrDefault()).ToList(), new IList[] { groups, counts, spacings });
         }
 
         /// <summary>
@@ -209,7 +203,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
                 {
                     var first = bars[i].GetCenterlineCurves(false, true, true);
                     var second = bars[j].GetCenterlineCurves(false, true, true);
-                    if (!first.Any(a => second.Any(b => a.GetIntersectPointFirst(b) != null)))
+                    if (!first.Any(a => second.Any(b => a.GetCurvesIntersectionPoint(b) != null)))
                         continue;
                     bool firstAlongSouthWest = first[0].GetVectorOfCurve().CrossProduct(southWestDirection).GetLength() < VectorUtils.Tolerance;
                     moving.Add(firstAlongSouthWest ? bars[i] : bars[j]);
@@ -232,29 +226,10 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         {
         }
 
-        /// <summary>Removes, in place, the curve lists that a bar of the host already has, with their counts, spacings and sides.</summary>
-        public static void CheckForExistingRebarInElement(Element host, List<List<Curve>> curves, List<int> counts,
-            List<double> spacings, List<bool> onNormalSide)
-        {
-            var existing = RebarHostData.GetRebarHostData(host).GetRebarsInHost()
-                .Select(r => r.GetCenterlineCurves(false, true, true)).ToList();
-            for (int i = curves.Count - 1; i >= 0; i--)
-            {
-                if (!existing.Any(e => CurveShapeGenerator.IsSameBar(curves[i], e)))
-                    continue;
-                curves.RemoveAt(i);
-                if (i < counts.Count) counts.RemoveAt(i);
-                if (i < spacings.Count) spacings.RemoveAt(i);
-                if (i < onNormalSide.Count) onNormalSide.RemoveAt(i);
-            }
-        }
-
         /// <summary>The fabric sheet type stored in the configuration, or null when the document has none with its id.</summary>
         public static FabricSheetType GetFabricSheetType(Document doc, PersistModel fabricSheetType)
         {
-            return fabricSheetType != null && int.TryParse(fabricSheetType.Id, out int id)
-                ? doc.GetElement(new ElementId(id)) as FabricSheetType
-                : null;
+            return GetTypeById<FabricSheetType>(doc, fabricSheetType);
         }
 
         /// <summary>The document's first fabric area type.</summary>
