@@ -6,6 +6,7 @@ using System.Text;
 using System.Windows;
 using System.Xml.Serialization;
 using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Structure;
 using JetBrains.Annotations;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.CreateViewSettings;

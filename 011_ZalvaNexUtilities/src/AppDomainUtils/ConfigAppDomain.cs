@@ -216,7 +216,7 @@ namespace ZalvaNex.Utilities.AppDomainUtils
       try
       {
         string HelpLink = GetHelpUrl();
-        if (!string.IsNullOrWhiteSpace(HelpLink))
+        if (HelpLink != null)
         {
           HttpLinkLauncher.OpenLink(HelpLink);
         }

@@ -8,6 +8,7 @@ using ZalvaNex.Revit.FramingExtensions4D.Classes.Utils;
 using System.Windows.Controls;
 using System.Windows;
 using System.Windows.Media.Media3D;
+using Autodesk.Revit.DB.Structure;
 using System.Windows.Interop;
 using Autodesk.Revit.UI;
 
