@@ -1,6 +1,5 @@
 using System.Linq;
 using Ac.Revit.Framing4D.UI.ViewModels;
-using Autodesk.Revit.DB.Structure;
 using CORE.GenericJsonRepository.Models.Enums;
 using ZalvaNex.CommonControls.UI.TreeConfiguration.Classes;
 using ZalvaNex.CommonControls.UI.TreeConfiguration.Classes.Interfaces;
@@ -14,7 +13,7 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Forms
     /// <summary>
     /// The tree of the frame configuration dialog: one node per part of the frame, whose caption,
     /// icon and visibility follow the configuration's cladding kind, its material and the host
-    /// kind of the running command (TreeNodesInfoVM); they are set again when either changes.
+    /// kind of the running command (TreeNodesInfoVM); they are set again when the cladding kind changes.
     /// </summary>
     public class FrameConfigurationTreeWindowVM : TreeWindowVM
     {
@@ -49,16 +48,6 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Forms
             }
         }
 
-        public StructuralMaterialType MaterialType
-        {
-            get => Configuration.StrMaterialType;
-            set
-            {
-                Configuration.StrMaterialType = value;
-                RefreshTree();
-            }
-        }
-
         private void RefreshTree()
         {
             FrameHostType ft = GLOBAL_STATE.FRAME_HOST_TYPE == FrameTypeEnum.Wall ? FrameHostType.WallFrame
@@ -70,10 +59,10 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Forms
                 case Config.ConfigurationType.Siding: info = TreeNodesInfoVM.GetSidingInfo(ft); break;
                 case Config.ConfigurationType.VerticalSiding: info = TreeNodesInfoVM.GetVerticalSidingInfo(ft); break;
                 case Config.ConfigurationType.Batting: info = TreeNodesInfoVM.GetBattenInfo(ft); break;
-                default: info = new TreeNodesInfoVM(ft, MaterialType) { Ct = ConfigurationType }; break;
+                default: info = new TreeNodesInfoVM(ft, Configuration.StrMaterialType) { Ct = ConfigurationType }; break;
             }
             info.SetTo(TreeTabs);
-            info.SetTabNames(TreeTabs, MaterialType);
+            info.SetTabNames(TreeTabs, Configuration.StrMaterialType);
             TreeNodes.Clear();
             foreach (var tab in TreeTabs)
             {

@@ -16,7 +16,6 @@ namespace ZalvaNex.Revit.Extentions.Calculate.Intersections
             Facing = facing.Normalize();
             Perpendicular = perpendicular.Normalize();
             Along = Facing.CrossProduct(Perpendicular);
-            IsNotVerticalElement = isNotVerticalElement;
             var along = new[] { p1.DotProduct(Along), p2.DotProduct(Along), p3.DotProduct(Along), p4.DotProduct(Along) };
             Min = new XYZ(Math.Min(Math.Min(along[0], along[1]), Math.Min(along[2], along[3])),
                 Math.Min(p1.DotProduct(Facing), p2.DotProduct(Facing)), Math.Min(p3.DotProduct(Perpendicular), p4.DotProduct(Perpendicular)));
@@ -29,8 +28,6 @@ namespace ZalvaNex.Revit.Extentions.Calculate.Intersections
         public XYZ Facing { get; }
 
         public XYZ Perpendicular { get; }
-
-        public bool IsNotVerticalElement { get; }
 
         /// <summary>The lower corner in box coordinates (along, facing, across).</summary>
         public XYZ Min { get; }

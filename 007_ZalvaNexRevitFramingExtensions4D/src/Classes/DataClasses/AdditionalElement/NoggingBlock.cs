@@ -5,7 +5,5 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.AdditionalEleme
     /// </summary>
     public class NoggingBlock
     {
-        /// <summary>The noggings reach past the studs at the block's ends.</summary>
-        public bool ExtendEnds { get; set; }
     }
 }

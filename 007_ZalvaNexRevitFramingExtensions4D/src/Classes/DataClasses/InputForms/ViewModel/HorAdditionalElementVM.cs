@@ -15,20 +15,11 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.InputForms.View
         public HorAdditionalElementVM(AdditionalElementCreateData settings, TypesFilter typesFilter, bool enableFormulasForWoodElements,
             Config.ConfigurationType configurationType, TotalFrame frame)
         {
-            Settings = settings;
-            TypesFilter = typesFilter;
             EnableFormulasForWoodElements = enableFormulasForWoodElements;
-            ConfigurationType = configurationType;
             Frame = frame;
         }
 
-        public AdditionalElementCreateData Settings { get; }
-
-        public TypesFilter TypesFilter { get; }
-
         public bool EnableFormulasForWoodElements { get; }
-
-        public Config.ConfigurationType ConfigurationType { get; }
 
         public TotalFrame Frame { get; }
     }

@@ -27,40 +27,21 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.V
             object elementAfter)
         {
             Block = block;
-            ExtendEndsEnabled = extendEndsEnabled;
             StudsType = studType;
             ConfigurationType = configurationType;
             MultipleNoggingsModel = multipleNoggingsModel;
-            TypesFilter = typesFilter;
-            Document = doc;
             TypeOfNogging = typeOfNogging;
-            EventAggregator = eventAggregator;
             HorAdditionalElement = horAdditionalElement;
         }
 
         public NoggingBlock Block { get; }
-
-        public bool ExtendEndsEnabled { get; }
-
-        /// <summary>The block's noggings reach past the end studs; only where that is enabled.</summary>
-        public bool ExtendEnds
-        {
-            get => Block.ExtendEnds;
-            set => Block.ExtendEnds = ExtendEndsEnabled && value;
-        }
 
         public Config.ConfigurationType ConfigurationType { get; }
 
         /// <summary>The block models a set of repeated noggings, not a single piece.</summary>
         public bool MultipleNoggingsModel { get; }
 
-        public TypesFilter TypesFilter { get; }
-
-        public Document Document { get; }
-
         public TypeOfNogging TypeOfNogging { get; }
-
-        public IEventAggregator EventAggregator { get; }
 
         public HorAdditionalElementVM HorAdditionalElement { get; }
 

@@ -30,7 +30,6 @@ namespace ZalvaNex.CommonControls.UI.TreeConfiguration.Configuration
             _repository = repository;
             _vmFactory = vmFactory;
             _form = form;
-            Document = doc;
 
             _form.cbConfigurations.SelectionChanged += (s, e) => ShowSelected();
             _form.btSaveA.Click += (s, e) => Save(Current);
@@ -50,11 +49,7 @@ namespace ZalvaNex.CommonControls.UI.TreeConfiguration.Configuration
             ReloadUI(false, string.IsNullOrEmpty(activateConfiguration) ? null : activateConfiguration);
         }
 
-        public Document Document { get; }
-
         public DeserializedObjectFromFile<TConfig> Current => _form.cbConfigurations.SelectedItem as DeserializedObjectFromFile<TConfig>;
-
-        public TVm CurrentVm { get; private set; }
 
         /// <summary>
         /// Fills the list again, from the folder when reloadRepository is set, and selects the
@@ -90,8 +85,7 @@ namespace ZalvaNex.CommonControls.UI.TreeConfiguration.Configuration
         private void ShowSelected()
         {
             var current = Current;
-            CurrentVm = current == null ? null : _vmFactory(current.Item);
-            _form.BindCurrentConfig(CurrentVm);
+            _form.BindCurrentConfig(current == null ? null : _vmFactory(current.Item));
         }
 
         private void Save(DeserializedObjectFromFile<TConfig> config)
