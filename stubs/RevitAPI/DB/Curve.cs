@@ -7,8 +7,6 @@ namespace Autodesk.Revit.DB
 
         public abstract double Length { get; }
 
-        public bool IsBound => true;
-
         public abstract Curve CreateReversed();
 
         /// <summary>Point at a normalized parameter from 0 (start) to 1 (end).</summary>

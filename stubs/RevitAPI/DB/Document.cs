@@ -9,10 +9,6 @@ namespace Autodesk.Revit.DB
         private Dictionary<int, Element> _elements = new Dictionary<int, Element>();
         private int _nextId = 1;
 
-        public string PathName { get; set; } = string.Empty;
-
-        public string Title { get; set; } = string.Empty;
-
         internal Transaction OpenTransaction { get; set; }
 
         public bool IsModifiable => OpenTransaction != null;

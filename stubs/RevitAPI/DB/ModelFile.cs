@@ -22,7 +22,7 @@ namespace Autodesk.Revit.DB
             {
                 throw new InvalidDataException(path + ": the root element must be <Model>.");
             }
-            var document = new Document { PathName = Path.GetFullPath(path), Title = Path.GetFileNameWithoutExtension(path) };
+            var document = new Document();
             var references = new List<Action>();
             foreach (XElement node in root.Elements())
             {

@@ -36,9 +36,6 @@ namespace Autodesk.Revit.DB
 
         public XYZ Negate() => new XYZ(-X, -Y, -Z);
         public XYZ Add(XYZ source) => this + source;
-        public XYZ Subtract(XYZ source) => this - source;
-        public XYZ Multiply(double value) => this * value;
-        public XYZ Divide(double value) => this / value;
         public double DotProduct(XYZ source) => X * source.X + Y * source.Y + Z * source.Z;
 
         public XYZ CrossProduct(XYZ source) =>
@@ -60,12 +57,6 @@ namespace Autodesk.Revit.DB
             XYZ b = right - n * right.DotProduct(n);
             double angle = Math.Atan2(a.CrossProduct(b).DotProduct(n), a.DotProduct(b));
             return angle < 0 ? angle + 2 * Math.PI : angle;
-        }
-
-        public double AngleTo(XYZ source)
-        {
-            double cos = DotProduct(source) / (GetLength() * source.GetLength());
-            return Math.Acos(Math.Max(-1, Math.Min(1, cos)));
         }
 
         public static XYZ operator +(XYZ a, XYZ b) => new XYZ(a.X + b.X, a.Y + b.Y, a.Z + b.Z);

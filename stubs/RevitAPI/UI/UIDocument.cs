@@ -12,11 +12,7 @@ namespace Autodesk.Revit.UI
 
         public Document Document { get; }
 
-        public View ActiveView
-        {
-            get => Document.ActiveView;
-            set => Document.ActiveViewId = value.Id;
-        }
+        public View ActiveView => Document.ActiveView;
 
         public UIApplication Application { get; internal set; }
 

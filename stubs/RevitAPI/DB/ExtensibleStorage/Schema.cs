@@ -24,8 +24,6 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         /// <summary>The schema finished under this GUID in this session, or null.</summary>
         public static Schema Lookup(Guid guid) => Registered.TryGetValue(guid, out var schema) ? schema : null;
 
-        public string Documentation { get; internal set; }
-
         public Guid GUID { get; }
 
         public string SchemaName { get; }

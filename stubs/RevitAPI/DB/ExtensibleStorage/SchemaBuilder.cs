@@ -10,7 +10,6 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         private readonly Guid _guid;
         private readonly List<FieldBuilder> _fields = new List<FieldBuilder>();
         private string _schemaName;
-        private string _documentation;
         private AccessLevel _readAccessLevel = AccessLevel.Public;
         private AccessLevel _writeAccessLevel = AccessLevel.Vendor;
 
@@ -37,11 +36,7 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
             return this;
         }
 
-        public SchemaBuilder SetDocumentation(string documentation)
-        {
-            _documentation = documentation;
-            return this;
-        }
+        public SchemaBuilder SetDocumentation(string documentation) => this;
 
         public FieldBuilder AddSimpleField(string fieldName, Type fieldType)
         {
@@ -58,6 +53,6 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
         }
 
         public Schema Finish() =>
-            new Schema(_guid, _schemaName, _readAccessLevel, _writeAccessLevel, _fields.Select(f => f.Field).ToList()) { Documentation = _documentation };
+            new Schema(_guid, _schemaName, _readAccessLevel, _writeAccessLevel, _fields.Select(f => f.Field).ToList());
     }
 }

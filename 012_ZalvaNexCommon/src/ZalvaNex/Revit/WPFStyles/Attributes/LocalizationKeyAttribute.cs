@@ -14,14 +14,11 @@ namespace ZalvaNex.Revit.WPFStyles.Attributes
         {
             Key = key;
             DefaultText = defaultText;
-            ToolTipKey = toolTipKey;
         }
 
         public string Key { get; }
 
         public string DefaultText { get; }
-
-        public string ToolTipKey { get; }
 
         public override string Description => Ac.Mui.Localization.GetString(Key, DefaultText);
     }

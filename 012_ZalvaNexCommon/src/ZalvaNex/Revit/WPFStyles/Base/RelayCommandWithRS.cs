@@ -32,10 +32,5 @@ namespace ZalvaNex.Revit.WPFStyles.Base
         {
             _execute(parameter);
         }
-
-        public void RaiseCanExecuteChanged()
-        {
-            CanExecuteChanged?.Invoke(this, EventArgs.Empty);
-        }
     }
 }
