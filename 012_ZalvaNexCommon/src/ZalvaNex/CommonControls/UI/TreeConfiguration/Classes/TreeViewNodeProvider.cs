@@ -1,6 +1,5 @@
-using System.ComponentModel;
-using System.Runtime.CompilerServices;
 using ZalvaNex.CommonControls.UI.TreeConfiguration.Classes.Interfaces;
+using ZalvaNex.Revit.WPFStyles.Base;
 using ZalvaNex.Revit.WPFStyles.ObservableCollections;
 
 namespace ZalvaNex.CommonControls.UI.TreeConfiguration.Classes
@@ -8,7 +7,7 @@ namespace ZalvaNex.CommonControls.UI.TreeConfiguration.Classes
     /// <summary>
     /// A node of the tree window: its caption, icon, tag, bound data and the tabs shown for it.
     /// </summary>
-    public class TreeViewNodeProvider : INotifyPropertyChanged
+    public class TreeViewNodeProvider : BindableBase
     {
         private string _name;
         private string _imageResourceName;
@@ -29,37 +28,25 @@ namespace ZalvaNex.CommonControls.UI.TreeConfiguration.Classes
         public string Name
         {
             get { return _name; }
-            set { SetValue(ref _name, value); }
+            set { SetProperty(ref _name, value); }
         }
 
         public string ImageResourceName
         {
             get { return _imageResourceName; }
-            set { SetValue(ref _imageResourceName, value); }
+            set { SetProperty(ref _imageResourceName, value); }
         }
 
         public object Data
         {
             get { return _data; }
-            set { SetValue(ref _data, value); }
+            set { SetProperty(ref _data, value); }
         }
 
         public bool IsVisible
         {
             get { return _isVisible; }
-            set { SetValue(ref _isVisible, value); }
-        }
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        private void SetValue<T>(ref T field, T value, [CallerMemberName] string name = null)
-        {
-            if (Equals(field, value))
-            {
-                return;
-            }
-            field = value;
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
+            set { SetProperty(ref _isVisible, value); }
         }
     }
 }

@@ -1,6 +1,5 @@
-using System.ComponentModel;
-using System.Runtime.CompilerServices;
 using ZalvaNex.CommonControls.UI.TreeConfiguration.Classes.Interfaces;
+using ZalvaNex.Revit.WPFStyles.Base;
 
 namespace ZalvaNex.CommonControls.UI.TreeConfiguration.Classes
 {
@@ -8,7 +7,7 @@ namespace ZalvaNex.CommonControls.UI.TreeConfiguration.Classes
     /// A tab of the tree window with its caption, pictures and bound data; every change is notified
     /// so a shown tab follows it.
     /// </summary>
-    public class TreeViewTabProviderBase : ITreeViewTabProvider, INotifyPropertyChanged
+    public class TreeViewTabProviderBase : BindableBase, ITreeViewTabProvider
     {
         private string _tag;
         private string _displayName;
@@ -21,60 +20,43 @@ namespace ZalvaNex.CommonControls.UI.TreeConfiguration.Classes
         public string TAG
         {
             get { return _tag; }
-            set { SetValue(ref _tag, value); }
+            set { SetProperty(ref _tag, value); }
         }
 
         public string DisplayName
         {
             get { return _displayName; }
-            set { SetValue(ref _displayName, value); }
+            set { SetProperty(ref _displayName, value); }
         }
 
         public string GroupBoxDisplayName
         {
             get { return _groupBoxDisplayName; }
-            set { SetValue(ref _groupBoxDisplayName, value); }
+            set { SetProperty(ref _groupBoxDisplayName, value); }
         }
 
         public string TabInnerImage
         {
             get { return _tabInnerImage; }
-            set { SetValue(ref _tabInnerImage, value); }
+            set { SetProperty(ref _tabInnerImage, value); }
         }
 
         public string TabOutterImage
         {
             get { return _tabOutterImage; }
-            set { SetValue(ref _tabOutterImage, value); }
+            set { SetProperty(ref _tabOutterImage, value); }
         }
 
         public object Data
         {
             get { return _data; }
-            set { SetValue(ref _data, value); }
+            set { SetProperty(ref _data, value); }
         }
 
         public bool IsVisible
         {
             get { return _isVisible; }
-            set { SetValue(ref _isVisible, value); }
-        }
-
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        protected void OnPropertyChanged([CallerMemberName] string name = null)
-        {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
-        }
-
-        private void SetValue<T>(ref T field, T value, [CallerMemberName] string name = null)
-        {
-            if (Equals(field, value))
-            {
-                return;
-            }
-            field = value;
-            OnPropertyChanged(name);
+            set { SetProperty(ref _isVisible, value); }
         }
     }
 }
