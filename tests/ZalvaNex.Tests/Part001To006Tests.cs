@@ -80,21 +80,15 @@ namespace ZalvaNex.Tests
             Assert.Equal(new[] { inside }, new VirtualGridGroupingManager().GetGroupElementsVG(space, group.UniqueId));
         }
 
-        private static (Document, SingleElementMeasurerGeneric, View, DimensionType) DimensioningSetUp(XYZ viewDirection)
+        [Fact]
+        public void AnElementIsDimensionedInTheActiveViewWithTheRulesType()
         {
             var doc = new Document();
-            View view = doc.AddElement(new View { ViewDirection = viewDirection });
+            View view = doc.AddElement(new View { ViewDirection = XYZ.BasisZ });
             DimensionType type = doc.AddElement(new DimensionType { Name = "Framing" });
             var rule = new ElementMeasureRule { DimensionType = new DisplayModel(type.Id.ToString(), type.Name) };
             var measurer = new SingleElementMeasurerGeneric(new DocumentContainer(new UIApplication(doc)), rule, new DimensionTypesRepository(doc));
             new Transaction(doc).Start();
-            return (doc, measurer, view, type);
-        }
-
-        [Fact]
-        public void AnElementIsDimensionedInTheActiveViewWithTheRulesType()
-        {
-            (Document doc, SingleElementMeasurerGeneric measurer, View view, DimensionType type) = DimensioningSetUp(XYZ.BasisZ);
             FamilyInstance beam = Member(doc, new XYZ(1, 2, 0), new XYZ(13, 2, 0));
 
             Dimension dimension = Assert.Single(measurer.Measure(beam));
@@ -105,17 +99,6 @@ namespace ZalvaNex.Tests
             Assert.All(dimension.References.Cast<Reference>(), r => Assert.Equal(beam.Id, r.ElementId));
             Assert.Equal(12, dimension.Value.Value, 9);
             Assert.Null(measurer.Measure(null));
-        }
-
-        [Fact]
-        public void MembersAreMeasuredAsTheViewShowsThem()
-        {
-            (Document doc, SingleElementMeasurerGeneric measurer, _, _) = DimensioningSetUp(XYZ.BasisZ);
-            FamilyInstance rafter = Member(doc, XYZ.Zero, new XYZ(3, 4, 6));
-            FamilyInstance post = Member(doc, XYZ.Zero, new XYZ(0, 0, 8));
-
-            Assert.Equal(5, Assert.Single(measurer.Measure(rafter)).Value.Value, 9);
-            Assert.Empty(measurer.Measure(post));
         }
 
         [Fact]

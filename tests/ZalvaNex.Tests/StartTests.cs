@@ -9,7 +9,7 @@ namespace ZalvaNex.Tests
     /// <summary>The start: the host runs a manifest command on a model file, as README's start command does.</summary>
     public class StartTests
     {
-        private static (Result, string[]) RunHost(string command, params int[] selected)
+        internal static (Result, string[]) RunHost(string command, string model, params int[] selected)
         {
             string root = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "ZalvaNex.addin")))
@@ -21,7 +21,7 @@ namespace ZalvaNex.Tests
             Console.SetOut(output);
             try
             {
-                Result result = RevitHost.Program.Run(Path.Combine(root, "ZalvaNex.addin"), Path.Combine(root, "tests/data/framing.xml"), command, selected);
+                Result result = RevitHost.Program.Run(Path.Combine(root, "ZalvaNex.addin"), Path.Combine(root, "tests", "data", model), command, selected);
                 return (result, output.ToString().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries));
             }
             finally
@@ -33,7 +33,7 @@ namespace ZalvaNex.Tests
         [Fact]
         public void DimensionCommandDimensionsEachSelectedElementInTheActiveViewOrSaysNothingIsSelected()
         {
-            (Result result, string[] lines) = RunHost("DimensionElements", 201, 202);
+            (Result result, string[] lines) = RunHost("DimensionElements", "framing.xml", 201, 202);
             Assert.Equal(Result.Succeeded, result);
             string[] added = lines.Where(l => l.StartsWith("added   Dimension")).ToArray();
             Assert.Equal(2, added.Length);
@@ -42,7 +42,7 @@ namespace ZalvaNex.Tests
             Assert.EndsWith("Value=12", added[0]);
             Assert.EndsWith("Value=10", added[1]);
 
-            (result, lines) = RunHost("DimensionElementsCommand");
+            (result, lines) = RunHost("DimensionElementsCommand", "framing.xml");
             Assert.Equal(Result.Cancelled, result);
             Assert.StartsWith("[TaskDialog] Dimensioning: Nothing is selected", lines[0]);
             Assert.DoesNotContain(lines, l => l.StartsWith("added"));
