@@ -5,18 +5,5 @@ namespace ZalvaNex.ElementExtentions.StorageClasses
     /// </summary>
     public class KeyValue
     {
-        public KeyValue()
-        {
-        }
-
-        public KeyValue(string key, string value)
-        {
-            Key = key;
-            Value = value;
-        }
-
-        public string Key { get; set; }
-
-        public string Value { get; set; }
     }
 }
