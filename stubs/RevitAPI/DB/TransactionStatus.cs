@@ -6,7 +6,6 @@ namespace Autodesk.Revit.DB
         Uninitialized,
         Started,
         RolledBack,
-        Committed,
-        Error
+        Committed
     }
 }

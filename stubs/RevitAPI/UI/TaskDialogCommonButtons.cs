@@ -10,8 +10,6 @@ namespace Autodesk.Revit.UI
         Ok = 1,
         Yes = 2,
         No = 4,
-        Cancel = 8,
-        Retry = 16,
-        Close = 32
+        Cancel = 8
     }
 }

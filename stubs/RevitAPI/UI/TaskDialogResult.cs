@@ -6,9 +6,7 @@ namespace Autodesk.Revit.UI
         None = 0,
         Ok = 1,
         Cancel = 2,
-        Retry = 4,
         Yes = 6,
-        No = 7,
-        Close = 8
+        No = 7
     }
 }
