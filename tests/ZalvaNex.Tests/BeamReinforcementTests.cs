@@ -20,28 +20,36 @@ namespace ZalvaNex.Tests
     {
         private static readonly string Data = WallEdgeReinforcementTests.Data;
 
-        private static List<Rebar> Reinforce(int runs)
+        private static List<Rebar> Reinforce(int runs) =>
+            Reinforce(new BeamReinforcementCommand(), "beam.xml", "Beam 1 x 2 ft.xml", BeamReinforcementRepository.GetPathToConfigs, runs);
+
+        /// <summary>
+        /// Runs a reinforcement command on element 101 of the model, with the named configuration of tests/data as
+        /// the repository's only one (in a fresh application-data folder), and gives the document's bars.
+        /// </summary>
+        internal static List<Rebar> Reinforce(IExternalCommand command, string model, string configName, Func<string> configFolder,
+            int runs, Action<Document> change = null)
         {
-            string home = Path.Combine(Path.GetTempPath(), "zalvanex-beam-tests");
+            string home = Path.Combine(Path.GetTempPath(), "zalvanex-" + Path.GetFileNameWithoutExtension(model) + "-tests");
             if (Directory.Exists(home))
             {
                 Directory.Delete(home, true);
             }
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
-            File.Copy(Directory.GetFiles(Data, "Beam 1 x 2 ft.xml", SearchOption.AllDirectories).Single(),
-                Path.Combine(BeamReinforcementRepository.GetPathToConfigs(), "Beam 1 x 2 ft.xml"));
+            File.Copy(Directory.GetFiles(Data, configName, SearchOption.AllDirectories).Single(), Path.Combine(configFolder(), configName));
             var application = new UIApplication(new Application());
-            UIDocument uiDoc = application.OpenAndActivateDocument(Path.Combine(Data, "beam.xml"));
+            UIDocument uiDoc = application.OpenAndActivateDocument(Path.Combine(Data, model));
+            change?.Invoke(uiDoc.Document);
             uiDoc.Selection.SetElementIds(new List<ElementId> { new ElementId(101) });
             string message = "";
             for (int i = 0; i < runs; i++)
             {
-                Assert.Equal(Result.Succeeded, new BeamReinforcementCommand().Execute(new ExternalCommandData(application), ref message, new ElementSet()));
+                Assert.Equal(Result.Succeeded, command.Execute(new ExternalCommandData(application), ref message, new ElementSet()));
             }
             return uiDoc.Document.Elements.OfType<Rebar>().ToList();
         }
 
-        private static string Ends(Curve c) => c.GetEndPoint(0) + "-" + c.GetEndPoint(1);
+        internal static string Ends(Curve c) => c.GetEndPoint(0) + "-" + c.GetEndPoint(1);
 
         [Fact]
         public void MainBarsRunTheBeamLengthInsideTheStirrups()

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
-using Autodesk.Revit.UI;
 using Xunit;
 using ZalvaNex.Revit.ReinforcementTools.Commands;
 using ZalvaNex.Revit.ReinforcementTools.ConfigUtilities;
@@ -19,31 +16,11 @@ namespace ZalvaNex.Tests
     /// </summary>
     public class ColumnReinforcementTests
     {
-        private static readonly string Data = WallEdgeReinforcementTests.Data;
+        private static List<Rebar> Reinforce(int runs, Action<Document> change = null) =>
+            BeamReinforcementTests.Reinforce(new ColumnReinforcementCommand(), "column_corbel.xml", "Column 2 x 1.5 ft.xml",
+                ColumnReinforcementRepository.GetPathToConfigs, runs, change);
 
-        private static List<Rebar> Reinforce(int runs, Action<Document> change = null)
-        {
-            string home = Path.Combine(Path.GetTempPath(), "zalvanex-column-tests");
-            if (Directory.Exists(home))
-            {
-                Directory.Delete(home, true);
-            }
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
-            File.Copy(Directory.GetFiles(Data, "Column 2 x 1.5 ft.xml", SearchOption.AllDirectories).Single(),
-                Path.Combine(ColumnReinforcementRepository.GetPathToConfigs(), "Column 2 x 1.5 ft.xml"));
-            var application = new UIApplication(new Application());
-            UIDocument uiDoc = application.OpenAndActivateDocument(Path.Combine(Data, "column_corbel.xml"));
-            change?.Invoke(uiDoc.Document);
-            uiDoc.Selection.SetElementIds(new List<ElementId> { new ElementId(101) });
-            string message = "";
-            for (int i = 0; i < runs; i++)
-            {
-                Assert.Equal(Result.Succeeded, new ColumnReinforcementCommand().Execute(new ExternalCommandData(application), ref message, new ElementSet()));
-            }
-            return uiDoc.Document.Elements.OfType<Rebar>().ToList();
-        }
-
-        private static string Ends(Curve c) => c.GetEndPoint(0) + "-" + c.GetEndPoint(1);
+        private static string Ends(Curve c) => BeamReinforcementTests.Ends(c);
 
         [Fact]
         public void TiesRunAlongTheColumnInThreeZones()
