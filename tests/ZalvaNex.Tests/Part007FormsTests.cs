@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Resources;
+using System.Text.RegularExpressions;
 using Xunit;
 using ZalvaNex.Revit.FramingExtensions4D;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.CreateViewSettings;
@@ -18,6 +20,27 @@ namespace ZalvaNex.Tests
     public class Part007FormsTests
     {
         private const string SmTabs = @"..\Resources\Images\SM\Tabs\";
+
+        [Fact]
+        public void EachDictionaryTheTemplateHelperLoadsIsCompiledIntoThePartAssembly()
+        {
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "ZalvaNex.addin")))
+            {
+                root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
+            }
+            string helper = File.ReadAllText(Path.Combine(root, "007_ZalvaNexRevitFramingExtensions4D", "src", "TreeConfigWindowHelper.cs"));
+            string[] paths = Regex.Matches(helper, @"@""([^""]+)\.xaml""").Cast<Match>()
+                .Select(m => m.Groups[1].Value.Replace('\\', '/').ToLowerInvariant() + ".baml").ToArray();
+            Assert.Equal(13, paths.Distinct().Count());
+
+            var assembly = typeof(SmartAssembliesSettingsVM).Assembly;
+            using (var reader = new ResourceReader(assembly.GetManifestResourceStream(assembly.GetName().Name + ".g.resources")))
+            {
+                string[] entries = reader.Cast<System.Collections.DictionaryEntry>().Select(e => (string)e.Key).ToArray();
+                Assert.All(paths, p => Assert.Contains(p, entries));
+            }
+        }
 
         [Fact]
         public void SmartAssembliesTabImagesFollowTheSettings()
