@@ -1,9 +1,14 @@
 using System;
 using System.IO;
 using System.Linq;
+using Ac.Revit.Framing4D.UI.ViewModels;
+using Autodesk.Revit.DB;
 using Xunit;
 using ZalvaNex.Revit.FramingExtensions4D;
 using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.CreateViewSettings;
+using ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig;
+using ZalvaNex.Revit.FramingExtensions4D.Classes.Parts.Split.Strategies;
+using ZalvaNex.Revit.FramingExtensions4D.Commands;
 using ZalvaNex.Revit.FramingExtensions4D.Forms;
 using ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM;
 using ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.PartConfiguration;
@@ -138,6 +143,53 @@ namespace ZalvaNex.Tests
             finally
             {
                 Directory.Delete(Path.GetDirectoryName(Path.GetDirectoryName(folder)), true);
+                ConfigAppDomain.SetValue("ApplicationData_ProductBR21", null);
+            }
+        }
+
+        [Fact]
+        public void EmptyFoldersStartWithADefaultAndSheathingTakesTheDocumentsDivisionProfiles()
+        {
+            ConfigAppDomain.SetValue("ApplicationData_ProductBR21", "ZalvaNexTests-" + Guid.NewGuid());
+            GLOBAL_SETTINGS.DocumentStatic = new Document();
+            GLOBAL_SETTINGS.DocumentStatic.AddElement(new ElementType { Name = "Cut", FamilyName = PartSplitCalculationUtils.DivisionProfileFamilyName });
+            try
+            {
+                var part = new PartOrSheathingConfigurationVmRepository<PartConfigurationVM>().Configurations.Single().Item;
+                Assert.Equal("Default Configuration", part.ConfigurationName);
+
+                var layer = new PartOrSheathingConfigurationVmRepository<SheathingConfigurationVM>().Configurations.Single().Item.SheatingLayoutSettings.OuterSheathing;
+                Assert.Equal(new[] { "Cut", "-- None --" }, layer.DivisionProfiles.Select(x => x.TypeName));
+                Assert.Equal("-- None --", layer.DivisionProfile.TypeName);
+            }
+            finally
+            {
+                GLOBAL_SETTINGS.DocumentStatic = null;
+                Directory.Delete(ApplicationData.GetApplicationData(), true);
+                ConfigAppDomain.SetValue("ApplicationData_ProductBR21", null);
+            }
+        }
+
+        [Fact]
+        public void TreeOnlyDialogsReadBackTheSettingsSavedWithOk()
+        {
+            ConfigAppDomain.SetValue("ApplicationData_ProductBR21", "ZalvaNexTests-" + Guid.NewGuid());
+            try
+            {
+                var settings = new SmartAssembliesSettingsVM { JoinOpeningsInOneLine = true };
+                Assert.Same(settings, TreeConfigDialog.ReadSettings(settings));
+                settings.VisibilitySteelDetails.Back = true;
+                TreeConfigDialog.SaveSettings(settings);
+                var frame = new FrameConfigurationBase("Logs", "1", Config.ConfigurationType.WoodLog, 1);
+                TreeConfigDialog.SaveSettings(frame);
+
+                var read = TreeConfigDialog.ReadSettings(new SmartAssembliesSettingsVM());
+                Assert.True(read.JoinOpeningsInOneLine && read.VisibilitySteelDetails.Back);
+                Assert.Equal(Config.ConfigurationType.WoodLog, TreeConfigDialog.ReadSettings(new FrameConfigurationBase()).Ct);
+            }
+            finally
+            {
+                Directory.Delete(ApplicationData.GetApplicationData(), true);
                 ConfigAppDomain.SetValue("ApplicationData_ProductBR21", null);
             }
         }

@@ -57,7 +57,7 @@ namespace ZalvaNex.Tests
         }
 
         [Fact]
-        public void RepositoryCreatesDefaultSavesAndReloadsConfigurations()
+        public void RepositoriesCreateDefaultsSaveAndReloadConfigurationsAndShareTheDefaultName()
         {
             string product = "ZalvaNexTests" + Guid.NewGuid().ToString("N");
             ConfigAppDomain.SetValue("ApplicationData_ProductBR21", product);
@@ -77,6 +77,13 @@ namespace ZalvaNex.Tests
                 var second = reloaded.Configurations.Single(x => x.Item.ConfigurationName == "Second").Item;
                 Assert.Equal(2, second.WallEdgeBars.PerimeterSettings.SideSettings.Items.Single().Count);
                 Assert.Equal(created.GUID, reloaded.Configurations.Single(x => x.Item.IsPedefinedConfig).Item.GUID);
+
+                // The default chosen in one repository (the dialog's) is the one the folder's others (the command's) take.
+                reloaded.DefaultConfigInfo.ConfigurationName = "Second";
+                Assert.Equal("Second", WallReinforcementRepository.GetRepository(doc).GetDefaultConfig().Item.ConfigurationName);
+                var columns = ColumnReinforcementRepository.GetRepository(doc);
+                columns.SetFilter(SectionShape.Round);
+                Assert.Equal("Default Round Configuration", columns.Configurations.Single().Item.ConfigurationName);
             }
             finally
             {

@@ -13,7 +13,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ConfigUtilities
 {
     /// <summary>
     /// Repository of column configuration files; a section-shape filter limits the list to the
-    /// configurations of that shape, and an empty folder gets a predefined default.
+    /// configurations of that shape, and each shape the filter offers (rectangular, round) has a
+    /// predefined default.
     /// </summary>
     public class ColumnReinforcementRepository : GenericRepository<ColumnReinforcementConfig>
     {
@@ -27,16 +28,17 @@ namespace ZalvaNex.Revit.ReinforcementTools.ConfigUtilities
         {
             var repo = new ColumnReinforcementRepository();
             repo.Init();
-            if (!repo.Configurations.Any())
+            foreach (var shape in new[] { SectionShape.Rect, SectionShape.Round }.Where(x => repo.Configurations.All(c => c.Item.BType != x)))
             {
                 new ColumnReinforcementConfig
                 {
-                    ConfigurationName = "Default Configuration",
+                    ConfigurationName = shape == SectionShape.Rect ? "Default Configuration" : "Default Round Configuration",
                     GUID = Guid.NewGuid().ToString(),
-                    IsPedefinedConfig = true
+                    IsPedefinedConfig = true,
+                    BType = shape
                 }.Persist("");
-                repo.ReLoad();
             }
+            repo.ReLoad();
             return repo;
         }
 

@@ -1,18 +1,17 @@
 using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
 
 namespace ZalvaNex.Revit.ReinforcementTools.Forms.BeamReinforcement
 {
     /// <summary>
-    /// Section picker above the settings tree: one toggle a section shape (rectangle, L, T, round)
+    /// Section picker above the settings tree: one choice of section shape (rectangle, L, T, round)
     /// with the shape's image between them.
     /// </summary>
     public class BeamSectionConfig : UserControl
     {
-        public ToggleButton button1 = new ToggleButton { Content = "Rect" };
-        public ToggleButton button2 = new ToggleButton { Content = "L" };
-        public ToggleButton button3 = new ToggleButton { Content = "T" };
-        public ToggleButton button4 = new ToggleButton { Content = "Round" };
+        public RadioButton button1 = new RadioButton { Content = "Rect", GroupName = "SectionShape" };
+        public RadioButton button2 = new RadioButton { Content = "L", GroupName = "SectionShape" };
+        public RadioButton button3 = new RadioButton { Content = "T", GroupName = "SectionShape" };
+        public RadioButton button4 = new RadioButton { Content = "Round", GroupName = "SectionShape" };
         public Image image2 = new Image();
         public Image image3 = new Image();
 

@@ -15,8 +15,16 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.PartConf
     public class PartOrSheathingConfigurationVmRepository<T> : GenericRepository<T>
         where T : class, IXmlConfiguration, IXmlConfigurationWithPersistance<T>, new()
     {
+        /// <summary>
+        /// An empty folder starts with a default configuration, written there and read back.
+        /// </summary>
         public PartOrSheathingConfigurationVmRepository() : base(true)
         {
+            if (!Configurations.Any())
+            {
+                new T { ConfigurationName = "Default Configuration" }.Persist("");
+                ReLoad();
+            }
         }
 
         public override string GetPath()
@@ -26,10 +34,14 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.PartConf
                 : GLOBAL_PARAMETERS.GetSplitPartsConfigPath();
         }
 
+        /// <summary>
+        /// Each configuration read gets its captions, and a sheathing one the document's division
+        /// profiles.
+        /// </summary>
         protected override IEnumerable<DeserializedObjectFromFile<T>> OnAllConfigurationsWasReadFromRepository(IEnumerable<DeserializedObjectFromFile<T>> configs)
         {
             var list = configs.ToList();
-            FilllConfigurationsDataAfterReadFromDisk(list);
+            list.ForEach(x => ModifySingePartOrSheathingConfigurationVmRepository<T>.OnDeserializedFillNeededData(x.Item));
             return list;
         }
 

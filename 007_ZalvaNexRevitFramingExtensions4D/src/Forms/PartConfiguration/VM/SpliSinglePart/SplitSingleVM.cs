@@ -108,6 +108,8 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.SpliSing
                 // Escape goes to whichever window has keyboard focus, not specifically to this
                 // form.
                 simulator.Keyboard.KeyPress(VirtualKeyCode.ESCAPE);
+                // The direction picked is offered again when the form next opens.
+                AppDomainUtils.ApplicationData.SerializeXml(this, "SplitSingleWindowDataSettings.xml");
             }
             catch
             {

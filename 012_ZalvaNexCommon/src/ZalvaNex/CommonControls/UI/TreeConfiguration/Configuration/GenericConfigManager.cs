@@ -31,7 +31,14 @@ namespace ZalvaNex.CommonControls.UI.TreeConfiguration.Configuration
             _vmFactory = vmFactory;
             _form = form;
 
-            _form.cbConfigurations.SelectionChanged += (s, e) => ShowSelected();
+            _form.cbConfigurations.SelectionChanged += (s, e) =>
+            {
+                // Typing a name into the list clears its selection; the shown one stays current.
+                if (_form.cbConfigurations.SelectedItem != null)
+                {
+                    ShowSelected();
+                }
+            };
             _form.btSaveA.Click += (s, e) => Save(Current);
             _form.btSaveAsA.Click += (s, e) => SaveAs(_form.cbConfigurations.Text);
             _form.btRenameA.Click += (s, e) => Rename(_form.cbConfigurations.Text);
@@ -49,7 +56,10 @@ namespace ZalvaNex.CommonControls.UI.TreeConfiguration.Configuration
             ReloadUI(false, string.IsNullOrEmpty(activateConfiguration) ? null : activateConfiguration);
         }
 
-        public DeserializedObjectFromFile<TConfig> Current => _form.cbConfigurations.SelectedItem as DeserializedObjectFromFile<TConfig>;
+        /// <summary>
+        /// The configuration last selected in the list.
+        /// </summary>
+        public DeserializedObjectFromFile<TConfig> Current { get; private set; }
 
         /// <summary>
         /// Fills the list again, from the folder when reloadRepository is set, and selects the
@@ -84,8 +94,8 @@ namespace ZalvaNex.CommonControls.UI.TreeConfiguration.Configuration
 
         private void ShowSelected()
         {
-            var current = Current;
-            _form.BindCurrentConfig(current == null ? null : _vmFactory(current.Item));
+            Current = _form.cbConfigurations.SelectedItem as DeserializedObjectFromFile<TConfig>;
+            _form.BindCurrentConfig(Current == null ? null : _vmFactory(Current.Item));
         }
 
         private void Save(DeserializedObjectFromFile<TConfig> config)
