@@ -137,7 +137,8 @@ namespace ZalvaNex.CommonControls.UI.TreeConfiguration.Configuration
             if (Current != null)
             {
                 _repository.Delete(Current);
-                ReloadUI(false, null);
+                // Read from the folder: after a save the repository holds newer copies than the list.
+                ReloadUI(true, null);
             }
         }
 
