@@ -1,47 +1,46 @@
+using System;
+using System.Collections;
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Data;
 using ZalvaNex.CommonControls.UI.TreeConfiguration;
+using ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters;
 
 /// <summary>
-/// Gives the reinforcement settings windows a page template for each tab key: the plainest page,
-/// which shows the tab's settings object.
+/// Gives the reinforcement settings windows the dictionaries of their combo boxes: for each
+/// setting that takes a type or partition of the document, under the setting's name (or its
+/// owner's type name and its name), the list that RebarBarCollector fills before the window
+/// opens. The window's settings page reads a list when its tab shows. The U/O-stirrups and ties
+/// are made in the stirrup/tie style, so their hooks are of that style.
 /// </summary>
 public static class TreeConfigWindowHelperRebar
 {
-    private static readonly string[] WallTabs =
-    {
-        "WallReinforcementCommonSettingsTab", "WallReinforcementCoversTab", "WallReinforcementGroupingTab",
-        "WallReinforcementExternalVerticalConfigurationTab", "WallReinforcementExternalHorizontalConfigurationTab",
-        "WallReinforcementExternalCoversConfigurationTab", "WallReinforcementInternalVerticalConfigurationTab",
-        "WallReinforcementInternalHorizontalConfigurationTab", "WallReinforcementInternalCoversConfigurationTab",
-        "WallReinforcementOpeningEdgeConfigurationTab", "WallReinforcementPerimeterConfigurationTab",
-        "WallReinforcementOpeningUStirrupConfigurationTab", "WallReinforcementPerimeterUStirrupConfigurationTab",
-        "WallReinforcementUStirrupItemConfigurationTab", "WallReinforcementDoorCommonTab", "WallLConnectionTab",
-        "WallAdditionalReinforcementTab", "WallAreaFabricSheetReinforcementTab"
-    };
-
-    private static readonly string[] ColumnTabs = { "ColumnCoversTab", "ColumnMainBarTab", "ColumnStirrupTab", "ColumnCorbelTab" };
+    private static readonly Func<IEnumerable> BarTypes = () => OptionProvider.RebarBarTypes;
+    private static readonly Func<IEnumerable> StirrupHookTypes = () => OptionProvider.StirrupTieHookTypes;
+    private static readonly Func<IEnumerable> CoverTypes = () => OptionProvider.Covers;
+    private static readonly Func<IEnumerable> Partitions = () => OptionProvider.Partitions;
 
     public static void SetWallTemplateDictionaries(TreeConfigMainWindow window)
     {
-        window.Resources.MergedDictionaries.Add(GetTemplates(WallTabs));
+        window.Resources.MergedDictionaries.Add(new ResourceDictionary
+        {
+            ["RebarBarType"] = BarTypes,
+            ["FabricSheetItemInConfigVM.RebarBarType"] = (Func<IEnumerable>)(() => OptionProvider.FabricSheetTypes),
+            ["RebarStartHookType"] = StirrupHookTypes,
+            ["RebarHookType"] = StirrupHookTypes,
+            ["CommonSettings.ExteriorCover"] = CoverTypes,
+            ["CommonSettings.InteriorCover"] = CoverTypes,
+            ["CommonSettings.OtherCover"] = CoverTypes,
+            ["Partition"] = Partitions
+        });
     }
 
     public static void SetColumnTemplateDictionaries(TreeConfigMainWindow window)
     {
-        window.Resources.MergedDictionaries.Add(GetTemplates(ColumnTabs));
-    }
-
-    private static ResourceDictionary GetTemplates(string[] tags)
-    {
-        var dictionary = new ResourceDictionary();
-        foreach (var tag in tags)
+        window.Resources.MergedDictionaries.Add(new ResourceDictionary
         {
-            var text = new FrameworkElementFactory(typeof(TextBlock));
-            text.SetBinding(TextBlock.TextProperty, new Binding("Data"));
-            dictionary[tag] = new DataTemplate { VisualTree = text };
-        }
-        return dictionary;
+            ["RebarBarType"] = BarTypes,
+            ["StartHookType"] = StirrupHookTypes,
+            ["EndHookType"] = StirrupHookTypes,
+            ["Partition"] = Partitions
+        });
     }
 }

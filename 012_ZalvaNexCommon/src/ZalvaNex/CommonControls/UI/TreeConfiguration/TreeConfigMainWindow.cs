@@ -10,7 +10,8 @@ namespace ZalvaNex.CommonControls.UI.TreeConfiguration
     /// <summary>
     /// The tree-configuration window: the configurations (an editable list whose text is the name
     /// for Save As and Rename), the nodes of the bound view model on the left, the selected node's
-    /// tabs on the right, each drawn by the template whose key is the tab's TAG, and the buttons.
+    /// tabs on the right, each drawn by the template whose key is the tab's TAG (else by
+    /// TreeConfigSettingsPage), and the buttons.
     /// </summary>
     public class TreeConfigMainWindow : Window
     {
@@ -92,6 +93,11 @@ namespace ZalvaNex.CommonControls.UI.TreeConfiguration
         {
             private readonly FrameworkElement _owner;
 
+            /// <summary>
+            /// The page that shows and edits a tab without a template of its own.
+            /// </summary>
+            private readonly DataTemplate _settingsPage = new DataTemplate { VisualTree = new FrameworkElementFactory(typeof(TreeConfigSettingsPage)) };
+
             public TagTemplateSelector(FrameworkElement owner)
             {
                 _owner = owner;
@@ -100,7 +106,7 @@ namespace ZalvaNex.CommonControls.UI.TreeConfiguration
             public override DataTemplate SelectTemplate(object item, DependencyObject container)
             {
                 var tag = (item as Classes.Interfaces.ITreeViewTabProvider)?.TAG;
-                return tag == null ? null : _owner.TryFindResource(tag) as DataTemplate;
+                return (tag == null ? null : _owner.TryFindResource(tag) as DataTemplate) ?? _settingsPage;
             }
         }
     }
