@@ -40,7 +40,7 @@ namespace ZalvaNex.ElementExtentions
             else
                 _transaction.Commit();
             if (restart)
-                StartTransaction(_transaction.Name, _document, null);
+                StartTransaction(_transaction.GetName(), _document, null);
         }
     }
 }

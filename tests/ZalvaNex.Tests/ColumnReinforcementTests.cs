@@ -59,8 +59,9 @@ namespace ZalvaNex.Tests
         [Fact]
         public void TwoCorbelsBackToBackShareTheirBarsThroughTheColumn()
         {
-            var bars = Reinforce(1, doc => doc.AddElement(new FamilyInstance { HostId = new ElementId(101), Width = 1.5, Depth = 1,
-                Height = 1.5, HandOrientation = new XYZ(0, 1, 0), FacingOrientation = new XYZ(-1, 0, 0),
+            var bars = Reinforce(1, doc => doc.AddElement(new FamilyInstance { HostId = new ElementId(101),
+                Parameters = { new Parameter { Name = "Width", DoubleValue = 1.5 }, new Parameter { Name = "Depth", DoubleValue = 1 },
+                    new Parameter { Name = "Height", DoubleValue = 1.5 } }, HandOrientation = new XYZ(0, 1, 0), FacingOrientation = new XYZ(-1, 0, 0),
                 Location = new LocationPoint { Point = new XYZ(-1, 0, 7) } })).Where(r => r.HostId.IntegerValue != 101).ToList();
 
             // The U bar runs from the first corbel's front through the column to the other's front, and back in 0.5.

@@ -60,7 +60,7 @@ namespace ZalvaNex.Tests
         {
             var doc = new Document();
             var wall = doc.AddElement(new Wall { TypeId = doc.AddElement(new WallType()).Id });
-            wall.Parameters.Add(new Parameter { Name = "Frame Configuration GUID", StringValue = "7a21" });
+            wall.Parameters.AddRange(new[] { new Parameter { Name = "Frame Configuration" }, new Parameter { Name = "Frame Configuration GUID", StringValue = "7a21" } });
             var app = new UIApplication(doc);
             app.ActiveUIDocument.Selection.SetElementIds(new[] { wall.Id });
 

@@ -6,5 +6,8 @@ namespace Autodesk.Revit.ApplicationServices
     public class Application
     {
         public Document OpenDocumentFile(string filePath) => ModelFile.Load(filePath);
+
+        /// <summary>Shortest curve Revit accepts (in feet).</summary>
+        public double ShortCurveTolerance => Line.ShortCurveTolerance;
     }
 }

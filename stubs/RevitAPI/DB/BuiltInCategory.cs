@@ -7,6 +7,7 @@ namespace Autodesk.Revit.DB
         OST_Doors = -2000023,
         OST_Windows = -2000014,
         OST_GenericModel = -2000151,
-        OST_StructuralFraming = -2001320
+        OST_StructuralFraming = -2001320,
+        OST_Rebar = -2009000
     }
 }

@@ -15,6 +15,8 @@ namespace Autodesk.Revit.DB
 
         public Creation.Document Create => new Creation.Document(this);
 
+        public ApplicationServices.Application Application { get; } = new ApplicationServices.Application();
+
         internal ElementId ActiveViewId { get; set; } = ElementId.InvalidElementId;
 
         /// <summary>The view set active, else the first view in id order.</summary>
@@ -35,8 +37,24 @@ namespace Autodesk.Revit.DB
             }
             _nextId = System.Math.Max(_nextId, element.Id.IntegerValue + 1);
             element.Document = this;
+            Bind(element);
             _elements[element.Id.IntegerValue] = element;
             return element;
+        }
+
+        /// <summary>Gives the element the parameters that the model's ParameterElements bind to its category.</summary>
+        internal void Bind(Element element)
+        {
+            foreach (ParameterElement binding in Elements.OfType<ParameterElement>()
+                .Where(b => element.Category?.Id.IntegerValue == (int)b.BoundCategory && element.LookupParameter(b.Name) == null))
+            {
+                element.Parameters.Add(new Parameter { Name = binding.Name });
+            }
+        }
+
+        /// <summary>The stand-in keeps the model up to date at each change: nothing is left to regenerate.</summary>
+        public void Regenerate()
+        {
         }
 
         public ICollection<ElementId> Delete(ElementId id)

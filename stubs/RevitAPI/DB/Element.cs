@@ -23,6 +23,11 @@ namespace Autodesk.Revit.DB
 
         public Parameter LookupParameter(string name) => Parameters.FirstOrDefault(p => p.Name == name);
 
+        public Parameter get_Parameter(BuiltInParameter parameterId) => Parameters.FirstOrDefault(p => p.BuiltInParameter == parameterId);
+
+        /// <summary>The element's built-in category; null for one that has none.</summary>
+        public Category Category { get; internal set; }
+
         public Location Location { get; set; }
 
         /// <summary>The group the element is a member of, or the invalid id.</summary>

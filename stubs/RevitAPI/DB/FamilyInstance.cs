@@ -1,11 +1,14 @@
 // Stand-in for Revit's FamilyInstance (RevitAPI stub): a placed family (door, window, beam, column, ...) as a plain record.
-// A door or window hosted in a wall stands at its location point on the wall's location line at the wall's base,
-// with its width along the wall, its height and its sill height. A column stands on its location point (the
-// centre of its base) with its width along the hand orientation, its depth along the facing orientation and its
-// height up; a corbel hosted by a column has its location point at the bottom centre of its face against the
-// column, faces out of the column, and has its width along the column face, its depth out of it and its height up.
-// A beam (OST_StructuralFraming) has a LocationCurve along its axis through the centre of its rectangular section,
-// whose width and height are Width and Height.
+// Its sizes are its parameters or its type's (Symbol). A door or window hosted in a wall stands at its location point
+// on the wall's location line at the wall's base, with its width (FAMILY_WIDTH_PARAM) along the wall, its height
+// (FAMILY_HEIGHT_PARAM) and its sill height (INSTANCE_SILL_HEIGHT_PARAM). A column stands on its location point (the
+// centre of its base) with its type's section b along the hand orientation and h along the facing orientation, and
+// its length (INSTANCE_LENGTH_PARAM) up; a corbel hosted by a column has its location point at the bottom centre of
+// its face against the column, faces out of the column, and has its "Width" along the column face, its "Depth" out
+// of it and its "Height" up. A beam (OST_StructuralFraming) has a LocationCurve along its axis through the centre of
+// its type's rectangular section, b wide and h high.
+using System.Collections.Generic;
+
 namespace Autodesk.Revit.DB
 {
     public class FamilyInstance : Element
@@ -18,16 +21,12 @@ namespace Autodesk.Revit.DB
 
         public XYZ FacingOrientation { get; set; } = XYZ.BasisY;
 
-        public BuiltInCategory Category { get; set; }
-
-        public double Width { get; set; }
-
-        public double Height { get; set; }
-
-        public double SillHeight { get; set; }
-
         public XYZ HandOrientation { get; set; } = XYZ.BasisX;
 
-        public double Depth { get; set; }
+        /// <summary>Left is the reference plane at the start of a member's location line, Right the one at its end.</summary>
+        public IList<Reference> GetReferences(FamilyInstanceReferenceType referenceType) =>
+            Location is LocationCurve location
+                ? new List<Reference> { new Reference(this) { GlobalPoint = location.Curve.GetEndPoint(referenceType == FamilyInstanceReferenceType.Left ? 0 : 1) } }
+                : new List<Reference>();
     }
 }

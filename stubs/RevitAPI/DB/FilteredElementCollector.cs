@@ -22,6 +22,12 @@ namespace Autodesk.Revit.DB
             return this;
         }
 
+        public FilteredElementCollector WhereElementIsElementType()
+        {
+            _elements = _elements.Where(e => e is ElementType);
+            return this;
+        }
+
         public IList<Element> ToElements() => _elements.ToList();
 
         public IEnumerator<Element> GetEnumerator() => _elements.GetEnumerator();

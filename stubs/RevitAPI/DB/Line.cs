@@ -6,7 +6,7 @@ namespace Autodesk.Revit.DB
     public class Line : Curve
     {
         /// <summary>Shortest line Revit accepts (in feet).</summary>
-        public const double ShortCurveTolerance = 0.00256026455729167;
+        internal const double ShortCurveTolerance = 0.00256026455729167;
 
         private readonly XYZ _start;
         private readonly XYZ _end;

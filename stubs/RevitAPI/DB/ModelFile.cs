@@ -1,7 +1,8 @@
 // The stand-in's own model file (RevitAPI stub, not Revit API): reads a plain XML model into a Document.
 // <Model ActiveView="id"> holds one XML element per model element, named by its stand-in class; attribute id is
 // the element id, the other attributes set properties; a child XML element named after a property holds the
-// nested object (an XML element named by its class) or, for a list, several of them.
+// nested object (an XML element named by its class) or, for a list, several of them. A ParameterElement gives its
+// parameter to every element of its BoundCategory.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -35,6 +36,7 @@ namespace Autodesk.Revit.DB
                 document.AddElement(element);
             }
             references.ForEach(set => set());
+            document.Elements.ToList().ForEach(document.Bind);
             string activeView = (string)root.Attribute("ActiveView");
             View view = activeView != null
                 ? (View)document.GetElement(new ElementId(int.Parse(activeView, CultureInfo.InvariantCulture)))
@@ -119,11 +121,16 @@ namespace Autodesk.Revit.DB
             ?? throw new InvalidDataException($"{type.Name} has no public property {name}.");
 
         private static bool IsValue(Type type) =>
-            type == typeof(string) || type.IsPrimitive || type.IsEnum || type == typeof(ElementId) || type == typeof(XYZ)
+            Nullable.GetUnderlyingType(type) != null || type == typeof(Category) || type == typeof(string) || type.IsPrimitive || type.IsEnum || type == typeof(ElementId) || type == typeof(XYZ)
             || typeof(Curve).IsAssignableFrom(type);
 
         private static object Parse(string text, Type type)
         {
+            type = Nullable.GetUnderlyingType(type) ?? type;
+            if (type == typeof(Category))
+            {
+                return new Category((BuiltInCategory)Parse(text, typeof(BuiltInCategory)));
+            }
             if (type.IsEnum)
             {
                 return Enum.Parse(type, text.Trim(), true);

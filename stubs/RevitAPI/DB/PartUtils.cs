@@ -18,7 +18,8 @@ namespace Autodesk.Revit.DB
                 var wall = (Wall)document.GetElement(id);
                 for (int i = 0; i < wall.WallType.GetCompoundStructure().GetLayers().Count; i++)
                 {
-                    document.AddElement(new Part { SourceElementId = id, LayerIndex = i, Name = wall.Name + " layer " + i });
+                    document.AddElement(new Part { SourceElementId = id, Name = wall.Name + " layer " + i, Parameters =
+                        { new Parameter { BuiltInParameter = BuiltInParameter.DPART_LAYER_INDEX, StringValue = (i + 1).ToString() } } });
                 }
             }
         }

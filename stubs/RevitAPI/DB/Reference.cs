@@ -11,6 +11,6 @@ namespace Autodesk.Revit.DB
         public ElementId ElementId { get; }
 
         /// <summary>The referenced point of the element (an end, a face point), or null for the whole element.</summary>
-        public XYZ GlobalPoint { get; set; }
+        public XYZ GlobalPoint { get; internal set; }
     }
 }

@@ -7,15 +7,16 @@ namespace Autodesk.Revit.DB
     public class Transaction : IDisposable
     {
         private readonly Document _document;
+        private readonly string _name;
         private Dictionary<int, Element> _snapshot;
 
         public Transaction(Document document, string name = "")
         {
             _document = document;
-            Name = name;
+            _name = name;
         }
 
-        public string Name { get; }
+        public string GetName() => _name;
 
         public TransactionStatus Status { get; private set; } = TransactionStatus.Uninitialized;
 

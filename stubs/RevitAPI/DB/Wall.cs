@@ -1,12 +1,11 @@
 // Stand-in for Revit's Wall (RevitAPI stub): a straight wall on its location curve (the wall's centre line at its
-// base), with a height and a type whose compound layers run from the exterior face to the interior face.
+// base), with a height (WALL_USER_HEIGHT_PARAM) and a type whose compound layers run from the exterior face to the
+// interior face.
 namespace Autodesk.Revit.DB
 {
     public class Wall : HostObject
     {
         public WallType WallType => Document?.GetElement(TypeId) as WallType;
-
-        public double Height { get; set; }
 
         public double Width => WallType.Width;
 

@@ -14,8 +14,8 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Classes.Actions
         public static void FrameHostStructureChanged(Element host, TotalFrame frame)
         {
             Document doc = host.Document;
-            var members = doc.Elements.OfType<FamilyInstance>()
-                .Where(m => m.HostId == host.Id && m.Category == BuiltInCategory.OST_StructuralFraming)
+            var members = new FilteredElementCollector(doc).OfClass(typeof(FamilyInstance)).Cast<FamilyInstance>()
+                .Where(m => m.Host?.Id == host.Id && m.Category?.Id.IntegerValue == (int)BuiltInCategory.OST_StructuralFraming)
                 .Select(m => m.Id).ToList();
             foreach (ElementId id in members)
             {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
+using Autodesk.Revit.Exceptions;
 using ZalvaNex.Geometry;
 using ZalvaNex.Geometry.DataClasses;
 using ZalvaNex.Revit.ReinforcementTools.Enums;
@@ -17,15 +18,16 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         #region Parts
 
         /// <summary>
-        /// Divides the wall into parts (inside the caller's sub-transaction) and returns the part of the
-        /// configured layer, by default of the first core layer.
+        /// Divides the wall into parts (inside the caller's sub-transaction) and returns, once the document is
+        /// regenerated, the part of the configured layer, by default of the first core layer.
         /// </summary>
         public static Element GetPartByElement(Document doc, Element wall, HostObjectLayerConfigVM layerInfo)
         {
             PartUtils.CreateParts(doc, new List<ElementId> { wall.Id });
+            doc.Regenerate();
             int layerIndex = layerInfo?.LayerIndex ?? ((Wall)wall).WallType.GetCompoundStructure().GetFirstCoreLayerIndex();
             return PartUtils.GetAssociatedParts(doc, wall.Id, false, false)
-                .Select(doc.GetElement).OfType<Part>().First(p => p.LayerIndex == layerIndex);
+                .Select(doc.GetElement).OfType<Part>().First(p => WallDataCollector.GetLayerIndex(p) == layerIndex);
         }
 
         #endregion
@@ -102,7 +104,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         {
             XYZ middle = curve.GetMiddlePointOfCurve();
             XYZ end = curvePartName == CurvePartName.Start ? curve.GetEndPoint(0) : curve.GetEndPoint(1);
-            XYZ stop = GetStopPoint(middle, end, cuttingCurves, checkPerimeter) ?? end;
+            XYZ stop = GetStopPoint(middle, end, cuttingCurves, checkPerimeter, elementData.Doc.Application.ShortCurveTolerance) ?? end;
             return new List<Curve>
             {
                 curvePartName == CurvePartName.Start ? Line.CreateBound(stop, middle) : Line.CreateBound(middle, stop)
@@ -125,12 +127,12 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         /// perimeter lies a little outside the stop lines, so a bar that only touches a stop line or runs on
         /// inside the concrete past its end is not cut.
         /// </summary>
-        private static XYZ GetStopPoint(XYZ from, XYZ to, List<Curve> cuttingCurves, List<Curve> checkPerimeter)
+        private static XYZ GetStopPoint(XYZ from, XYZ to, List<Curve> cuttingCurves, List<Curve> checkPerimeter, double shortCurveTolerance)
         {
             foreach (double t in GetCrossings(from, to, cuttingCurves).OrderBy(t => t))
             {
                 XYZ point = from + (to - from) * t;
-                if (point.DistanceTo(from) >= Line.ShortCurveTolerance && point.DistanceTo(to) >= Line.ShortCurveTolerance
+                if (point.DistanceTo(from) >= shortCurveTolerance && point.DistanceTo(to) >= shortCurveTolerance
                     && GetCrossings(point, to, checkPerimeter).Any())
                     return point;
             }
@@ -365,6 +367,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
             double planeDist, double minBarLength, WallDataCollector elementData, RebarBarType rebarBarType)
         {
             var loops = elementData.GetPerimeterAndOpeningsOffsetClosedCurvesOnPlane(0, planeDist);
+            double shortCurveTolerance = elementData.Doc.Application.ShortCurveTolerance;
             var bars = new List<List<Curve>>();
             foreach (Curve diagonal in diagonals)
             {
@@ -375,9 +378,9 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
                 Curve moved = OffsetCurveByDirection(diagonal, across, edgeCover);
                 var stops = elementData.GetAllCuttingCurvesForDiagonalOrUBar(endCover, planeDist, corner);
                 XYZ middle = moved.GetMiddlePointOfCurve();
-                XYZ start = GetFirstStop(middle, moved.GetEndPoint(0), stops);
-                XYZ end = GetFirstStop(middle, moved.GetEndPoint(1), stops);
-                if (start.DistanceTo(end) >= Line.ShortCurveTolerance)
+                XYZ start = GetFirstStop(middle, moved.GetEndPoint(0), stops, shortCurveTolerance);
+                XYZ end = GetFirstStop(middle, moved.GetEndPoint(1), stops, shortCurveTolerance);
+                if (start.DistanceTo(end) >= shortCurveTolerance)
                     bars.Add(new List<Curve> { Line.CreateBound(start, end) });
             }
             bars.FilterCurvesByMinLength(minBarLength);
@@ -385,9 +388,9 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         }
 
         /// <summary>The first point past "from" where the segment meets a stop line, else "to".</summary>
-        private static XYZ GetFirstStop(XYZ from, XYZ to, List<Curve> stops)
+        private static XYZ GetFirstStop(XYZ from, XYZ to, List<Curve> stops, double shortCurveTolerance)
         {
-            var crossings = GetCrossings(from, to, stops).Where(t => (to - from).GetLength() * t >= Line.ShortCurveTolerance).ToList();
+            var crossings = GetCrossings(from, to, stops).Where(t => (to - from).GetLength() * t >= shortCurveTolerance).ToList();
             return crossings.Count == 0 ? to : from + (to - from) * crossings.Min();
         }
 
@@ -475,7 +478,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
                     var u = uCurves[i][j];
                     XYZ corner = u.Count == 3 ? u[0].GetEndPoint(1) : null;
                     XYZ stop = corner == null ? null : intersectPoints[i][j].OrderBy(p => p.DistanceTo(corner)).FirstOrDefault();
-                    if (stop == null || stop.DistanceTo(corner) < Line.ShortCurveTolerance)
+                    if (stop == null || stop.DistanceTo(corner) < rebarBarType.Document.Application.ShortCurveTolerance)
                     {
                         shapes.Add(new List<Curve>());
                         continue;
@@ -506,9 +509,16 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
                     continue;
                 XYZ start = curve.GetEndPoint(0) - normal * (curve.GetEndPoint(0) - origin).DotProduct(normal);
                 XYZ end = curve.GetEndPoint(1) - normal * (curve.GetEndPoint(1) - origin).DotProduct(normal);
-                if (start.DistanceTo(end) < Line.ShortCurveTolerance)
+                Curve onPlane;
+                try
+                {
+                    onPlane = Line.CreateBound(start, end);
+                }
+                catch (ArgumentsInconsistentException)
+                {
+                    // Too short for Revit's tolerance: the curve runs across the loop's plane.
                     continue;
-                Curve onPlane = Line.CreateBound(start, end);
+                }
                 if (loop.Any(c => onPlane.GetCurvesIntersectionPoint(c) != null))
                     return true;
             }
@@ -570,13 +580,14 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         {
             XYZ h = elementData.HorizontalDirection;
             XYZ v = elementData.VerticalDirection;
+            double shortCurveTolerance = elementData.Doc.Application.ShortCurveTolerance;
             var points = elementData.GetPerimeterProfileOnPlane(elementData.GetLayerWidth() / 2).Select(c => c.GetEndPoint(0)).ToList();
             XYZ origin = points[0];
             double uMin = points.Min(p => (p - origin).DotProduct(h)), uMax = points.Max(p => (p - origin).DotProduct(h));
             double vMin = points.Min(p => (p - origin).DotProduct(v)), vMax = points.Max(p => (p - origin).DotProduct(v));
-            var vertical = GetLayoutPositions(uMin + cover + verDiameter / 2, uMax - cover - verDiameter / 2, verDistOption, verDistFromEdge, verStep, minDistance)
+            var vertical = GetLayoutPositions(uMin + cover + verDiameter / 2, uMax - cover - verDiameter / 2, verDistOption, verDistFromEdge, verStep, minDistance, shortCurveTolerance)
                 .Select(u => (Curve)Line.CreateBound(origin + h * u + v * vMin, origin + h * u + v * vMax)).ToList();
-            var horizontal = GetLayoutPositions(vMin + cover + horDiameter / 2, vMax - cover - horDiameter / 2, horDistOption, horDistFromEdge, horStep, minDistance)
+            var horizontal = GetLayoutPositions(vMin + cover + horDiameter / 2, vMax - cover - horDiameter / 2, horDistOption, horDistFromEdge, horStep, minDistance, shortCurveTolerance)
                 .Select(z => (Curve)Line.CreateBound(origin + v * z + h * uMin, origin + v * z + h * uMax)).ToList();
             return (vertical, horizontal);
         }
@@ -585,10 +596,11 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         /// Ascending positions between start and end: from the start (DistanceFirst), from the end (DistanceLast),
         /// from both ends (DistanceBoth) at the distance from the edge, or centred with equal ends (DistanceEqual).
         /// </summary>
-        private static List<double> GetLayoutPositions(double start, double end, DistanceOption option, double distFromEdge, double step, double minDistance)
+        private static List<double> GetLayoutPositions(double start, double end, DistanceOption option, double distFromEdge, double step, double minDistance,
+            double shortCurveTolerance)
         {
             double length = end - start;
-            step = Math.Max(step, Line.ShortCurveTolerance);
+            step = Math.Max(step, shortCurveTolerance);
             int count = length - distFromEdge < -PointUtils.Tolerance ? 0 : (int)Math.Floor((length - distFromEdge) / step + 1e-9) + 1;
             switch (option)
             {

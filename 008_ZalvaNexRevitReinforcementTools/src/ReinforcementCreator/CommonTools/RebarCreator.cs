@@ -42,7 +42,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         private static void RemoveExisting(Element host, List<List<Curve>> bars, IEnumerable<IList> lists)
         {
             var existing = RebarHostData.GetRebarHostData(host).GetRebarsInHost()
-                .Select(r => r.GetCenterlineCurves(false, true, true)).ToList();
+                .Select(r => r.GetCenterlineCurves(false, true, true, MultiplanarOption.IncludeOnlyPlanarCurves, 0)).ToList();
             for (int i = bars.Count - 1; i >= 0; i--)
             {
                 if (bars[i] != null && existing.Any(e => CurveShapeGenerator.IsSameBar(bars[i], e)))
@@ -91,21 +91,18 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
         /// <summary>Lays the bar out as a set of count bars at the spacing, on the normal's side or the other.</summary>
         public static void SetLayoutNumberWithSpacing(Rebar rebar, int count, double spacing, bool barsOnNormalSide)
         {
-            rebar.SetLayoutAsNumberWithSpacing(count, spacing, barsOnNormalSide, true, true);
+            rebar.GetShapeDrivenAccessor().SetLayoutAsNumberWithSpacing(count, spacing, barsOnNormalSide, true, true);
         }
 
-        /// <summary>Tags each bar with the configured bar kind that created it; returns the tags in bar order.</summary>
+        /// <summary>
+        /// Tags each bar with the configured bar kind that created it, in the parameter the project binds to bars;
+        /// returns the tags in bar order.
+        /// </summary>
         public static List<OwnerProperty> SetRebarOwner(List<Rebar> rebars, OwnerProperty owner)
         {
             foreach (var rebar in rebars)
             {
-                Parameter parameter = rebar.LookupParameter(OwnerParameterName);
-                if (parameter == null)
-                {
-                    parameter = new Parameter { Name = OwnerParameterName };
-                    rebar.Parameters.Add(parameter);
-                }
-                parameter.Set(owner.ToString());
+                rebar.LookupParameter(OwnerParameterName)?.Set(owner.ToString());
             }
             return rebars.Select(r => owner).ToList();
         }
@@ -201,8 +198,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
             {
                 for (int j = i + 1; j < bars.Count; j++)
                 {
-                    var first = bars[i].GetCenterlineCurves(false, true, true);
-                    var second = bars[j].GetCenterlineCurves(false, true, true);
+                    var first = bars[i].GetCenterlineCurves(false, true, true, MultiplanarOption.IncludeOnlyPlanarCurves, 0);
+                    var second = bars[j].GetCenterlineCurves(false, true, true, MultiplanarOption.IncludeOnlyPlanarCurves, 0);
                     if (!first.Any(a => second.Any(b => a.GetCurvesIntersectionPoint(b) != null)))
                         continue;
                     bool firstAlongSouthWest = first[0].GetVectorOfCurve().CrossProduct(southWestDirection).GetLength() < VectorUtils.Tolerance;
@@ -211,7 +208,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
             }
             foreach (Rebar rebar in moving)
             {
-                XYZ point = rebar.GetCenterlineCurves(false, true, true)[0].GetEndPoint(0);
+                XYZ point = rebar.GetCenterlineCurves(false, true, true, MultiplanarOption.IncludeOnlyPlanarCurves, 0)[0].GetEndPoint(0);
                 double side = (wallCenterCurve.GetEndPoint(0) - point).DotProduct(wallNormal) >= 0 ? 1 : -1;
                 double diameter = ((RebarBarType)doc.GetElement(rebar.GetTypeId())).BarDiameter;
                 ElementTransformUtils.MoveElement(doc, rebar.Id, wallNormal.Normalize() * (side * diameter));

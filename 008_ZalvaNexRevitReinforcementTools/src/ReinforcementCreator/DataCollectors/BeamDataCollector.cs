@@ -31,12 +31,12 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
             Normal = (up - HandleDirect * up.DotProduct(HandleDirect)).Normalize();
             FacingDirect = Normal.CrossProduct(HandleDirect);
 
-            Width = instance.Width;
-            Height = instance.Height;
+            Width = instance.Symbol.LookupParameter("b")?.AsDouble() ?? 0;
+            Height = instance.Symbol.LookupParameter("h")?.AsDouble() ?? 0;
             WebWidth = Width;
             WebHeight = Height;
             WebHeight2 = Height;
-            bool isBeam = instance.Category == BuiltInCategory.OST_StructuralFraming && _locationCurve is Line;
+            bool isBeam = instance.Category?.Id.IntegerValue == (int)BuiltInCategory.OST_StructuralFraming && _locationCurve is Line;
             BeamType = isBeam && Width > 0 && Height > 0 ? SectionShape.Rect : SectionShape.NonBeam;
         }
 

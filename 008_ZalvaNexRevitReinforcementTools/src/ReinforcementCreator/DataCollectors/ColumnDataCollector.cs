@@ -9,11 +9,15 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
     /// <summary>
     /// A column's axis, directions, solid and section sizes. Height is the section size along FacingDirect,
     /// Width the size along HandleDirect; the sizes are those of the section at a parameter of the axis
-    /// (0 at the base, 1 at the top), measured across the column's solid.
+    /// (0 at the base, 1 at the top), measured across the column's solid. The solid is the type's section, b along
+    /// HandleDirect and h along FacingDirect, swept up the column's length.
     /// </summary>
     public class ColumnDataCollector
     {
         private readonly FamilyInstance _column;
+        private readonly double _length;
+        private readonly double _b;
+        private readonly double _h;
 
         /// <param name="element">the column</param>
         /// <param name="param">where along the axis the section is measured</param>
@@ -21,11 +25,14 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
         public ColumnDataCollector(Element element, double param, bool withSolid)
         {
             _column = (FamilyInstance)element;
+            _length = _column.get_Parameter(BuiltInParameter.INSTANCE_LENGTH_PARAM).AsDouble();
+            _b = _column.Symbol.LookupParameter("b").AsDouble();
+            _h = _column.Symbol.LookupParameter("h").AsDouble();
             Normal = XYZ.BasisZ;
             FacingDirect = _column.FacingOrientation.Normalize();
             HandleDirect = _column.HandOrientation.Normalize();
             var section = GetElementCrossSectionAtParam(0);
-            Solid solid = GeometryCreationUtilities.CreateExtrusionGeometry(new List<CurveLoop> { section }, Normal, _column.Height);
+            Solid solid = GeometryCreationUtilities.CreateExtrusionGeometry(new List<CurveLoop> { section }, Normal, _length);
             Width = GetSizeAtParameter(solid, param, HandleDirect);
             Height = GetSizeAtParameter(solid, param, FacingDirect);
             WebWidth = Width;
@@ -57,7 +64,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
         /// <summary>The axis from the centre of the base to the centre of the top.</summary>
         public Curve GetLocationCurve()
         {
-            return Line.CreateBound(BasePoint, BasePoint.OffsetPoint(_column.Height, Normal));
+            return Line.CreateBound(BasePoint, BasePoint.OffsetPoint(_length, Normal));
         }
 
         /// <summary>The centre of the section at mid-height.</summary>
@@ -75,8 +82,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
         public CurveLoop GetElementCrossSectionAtParam(double param)
         {
             XYZ center = GetFaceCenterPointByWidthHeightAtParam(param);
-            double halfWidth = _column.Width / 2;
-            double halfDepth = _column.Depth / 2;
+            double halfWidth = _b / 2;
+            double halfDepth = _h / 2;
             var corners = new[] { new[] { 1, 1 }, new[] { -1, 1 }, new[] { -1, -1 }, new[] { 1, -1 } }
                 .Select(c => center.OffsetPoint(c[0] * halfWidth, HandleDirect).OffsetPoint(c[1] * halfDepth, FacingDirect)).ToList();
             if (HandleDirect.CrossProduct(FacingDirect).DotProduct(Normal) < 0)
@@ -100,7 +107,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
         private double GetSizeAtParameter(Solid solid, double param, XYZ direction)
         {
             XYZ center = GetFaceCenterPointByWidthHeightAtParam(param);
-            double reach = _column.Width + _column.Depth;
+            double reach = _b + _h;
             Curve line = Line.CreateBound(center.OffsetPoint(reach, direction.Negate()), center.OffsetPoint(reach, direction));
             return solid.IntersectWithCurve(line, null).Sum(c => c.Length);
         }

@@ -7,7 +7,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
 {
     /// <summary>
     /// A corbel on a column face: Normal points out of the column, FacingDirect up, HandleDirect along the face;
-    /// Height is its height at the column, Width how far it stands out, Length its size along the face.
+    /// Height is its height at the column, Width how far it stands out, Length its size along the face (its
+    /// parameters "Height", "Depth" and "Width").
     /// </summary>
     public class CorbelDataCollector
     {
@@ -19,10 +20,10 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
             Normal = _corbel.FacingOrientation.Normalize();
             FacingDirect = XYZ.BasisZ;
             HandleDirect = _corbel.HandOrientation.Normalize();
-            Height = _corbel.Height;
-            HeightShort = _corbel.Height;
-            Width = _corbel.Depth;
-            Length = _corbel.Width;
+            Height = _corbel.LookupParameter("Height").AsDouble();
+            HeightShort = Height;
+            Width = _corbel.LookupParameter("Depth").AsDouble();
+            Length = _corbel.LookupParameter("Width").AsDouble();
             var column = (FamilyInstance)_corbel.Host;
             var sides = new[]
             {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Structure;
 using ZalvaNex.Geometry.DataClasses;
 using ZalvaNex.Revit.ReinforcementTools.Enums;
 using ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters.ViewModelHybrid;
@@ -37,11 +38,12 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
             var wallPart = (Part)part;
             Doc = part.Document;
             LayerSideName = layerSideName;
-            var wall = (Wall)Doc.GetElement(wallPart.SourceElementId);
+            var wall = (Wall)Doc.GetElement(wallPart.GetSourceElementIds().First().HostElementId);
             _wall = wall;
             var layers = wall.WallType.GetCompoundStructure().GetLayers();
-            double depthBefore = layers.Take(wallPart.LayerIndex).Sum(l => l.Width);
-            _layerWidth = layers[wallPart.LayerIndex].Width;
+            int layerIndex = GetLayerIndex(wallPart);
+            double depthBefore = layers.Take(layerIndex).Sum(l => l.Width);
+            _layerWidth = layers[layerIndex].Width;
 
             WallNormal = wall.Orientation;
             VerticalDirection = XYZ.BasisZ;
@@ -53,7 +55,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
             XYZ end = location.GetEndPoint(1);
             XYZ left = (end - start).DotProduct(HorizontalDirection) > 0 ? start : end;
             _length = Math.Abs((end - start).DotProduct(HorizontalDirection));
-            _height = wall.Height;
+            _height = wall.get_Parameter(BuiltInParameter.WALL_USER_HEIGHT_PARAM).AsDouble();
             _baseZ = Math.Min(start.Z, end.Z);
             double faceDepth = layerSideName == LayerSideName.Internal ? depthBefore + _layerWidth : depthBefore;
             _origin = new XYZ(left.X, left.Y, _baseZ) + WallNormal * (wall.Width / 2 - faceDepth);
@@ -62,8 +64,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
             foreach (ElementId id in wall.FindInserts(true, false, false, false))
             {
                 var insert = (FamilyInstance)Doc.GetElement(id);
-                bool isDoor = insert.Category == BuiltInCategory.OST_Doors;
-                if (!isDoor && insert.Category != BuiltInCategory.OST_Windows)
+                bool isDoor = insert.Category?.Id.IntegerValue == (int)BuiltInCategory.OST_Doors;
+                if (!isDoor && insert.Category?.Id.IntegerValue != (int)BuiltInCategory.OST_Windows)
                 {
                     // Inserts that are neither doors nor windows cut nothing; they go when asked.
                     if (removeInserts)
@@ -72,10 +74,10 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
                 }
                 XYZ point = ((LocationPoint)insert.Location).Point;
                 double u = (point - _origin).DotProduct(HorizontalDirection);
-                double a = Math.Max(0, u - insert.Width / 2);
-                double b = Math.Min(_length, u + insert.Width / 2);
-                double bottom = point.Z - _baseZ + insert.SillHeight;
-                double top = Math.Min(_height, bottom + insert.Height);
+                double a = Math.Max(0, u - GetSize(insert, BuiltInParameter.FAMILY_WIDTH_PARAM) / 2);
+                double b = Math.Min(_length, u + GetSize(insert, BuiltInParameter.FAMILY_WIDTH_PARAM) / 2);
+                double bottom = point.Z - _baseZ + GetSize(insert, BuiltInParameter.INSTANCE_SILL_HEIGHT_PARAM);
+                double top = Math.Min(_height, bottom + GetSize(insert, BuiltInParameter.FAMILY_HEIGHT_PARAM));
                 if (bottom <= Tolerance)
                 {
                     notches.Add(new[] { a, b, top });
@@ -351,12 +353,25 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
             return loops;
         }
 
-        /// <summary>The wall's rebar cover at its exterior face, its interior face and its other faces (0 when not set).</summary>
-        public double ModelExteriorCover => _wall.LookupParameter("Rebar Cover - Exterior Face")?.AsDouble() ?? 0;
+        /// <summary>
+        /// The wall's rebar cover at its exterior face, its interior face and its other faces: the distance of the cover
+        /// type its parameter holds (0 when not set).
+        /// </summary>
+        public double ModelExteriorCover => GetCover(BuiltInParameter.CLEAR_COVER_EXTERIOR);
 
-        public double ModelInteriorCover => _wall.LookupParameter("Rebar Cover - Interior Face")?.AsDouble() ?? 0;
+        public double ModelInteriorCover => GetCover(BuiltInParameter.CLEAR_COVER_INTERIOR);
 
-        public double ModelOtherCover => _wall.LookupParameter("Rebar Cover - Other Faces")?.AsDouble() ?? 0;
+        public double ModelOtherCover => GetCover(BuiltInParameter.CLEAR_COVER_OTHER);
+
+        private double GetCover(BuiltInParameter parameter) =>
+            (Doc.GetElement(_wall.get_Parameter(parameter)?.AsElementId() ?? ElementId.InvalidElementId) as RebarCoverType)?.CoverDistance ?? 0;
+
+        /// <summary>A size of a door or window: its parameter, else its type's.</summary>
+        private static double GetSize(FamilyInstance insert, BuiltInParameter parameter) =>
+            (insert.get_Parameter(parameter) ?? insert.Symbol.get_Parameter(parameter)).AsDouble();
+
+        /// <summary>The index of the part's layer in its wall's compound structure (its DPART_LAYER_INDEX counts from 1).</summary>
+        public static int GetLayerIndex(Part part) => int.Parse(part.get_Parameter(BuiltInParameter.DPART_LAYER_INDEX).AsString()) - 1;
 
         /// <summary>The wall's whole width, all its layers.</summary>
         public double GetAllWidth() => _wall.Width;

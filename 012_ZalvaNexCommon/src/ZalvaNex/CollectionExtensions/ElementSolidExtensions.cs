@@ -14,7 +14,8 @@ namespace ZalvaNex.CollectionExtensions
         public static IEnumerable<Solid> GetSolids(this Element element, bool includeEmpty)
         {
             var solids = new List<Solid>();
-            if (element is Wall wall && wall.Location is LocationCurve location && wall.Height > 0)
+            double height = element.get_Parameter(BuiltInParameter.WALL_USER_HEIGHT_PARAM)?.AsDouble() ?? 0;
+            if (element is Wall wall && wall.Location is LocationCurve location && height > 0)
             {
                 XYZ start = location.Curve.GetEndPoint(0);
                 XYZ end = location.Curve.GetEndPoint(1);
@@ -23,7 +24,7 @@ namespace ZalvaNex.CollectionExtensions
                 var loop = new CurveLoop();
                 for (int i = 0; i < corners.Count; i++)
                     loop.Append(Line.CreateBound(corners[i], corners[(i + 1) % corners.Count]));
-                solids.Add(GeometryCreationUtilities.CreateExtrusionGeometry(new List<CurveLoop> { loop }, XYZ.BasisZ, wall.Height));
+                solids.Add(GeometryCreationUtilities.CreateExtrusionGeometry(new List<CurveLoop> { loop }, XYZ.BasisZ, height));
             }
             return solids.Where(s => includeEmpty || s.Volume > 0);
         }

@@ -67,13 +67,17 @@ namespace Autodesk.Revit.DB.Structure
                 Curves = curves.ToList(),
                 StartHookOrientation = startHookOrient,
                 EndHookOrientation = endHookOrient,
-                Name = "Rebar"
+                Name = "Rebar",
+                Category = new Category(BuiltInCategory.OST_Rebar)
             });
         }
 
-        public IList<Curve> GetCenterlineCurves(bool adjustForSelfIntersection, bool suppressHooks, bool suppressBendRadius) => Curves.ToList();
+        public IList<Curve> GetCenterlineCurves(bool adjustForSelfIntersection, bool suppressHooks, bool suppressBendRadius,
+            MultiplanarOption multiplanarOption, int barPositionIndex) => Curves.ToList();
 
-        public void SetLayoutAsNumberWithSpacing(int numberOfBarPositions, double spacing, bool barsOnNormalSide, bool includeFirstBar, bool includeLastBar)
+        public RebarShapeDrivenAccessor GetShapeDrivenAccessor() => new RebarShapeDrivenAccessor(this);
+
+        internal void SetLayoutAsNumberWithSpacing(int numberOfBarPositions, double spacing, bool barsOnNormalSide)
         {
             if (numberOfBarPositions < 1 || spacing < 0)
             {

@@ -25,8 +25,8 @@ public class ElementMeasurerGeneric
     public Dimensioner Dimensioner { get; }
 
     /// <summary>
-    /// The rule's dimension type is set on the Dimensioner by the caller. An element without a location line,
-    /// or one that runs along the view direction, gives no dimension.
+    /// The rule's dimension type is set on the Dimensioner by the caller. An element that is no family instance with a
+    /// location line, or one that runs along the view direction, gives no dimension.
     /// </summary>
     public IList<Dimension> MeasureElement(Element element, ElementMeasureRule rule)
     {
@@ -36,7 +36,7 @@ public class ElementMeasurerGeneric
     private List<MeasurementBase> GetMeasurements(Element element)
     {
         var measurements = new List<MeasurementBase>();
-        if (!(element.Location is LocationCurve { Curve: Line line }))
+        if (!(element is FamilyInstance instance) || !(element.Location is LocationCurve { Curve: Line line }))
         {
             return measurements;
         }
@@ -56,8 +56,9 @@ public class ElementMeasurerGeneric
             return measurements;
         }
         measurement.Direction = measurement.MeasureLine.Direction;
-        measurement.References.Append(new Reference(element) { GlobalPoint = start });
-        measurement.References.Append(new Reference(element) { GlobalPoint = end });
+        // The member's end planes: Left at the start of its location line, Right at its end.
+        measurement.References.Append(instance.GetReferences(FamilyInstanceReferenceType.Left).First());
+        measurement.References.Append(instance.GetReferences(FamilyInstanceReferenceType.Right).First());
         measurements.Add(measurement);
         return measurements;
     }

@@ -47,7 +47,7 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.FramingElements
         }
 
         /// <summary>
-        /// Stores the configuration on the host.
+        /// Stores the configuration on the host, in the parameters that the project binds to it.
         /// </summary>
         public void Write()
         {
@@ -57,13 +57,7 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.FramingElements
 
         private void SetParameter(string name, string value)
         {
-            var parameter = Host.LookupParameter(name);
-            if (parameter == null)
-            {
-                parameter = new Parameter { Name = name };
-                Host.Parameters.Add(parameter);
-            }
-            parameter.Set(value);
+            Host.LookupParameter(name)?.Set(value);
         }
     }
 }

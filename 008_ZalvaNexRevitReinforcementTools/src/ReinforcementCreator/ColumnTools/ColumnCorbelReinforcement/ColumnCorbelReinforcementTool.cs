@@ -26,7 +26,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
             var doc = uiDoc.Document;
             var creationRebars = new List<List<Rebar>>();
             var columnData = new ColumnDataCollector(column, 0.5, true);
-            var corbels = doc.Elements.OfType<FamilyInstance>().Where(x => x.HostId == column.Id).ToList();
+            var corbels = new FilteredElementCollector(doc).OfClass(typeof(FamilyInstance)).Cast<FamilyInstance>()
+                .Where(x => x.Host?.Id == column.Id).ToList();
             var pairedCorbels = new List<FamilyInstance>();
 
             foreach (var corbel in corbels)

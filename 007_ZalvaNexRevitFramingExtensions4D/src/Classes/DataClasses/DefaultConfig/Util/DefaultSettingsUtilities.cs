@@ -15,9 +15,9 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.U
         public static Dictionary<StructuralMaterialType, List<FamilySymbol>> InitMaterialClassTypes(Document doc,
             bool transparent, bool isBeamCache)
         {
-            return doc.Elements.OfType<FamilySymbol>()
+            return new FilteredElementCollector(doc).OfClass(typeof(FamilySymbol)).Cast<FamilySymbol>()
                 .Where(s => (s.LookupParameter("h") != null) == isBeamCache)
-                .GroupBy(s => s.StructuralMaterialType)
+                .GroupBy(s => s.Family.StructuralMaterialType)
                 .ToDictionary(g => g.Key, g => g.ToList());
         }
     }

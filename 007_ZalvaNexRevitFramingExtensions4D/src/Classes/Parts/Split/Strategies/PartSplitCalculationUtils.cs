@@ -17,7 +17,8 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Classes.Parts.Split.Strategies
         /// </summary>
         public static List<ElementType> GetAvailableDivisionProfiles(Document doc)
         {
-            return doc.Elements.OfType<ElementType>().Where(x => x.FamilyName == DivisionProfileFamilyName).ToList();
+            return new FilteredElementCollector(doc).WhereElementIsElementType().Cast<ElementType>()
+                .Where(x => x.FamilyName == DivisionProfileFamilyName).ToList();
         }
     }
 }

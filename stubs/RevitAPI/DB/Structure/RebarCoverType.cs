@@ -1,5 +1,5 @@
 // Stand-in for Revit's RebarCoverType (RevitAPI stub): a named concrete cover with its distance (feet).
-namespace Autodesk.Revit.DB
+namespace Autodesk.Revit.DB.Structure
 {
     public class RebarCoverType : ElementType
     {
