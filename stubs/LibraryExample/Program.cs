@@ -132,7 +132,7 @@ namespace LibraryExample
             PartConfigurationVM original = single.Configurations.Single().Item;
             Console.WriteLine($"007 ModifySingePartOrSheathingConfigurationVmRepository<PartConfigurationVM>(Walls 7f).SaveConfigurationWithInstanceLogic(7fInstance, start offset 0.5): {written}; "
                 + $"original {original.ConfigurationName} {original.GUID}, start offset {original.SheatingLayoutSettings.StartOffset}, saved as "
-                + string.Join(", ", Directory.GetFiles(GLOBAL_PARAMETERS.GetSplitPartsConfigPath()).Select(Path.GetFileName)));
+                + string.Join(", ", Directory.GetFiles(GLOBAL_PARAMETERS.GetSplitPartsConfigPath(), "*.xml").Select(Path.GetFileName)));
             Directory.Delete(ApplicationData.GetApplicationDataAndToolFolder(), true);
 
             Console.WriteLine("009 LocalizedAttributeSplitExtensions(\"splitKey\", \"Split\", \"<\", \">\").Description: "
