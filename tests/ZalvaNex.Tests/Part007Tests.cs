@@ -225,7 +225,8 @@ namespace ZalvaNex.Tests
         public void DialogCommandsAreRegisteredAndStopWhereWpfIsNeeded()
         {
             foreach (string command in new[] { "PartConfiguration", "SheathingConfiguration", "SplitSinglePart", "SmartAssembliesSettings",
-                "SmartDetailsSettings", "CncExportSettings", "CncMarkingSettings", "FrameConfiguration" })
+                "SmartDetailsSettings", "CncExportSettings", "CncMarkingSettings", "FrameConfiguration",
+                "BeamReinforcementSettings" })
             {
                 // A host process per command: a window type that failed to load stays failed in a process.
                 var start = new System.Diagnostics.ProcessStartInfo("mono", $"RevitHost.exe \"{Path.Combine(Root, "ZalvaNex.addin")}\" \"{Path.Combine(Root, "tests", "data", "framed_walls.xml")}\" {command}")

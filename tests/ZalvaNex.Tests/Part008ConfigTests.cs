@@ -84,6 +84,9 @@ namespace ZalvaNex.Tests
                 var columns = ColumnReinforcementRepository.GetRepository(doc);
                 columns.SetFilter(SectionShape.Round);
                 Assert.Equal("Default Round Configuration", columns.Configurations.Single().Item.ConfigurationName);
+                var beams = BeamReinforcementRepository.GetRepository(doc);
+                beams.SetFilter(SectionShape.TInvertSym);
+                Assert.Equal("Default TInvertSym Configuration", beams.Configurations.Single().Item.ConfigurationName);
             }
             finally
             {

@@ -13,7 +13,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ConfigUtilities
 {
     /// <summary>
     /// Repository of beam configuration files; a section-shape filter limits the list to the
-    /// configurations of that shape, and an empty folder gets a predefined default.
+    /// configurations of that shape, and each shape the filter offers (rectangular, L, T, round) has
+    /// a predefined default.
     /// </summary>
     public class BeamReinforcementRepository : GenericRepository<BeamReinforcementConfig>
     {
@@ -27,16 +28,17 @@ namespace ZalvaNex.Revit.ReinforcementTools.ConfigUtilities
         {
             var repo = new BeamReinforcementRepository();
             repo.Init();
-            if (!repo.Configurations.Any())
+            foreach (var shape in new[] { SectionShape.Rect, SectionShape.LLeft, SectionShape.TInvertSym, SectionShape.Round }.Where(x => repo.Configurations.All(c => c.Item.BType != x)))
             {
                 new BeamReinforcementConfig
                 {
-                    ConfigurationName = "Default Configuration",
+                    ConfigurationName = shape == SectionShape.Rect ? "Default Configuration" : $"Default {shape} Configuration",
                     GUID = Guid.NewGuid().ToString(),
-                    IsPedefinedConfig = true
+                    IsPedefinedConfig = true,
+                    BType = shape
                 }.Persist("");
-                repo.ReLoad();
             }
+            repo.ReLoad();
             return repo;
         }
 
