@@ -112,6 +112,7 @@ namespace ZalvaNex.Tests
             edgeVm.NewItemCommand.Execute(null);
             edgeVm.Items[0].AnchorageLength = 3;
             edgeVm.NewItemCommand.Execute(null);
+            Assert.Equal(3.0, edgeVm.Items[1].AnchorageLength);
             edgeVm.Items[1].AnchorageLength = 4;
             edgeVm.Items[1].IsSelectedInUi = true;
             edgeVm.MoveItemUpCommand.Execute(null);

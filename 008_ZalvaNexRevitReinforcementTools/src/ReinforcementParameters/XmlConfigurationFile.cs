@@ -1,5 +1,4 @@
 using System.IO;
-using System.Xml.Serialization;
 using ZalvaNex.Utilities;
 using ZalvaNex.Utilities.SerializationUtils;
 
@@ -19,13 +18,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters
 
         public static T Copy<T>(T configuration)
         {
-            var serializer = new XmlSerializer(typeof(T));
-            using (var stream = new MemoryStream())
-            {
-                serializer.Serialize(stream, configuration);
-                stream.Position = 0;
-                return (T)serializer.Deserialize(stream);
-            }
+            return (T)Serializer.CopyXml(configuration);
         }
     }
 }

@@ -19,6 +19,20 @@ namespace ZalvaNex.Utilities.SerializationUtils
       }
     }
 
+    /// <summary>
+    /// A copy of the object that shares nothing with it: written and read again as XML of its class.
+    /// </summary>
+    public static object CopyXml(object oSerializationObject)
+    {
+      XmlSerializer serializer = new XmlSerializer(oSerializationObject.GetType());
+      using (MemoryStream stream = new MemoryStream())
+      {
+        serializer.Serialize(stream, oSerializationObject);
+        stream.Position = 0;
+        return serializer.Deserialize(stream);
+      }
+    }
+
     public static object DeserializeXml(Type oSerializationClass, string fileName)
     {
       return DeserializeXml(oSerializationClass, fileName, false, false);

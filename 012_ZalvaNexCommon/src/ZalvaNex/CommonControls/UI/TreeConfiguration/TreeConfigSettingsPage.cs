@@ -11,6 +11,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Xml.Serialization;
 using ZalvaNex.CommonControls.UI.TreeConfiguration.Classes.Interfaces;
+using ZalvaNex.Utilities.SerializationUtils;
 
 namespace ZalvaNex.CommonControls.UI.TreeConfiguration
 {
@@ -21,14 +22,21 @@ namespace ZalvaNex.CommonControls.UI.TreeConfiguration
     /// TextBox; a setting whose choices the window's resources give (a Func&lt;IEnumerable&gt; under
     /// "OwnerType.Name" or "Name") is a ComboBox of them; a nested object is a group of its rows
     /// and a list one group per item. Read-only and unsaved ([XmlIgnore]) members, Visibility,
-    /// commands, pictures and events are no rows.
+    /// commands, pictures and events are no rows. A get-only command is a button; a list of
+    /// settings that have no command gets an Add button and a Remove button in each item's group.
+    /// After a button the page is drawn again from the same Data.
     /// </summary>
     public class TreeConfigSettingsPage : ScrollViewer
     {
         public TreeConfigSettingsPage()
         {
             VerticalScrollBarVisibility = ScrollBarVisibility.Auto;
-            DataContextChanged += (s, e) => Content = NewPage((e.NewValue as ITreeViewTabProvider)?.Data);
+            DataContextChanged += (s, e) => Redraw();
+        }
+
+        private void Redraw()
+        {
+            Content = NewPage((DataContext as ITreeViewTabProvider)?.Data);
         }
 
         private StackPanel NewPage(object data)
@@ -53,6 +61,14 @@ namespace ZalvaNex.CommonControls.UI.TreeConfiguration
         private void AddRows(Panel panel, object settings)
         {
             var shown = new HashSet<string>();
+            var commands = settings?.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
+                .Where(x => typeof(ICommand).IsAssignableFrom(x.PropertyType) && !x.CanWrite).ToList();
+            if (commands?.Count > 0)
+            {
+                var buttons = new StackPanel { Orientation = Orientation.Horizontal };
+                commands.ForEach(x => buttons.Children.Add(NewButton(x.Name, (ICommand)x.GetValue(settings), null)));
+                panel.Children.Add(buttons);
+            }
             for (var owner = settings; owner != null; owner = WrappedModel(owner))
             {
                 var members = owner.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance)
@@ -66,7 +82,7 @@ namespace ZalvaNex.CommonControls.UI.TreeConfiguration
                         && !typeof(ImageSource).IsAssignableFrom(type) && !member.Name.Contains("Image")
                         && !member.IsDefined(typeof(XmlIgnoreAttribute), true) && shown.Add(member.Name))
                     {
-                        AddRow(panel, owner, member, type);
+                        AddRow(panel, owner, member, type, commands.Count == 0);
                     }
                 }
             }
@@ -81,7 +97,7 @@ namespace ZalvaNex.CommonControls.UI.TreeConfiguration
             return model != null && !model.CanWrite ? model.GetValue(settings) : null;
         }
 
-        private void AddRow(Panel panel, object owner, MemberInfo member, Type type)
+        private void AddRow(Panel panel, object owner, MemberInfo member, Type type, bool editable)
         {
             var choices = (TryFindResource(owner.GetType().Name + "." + member.Name) ?? TryFindResource(member.Name)) as Func<IEnumerable>;
             var binding = member is FieldInfo field
@@ -114,10 +130,18 @@ namespace ZalvaNex.CommonControls.UI.TreeConfiguration
             {
                 var value = member is FieldInfo f ? f.GetValue(owner) : ((PropertyInfo)member).GetValue(owner);
                 var items = value as IEnumerable ?? new[] { value };
+                var list = editable && type.IsGenericType ? value as IList : null;
                 var number = 0;
                 foreach (var item in items)
                 {
-                    AddGroup(panel, value is IEnumerable ? member.Name + " " + ++number : member.Name, item);
+                    AddGroup(panel, value is IEnumerable ? member.Name + " " + ++number : member.Name, item,
+                        list == null ? null : NewButton("Remove", null, () => list.Remove(item)));
+                }
+                if (list != null)
+                {
+                    // A copy of the last item, else a new one, as the lists with commands add.
+                    panel.Children.Add(NewButton("Add", null, () => list.Add(list.Count > 0
+                        ? Serializer.CopyXml(list[list.Count - 1]) : Activator.CreateInstance(type.GetGenericArguments()[0]))));
                 }
                 return;
             }
@@ -132,14 +156,33 @@ namespace ZalvaNex.CommonControls.UI.TreeConfiguration
         /// <summary>
         /// A group of the object's rows, left out when it has none.
         /// </summary>
-        private void AddGroup(Panel panel, string name, object settings)
+        private void AddGroup(Panel panel, string name, object settings, UIElement remove = null)
         {
             var rows = new StackPanel();
             AddRows(rows, settings);
+            if (remove != null)
+            {
+                rows.Children.Add(remove);
+            }
             if (rows.Children.Count > 0)
             {
                 panel.Children.Add(new GroupBox { Header = name, Content = rows, Margin = new Thickness(2) });
             }
+        }
+
+        /// <summary>
+        /// A button that runs the command (enabled by its CanExecute), else the action, and then
+        /// draws the page again: a command runs after Click, so the page is drawn after it.
+        /// </summary>
+        private Button NewButton(string name, ICommand command, Action action)
+        {
+            var button = new Button { Content = name, Command = command, Margin = new Thickness(2), HorizontalAlignment = HorizontalAlignment.Left };
+            button.Click += (s, e) =>
+            {
+                action?.Invoke();
+                Dispatcher.BeginInvoke(new Action(Redraw));
+            };
+            return button;
         }
 
         /// <summary>

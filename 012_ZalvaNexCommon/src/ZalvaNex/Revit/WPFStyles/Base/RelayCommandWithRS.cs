@@ -21,7 +21,14 @@ namespace ZalvaNex.Revit.WPFStyles.Base
             _canExecute = canExecute;
         }
 
-        public event EventHandler CanExecuteChanged;
+        /// <summary>
+        /// WPF asks CanExecute again whenever input may have changed it (CommandManager.RequerySuggested).
+        /// </summary>
+        public event EventHandler CanExecuteChanged
+        {
+            add { CommandManager.RequerySuggested += value; }
+            remove { CommandManager.RequerySuggested -= value; }
+        }
 
         public bool CanExecute(object parameter)
         {
