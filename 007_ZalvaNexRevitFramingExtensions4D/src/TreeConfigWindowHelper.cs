@@ -1,6 +1,9 @@
 using ZalvaNex.CommonControls.UI.TreeConfiguration;
 using System;
+using System.Collections;
 using System.Windows;
+using ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM;
+using ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.PartConfiguration;
 
 public static class TreeConfigWindowHelper
 {
@@ -136,6 +139,12 @@ public static class TreeConfigWindowHelper
         window.Resources.MergedDictionaries.Add(framingDimTemplatesDictionary);
         window.Resources.MergedDictionaries.Add(markingConfigDictionary);
         window.Resources.MergedDictionaries.Add(numberingSetupTemplatesDictionary);
+
+        // The choices that the settings page offers for a setting, under "OwnerType.Name".
+        window.Resources.MergedDictionaries.Add(new ResourceDictionary
+        {
+            ["SheathingLayerLayout.DivisionProfile"] = (Func<IEnumerable>)ModifySingePartOrSheathingConfigurationVmRepository<SheathingConfigurationVM>.GetDivisionProfileChoices
+        });
 
     }
 

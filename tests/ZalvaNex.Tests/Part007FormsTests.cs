@@ -184,6 +184,8 @@ namespace ZalvaNex.Tests
                 var layer = new PartOrSheathingConfigurationVmRepository<SheathingConfigurationVM>().Configurations.Single().Item.SheatingLayoutSettings.OuterSheathing;
                 Assert.Equal(new[] { "Cut", "-- None --" }, layer.DivisionProfiles.Select(x => x.TypeName));
                 Assert.Equal("-- None --", layer.DivisionProfile.TypeName);
+                // The page's choices (read anew from the document) show the saved profile selected.
+                Assert.Contains(layer.DivisionProfile, ModifySingePartOrSheathingConfigurationVmRepository<SheathingConfigurationVM>.GetDivisionProfileChoices());
             }
             finally
             {

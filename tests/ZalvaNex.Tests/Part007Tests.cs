@@ -215,7 +215,11 @@ namespace ZalvaNex.Tests
             TreeViewNodeProvider Node(string tag) => tree.TreeNodes.Single(n => n.TAG == tag);
 
             Assert.True(Node("Brace").IsVisible);
+            var common = Node("CommonSettings");
             tree.ConfigurationType = Config.ConfigurationType.WoodLog;
+            // The node whose page edits the cladding kind stays, so its page stays shown.
+            Assert.Same(common, Node("CommonSettings"));
+            Assert.Same(tree, common.TabsProvider.Single().Data);
             Assert.False(Node("Brace").IsVisible);
             Assert.Equal("Wood Log", Node("Nogging").Name);
             Assert.EndsWith(@"Tree\Log\Noging.png", Node("Nogging").ImageResourceName);

@@ -13,7 +13,8 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Forms
     /// <summary>
     /// The tree of the frame configuration dialog: one node per part of the frame, whose caption,
     /// icon and visibility follow the configuration's cladding kind, its material and the host
-    /// kind of the running command (TreeNodesInfoVM); they are set again when the cladding kind changes.
+    /// kind of the running command (TreeNodesInfoVM); they are set again when the cladding kind
+    /// changes, which the common settings node's page edits.
     /// </summary>
     public class FrameConfigurationTreeWindowVM : TreeWindowVM
     {
@@ -63,15 +64,22 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Forms
             }
             info.SetTo(TreeTabs);
             info.SetTabNames(TreeTabs, Configuration.StrMaterialType);
-            TreeNodes.Clear();
-            foreach (var tab in TreeTabs)
+            // The nodes are made once and then updated, so the shown node stays selected.
+            for (var i = 0; i < TreeTabs.Count; i++)
             {
-                TreeNodes.Add(new TreeViewNodeProvider(tab.Name, new ObservableCollectionEx<ITreeViewTabProvider>(), tab.TAG)
+                var tab = TreeTabs[i];
+                if (i == TreeNodes.Count)
                 {
-                    ImageResourceName = tab.ImageResourceName,
-                    IsVisible = tab.IsVisible,
-                    Data = Configuration
-                });
+                    // Common settings: a page that edits the cladding kind.
+                    var tabs = tab.TAG != "CommonSettings" ? null : new ObservableCollectionEx<ITreeViewTabProvider>
+                    {
+                        new TreeViewTabProviderBase { TAG = tab.TAG, DisplayName = tab.Name, Data = this }
+                    };
+                    TreeNodes.Add(new TreeViewNodeProvider(tab.Name, tabs, tab.TAG) { Data = Configuration });
+                }
+                TreeNodes[i].Name = tab.Name;
+                TreeNodes[i].ImageResourceName = tab.ImageResourceName;
+                TreeNodes[i].IsVisible = tab.IsVisible;
             }
         }
     }

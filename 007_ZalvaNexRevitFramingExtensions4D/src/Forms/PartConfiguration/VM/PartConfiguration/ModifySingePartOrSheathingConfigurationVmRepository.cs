@@ -121,27 +121,31 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.PartConf
 
                 if (item is SheathingConfigurationVM sheathingConfiguration)
                 {
-                    // Reads the active document through GLOBAL_SETTINGS, so one must be set.
-                    var openingsMaterialDivisionAll =
-                        PartSplitCalculationUtils.GetAvailableDivisionProfiles(GLOBAL_SETTINGS.DocumentStatic);
-
-                    var openingMaterial = openingsMaterialDivisionAll
-                        .Select(x => new SerializedType(x))
-                        .ToList();
-
-                    // Appended after the real profiles, so the choice list is never empty.
-                    openingMaterial.Add(new SerializedType()
-                        { TypeName = "-- None --", TypeUID = "-1" });
-
                     PartOrSheathingConfigurationVmRepository<T>.FillNeededData(
-                        openingMaterial,
-                        openingsMaterialDivisionAll,
+                        GetDivisionProfileChoices(),
+                        null,
                         sheathingConfiguration);
                 }
             }
             catch
             {
             }
+        }
+
+        /// <summary>
+        /// The document's division profiles, then "-- None --": the choices of a sheathing layer.
+        /// </summary>
+        public static List<SerializedType> GetDivisionProfileChoices()
+        {
+            // Reads the active document through GLOBAL_SETTINGS, so one must be set.
+            var openingMaterial = PartSplitCalculationUtils.GetAvailableDivisionProfiles(GLOBAL_SETTINGS.DocumentStatic)
+                .Select(x => new SerializedType(x))
+                .ToList();
+
+            // Appended after the real profiles, so the choice list is never empty.
+            openingMaterial.Add(new SerializedType()
+                { TypeName = "-- None --", TypeUID = "-1" });
+            return openingMaterial;
         }
 
         /// <summary>

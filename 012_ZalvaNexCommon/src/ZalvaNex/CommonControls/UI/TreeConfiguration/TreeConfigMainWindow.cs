@@ -1,4 +1,4 @@
-using System.Diagnostics;
+using Ac.Gui.Controls;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -9,13 +9,14 @@ namespace ZalvaNex.CommonControls.UI.TreeConfiguration
 {
     /// <summary>
     /// The tree-configuration window: the configurations (an editable list whose text is the name
-    /// for Save As and Rename), the nodes of the bound view model on the left, the selected node's
-    /// tabs on the right, each drawn by the template whose key is the tab's TAG (else by
+    /// for Save As and Rename), the visible nodes of the bound view model on the left, the selected
+    /// node's tabs on the right, each drawn by the template whose key is the tab's TAG (else by
     /// TreeConfigSettingsPage), and the buttons.
     /// </summary>
     public class TreeConfigMainWindow : Window
     {
-        public ComboBox cbConfigurations = new ComboBox { IsEditable = true, MinWidth = 250, Margin = new Thickness(4) };
+        // No text search: a typed name (an existing one too) leaves the shown configuration current.
+        public ComboBox cbConfigurations = new ComboBox { IsEditable = true, IsTextSearchEnabled = false, MinWidth = 250, Margin = new Thickness(4) };
         public DockPanel FirstRowDockPlaceholder = new DockPanel();
         public ListBox listBox = new ListBox { DisplayMemberPath = "Name", MinWidth = 200 };
         public TabControl tc = new TabControl { DisplayMemberPath = "DisplayName" };
@@ -59,9 +60,13 @@ namespace ZalvaNex.CommonControls.UI.TreeConfiguration
             tc.ContentTemplateSelector = new TagTemplateSelector(this);
             buttonHelp.Click += (s, e) =>
             {
-                if (!string.IsNullOrEmpty(HelpUrl))
+                // As ConfigAppDomain.ShowHelp: an address that can't be opened leaves the window as it is.
+                try
                 {
-                    Process.Start(HelpUrl);
+                    HttpLinkLauncher.OpenLink(HelpUrl);
+                }
+                catch (System.Exception)
+                {
                 }
             };
         }
@@ -83,7 +88,17 @@ namespace ZalvaNex.CommonControls.UI.TreeConfiguration
             Nodes = vm;
             DataContext = vm;
             listBox.ItemsSource = vm?.TreeNodes;
-            if (vm != null && vm.TreeNodes.Count > 0)
+            if (vm != null)
+            {
+                // Only the nodes whose IsVisible is set, also when it changes.
+                listBox.Items.Filter = x => ((TreeViewNodeProvider)x).IsVisible;
+                if (!listBox.Items.LiveFilteringProperties.Contains("IsVisible"))
+                {
+                    listBox.Items.LiveFilteringProperties.Add("IsVisible");
+                }
+                listBox.Items.IsLiveFiltering = true;
+            }
+            if (listBox.Items.Count > 0)
             {
                 listBox.SelectedIndex = 0;
             }

@@ -114,7 +114,13 @@ namespace ZalvaNex.CommonControls.UI.TreeConfiguration.Configuration
             }
             var copy = Clone(Current.Item);
             copy.ConfigurationName = name;
-            copy.GUID = Guid.NewGuid().ToString();
+            // A configuration of that name is replaced: the copy takes its GUID and its place.
+            var existing = _repository.Configurations.FirstOrDefault(x => x.Item.ConfigurationName == name);
+            copy.GUID = existing?.Item.GUID ?? Guid.NewGuid().ToString();
+            if (existing != null)
+            {
+                _repository.Delete(existing);
+            }
             _repository.SaveConfigurationWithInstanceLogic(copy);
             ReloadUI(false, name);
         }
@@ -125,6 +131,16 @@ namespace ZalvaNex.CommonControls.UI.TreeConfiguration.Configuration
             if (current == null || string.IsNullOrWhiteSpace(name) || CheckFileExists(name))
             {
                 return;
+            }
+            var existing = _repository.Configurations.FirstOrDefault(x => x.Item.ConfigurationName == name && x != current);
+            if (existing != null)
+            {
+                current.Item.GUID = existing.Item.GUID;
+                _repository.Delete(existing);
+            }
+            if (_repository.DefaultConfigInfo.ConfigurationName == current.Item.ConfigurationName)
+            {
+                _repository.DefaultConfigInfo.ConfigurationName = name;
             }
             _repository.Delete(current);
             current.Item.ConfigurationName = name;

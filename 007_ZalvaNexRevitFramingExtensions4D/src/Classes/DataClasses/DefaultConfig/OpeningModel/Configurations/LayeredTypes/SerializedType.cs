@@ -4,7 +4,8 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.O
 {
     /// <summary>
     /// A Revit type as a configuration keeps it: by name and unique id, so it is found again in
-    /// another document.
+    /// another document. A type equals another of the same unique id and shows its name, so a
+    /// settings combo box finds the saved type among the document's choices.
     /// </summary>
     public class SerializedType
     {
@@ -28,6 +29,21 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.O
         public double Width { get; set; }
 
         public double Depth { get; set; }
+
+        public override bool Equals(object obj)
+        {
+            return obj is SerializedType other && other.TypeUID == TypeUID;
+        }
+
+        public override int GetHashCode()
+        {
+            return TypeUID?.GetHashCode() ?? 0;
+        }
+
+        public override string ToString()
+        {
+            return TypeName;
+        }
 
         public CommonTypeInfoBase ToCommonTypeInfoBase()
         {
