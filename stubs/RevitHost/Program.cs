@@ -8,9 +8,11 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.ExtensibleStorage;
 using Autodesk.Revit.UI;
 
 namespace RevitHost
@@ -113,7 +115,13 @@ namespace RevitHost
         }
 
         private static Dictionary<int, string> Table(Document document) =>
-            document.Elements.ToDictionary(e => e.Id.IntegerValue, e => $"{e.GetType().Name} {e.Id}: {Describe(e, 0)}");
+            document.Elements.ToDictionary(e => e.Id.IntegerValue, e => $"{e.GetType().Name} {e.Id}: {Describe(e, 0)}{Entities(e)}");
+
+        /// <summary>The text fields of the extensible-storage entities stored on the element, each on one line.</summary>
+        private static string Entities(Element element) =>
+            string.Concat(element.GetEntitySchemaGuids().Select(Schema.Lookup).Select(schema => ", Entity " + schema.SchemaName + "={"
+                + string.Join(", ", schema.ListFields().Where(f => f.ContainerType == ContainerType.Simple && f.ValueType == typeof(string))
+                    .Select(f => f.FieldName + "=" + Regex.Replace(element.GetEntity(schema).Get<string>(f.FieldName) ?? "", @">\s+<", "><"))) + "}"));
 
         /// <summary>The element's data: its public properties, nested objects to a small depth.</summary>
         private static string Describe(object target, int depth) =>

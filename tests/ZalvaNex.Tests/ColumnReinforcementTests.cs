@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
+using Autodesk.Revit.UI;
 using Xunit;
 using ZalvaNex.Revit.ReinforcementTools.Commands;
 using ZalvaNex.Revit.ReinforcementTools.ConfigUtilities;
@@ -67,6 +69,21 @@ namespace ZalvaNex.Tests
             // The U bar runs from the first corbel's front through the column to the other's front, and back in 0.5.
             Assert.Equal(2, bars.Count);
             Assert.Equal("(-1.875000000, 0.600000000, 7.125000000)-(-0.500000000, 0.600000000, 7.125000000)", Ends(bars[0].Curves.Last()));
+        }
+
+        [Fact]
+        public void ASecondRunTakesTheConfigurationStoredOnTheColumnNotTheDefault()
+        {
+            Document doc = Reinforce(1)[0].Document;
+            // The default's covers and offsets change, which moves every bar: taken, it would add five new bars.
+            string file = Path.Combine(ColumnReinforcementRepository.GetPathToConfigs(), "Column 2 x 1.5 ft.xml");
+            File.WriteAllText(file, File.ReadAllText(file).Replace(">0.1<", ">0.2<"));
+            var application = new UIApplication(doc);
+            application.ActiveUIDocument.Selection.SetElementIds(new List<ElementId> { new ElementId(101) });
+            string message = "";
+
+            Assert.Equal(Result.Succeeded, new ColumnReinforcementCommand().Execute(new ExternalCommandData(application), ref message, new ElementSet()));
+            Assert.Equal(5, doc.Elements.OfType<Rebar>().Count());
         }
 
         [Fact]

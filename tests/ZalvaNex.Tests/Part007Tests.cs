@@ -225,18 +225,21 @@ namespace ZalvaNex.Tests
         public void DialogCommandsAreRegisteredAndStopWhereWpfIsNeeded()
         {
             foreach (string command in new[] { "PartConfiguration", "SheathingConfiguration", "SplitSinglePart", "SmartAssembliesSettings",
-                "SmartDetailsSettings", "CncExportSettings", "CncMarkingSettings", "FrameConfiguration" })
+                "SmartDetailsSettings", "CncExportSettings", "CncMarkingSettings", "FrameConfiguration",
+                "WallReinforcementModify 101", "ColumnReinforcementModify 201" })
             {
                 // A host process per command: a window type that failed to load stays failed in a process.
                 var start = new System.Diagnostics.ProcessStartInfo("mono", $"RevitHost.exe \"{Path.Combine(Root, "ZalvaNex.addin")}\" \"{Path.Combine(Root, "tests", "data", "framed_walls.xml")}\" {command}")
                 {
                     WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory,
+                    // The reinforcement repositories write their defaults there.
+                    EnvironmentVariables = { ["XDG_CONFIG_HOME"] = Path.Combine(Path.GetTempPath(), "zalvanex-dialog-tests") },
                     RedirectStandardOutput = true,
                     UseShellExecute = false
                 };
                 using (var host = System.Diagnostics.Process.Start(start))
                 {
-                    Assert.Equal(command + ": WPF is needed here (the command opens a WPF window) and Mono has no WPF.", host.StandardOutput.ReadLine());
+                    Assert.Equal(command.Split(' ')[0] + ": WPF is needed here (the command opens a WPF window) and Mono has no WPF.", host.StandardOutput.ReadLine());
                     host.WaitForExit();
                 }
             }

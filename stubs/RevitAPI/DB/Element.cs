@@ -40,6 +40,9 @@ namespace Autodesk.Revit.DB
         public ExtensibleStorage.Entity GetEntity(ExtensibleStorage.Schema schema) =>
             _entities.TryGetValue(schema.GUID, out var entity) ? entity : new ExtensibleStorage.Entity();
 
+        /// <summary>The GUIDs of the schemas whose entities the element holds.</summary>
+        public IList<System.Guid> GetEntitySchemaGuids() => _entities.Keys.ToList();
+
         /// <summary>Stores the entity under its schema. The table is replaced, not changed, so a rollback's copy keeps the old one.</summary>
         public void SetEntity(ExtensibleStorage.Entity entity)
         {

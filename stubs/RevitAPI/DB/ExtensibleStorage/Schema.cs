@@ -32,6 +32,8 @@ namespace Autodesk.Revit.DB.ExtensibleStorage
 
         public AccessLevel WriteAccessLevel { get; }
 
+        public IList<Field> ListFields() => _fields.ToList();
+
         public Field GetField(string fieldName) => _fields.FirstOrDefault(f => f.FieldName == fieldName);
     }
 }

@@ -13,6 +13,8 @@ namespace Autodesk.Revit.DB.Structure
 
         public ElementId HostId { get; private set; }
 
+        public ElementId GetHostId() => HostId;
+
         public XYZ Normal { get; private set; }
 
         public IList<Curve> Curves { get; private set; }
