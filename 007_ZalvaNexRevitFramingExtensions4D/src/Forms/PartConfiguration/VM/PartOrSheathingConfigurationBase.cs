@@ -4,6 +4,7 @@ using System.IO;
 using System.Runtime.CompilerServices;
 using System.Xml.Serialization;
 using ZalvaNex.Repository.Configuration;
+using ZalvaNex.Utilities.SerializationUtils;
 
 namespace ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
 {
@@ -47,13 +48,7 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM
 
         public T Copy()
         {
-            var serializer = new XmlSerializer(typeof(T));
-            using (var stream = new MemoryStream())
-            {
-                serializer.Serialize(stream, this);
-                stream.Position = 0;
-                return (T)serializer.Deserialize(stream);
-            }
+            return (T)Serializer.CopyXml(this);
         }
 
         protected void Set<TValue>(ref TValue field, TValue value, [CallerMemberName] string name = null)

@@ -1,12 +1,11 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Xml.Serialization;
 using Autodesk.Revit.DB;
 using ZalvaNex.CommonControls.UI.TreeConfiguration.Classes;
 using ZalvaNex.Repository.Common;
 using ZalvaNex.Repository.Configuration;
 using ZalvaNex.Repository.Repositories.Implementations;
+using ZalvaNex.Utilities.SerializationUtils;
 
 namespace ZalvaNex.CommonControls.UI.TreeConfiguration.Configuration
 {
@@ -112,15 +111,10 @@ namespace ZalvaNex.CommonControls.UI.TreeConfiguration.Configuration
             {
                 return;
             }
-            var copy = Clone(Current.Item);
+            var copy = (TConfig)Serializer.CopyXml(Current.Item);
             copy.ConfigurationName = name;
-            // A configuration of that name is replaced: the copy takes its GUID and its place.
-            var existing = _repository.Configurations.FirstOrDefault(x => x.Item.ConfigurationName == name);
-            copy.GUID = existing?.Item.GUID ?? Guid.NewGuid().ToString();
-            if (existing != null)
-            {
-                _repository.Delete(existing);
-            }
+            copy.GUID = Guid.NewGuid().ToString();
+            TakePlaceOfExisting(copy, name);
             _repository.SaveConfigurationWithInstanceLogic(copy);
             ReloadUI(false, name);
         }
@@ -132,12 +126,7 @@ namespace ZalvaNex.CommonControls.UI.TreeConfiguration.Configuration
             {
                 return;
             }
-            var existing = _repository.Configurations.FirstOrDefault(x => x.Item.ConfigurationName == name && x != current);
-            if (existing != null)
-            {
-                current.Item.GUID = existing.Item.GUID;
-                _repository.Delete(existing);
-            }
+            TakePlaceOfExisting(current.Item, name);
             if (_repository.DefaultConfigInfo.ConfigurationName == current.Item.ConfigurationName)
             {
                 _repository.DefaultConfigInfo.ConfigurationName = name;
@@ -148,6 +137,19 @@ namespace ZalvaNex.CommonControls.UI.TreeConfiguration.Configuration
             ReloadUI(false, name);
         }
 
+        /// <summary>
+        /// A configuration of that name is replaced: the saved one takes its GUID and its place.
+        /// </summary>
+        private void TakePlaceOfExisting(TConfig config, string name)
+        {
+            var existing = _repository.Configurations.FirstOrDefault(x => x.Item.ConfigurationName == name);
+            if (existing != null)
+            {
+                config.GUID = existing.Item.GUID;
+                _repository.Delete(existing);
+            }
+        }
+
         private void Delete()
         {
             if (Current != null)
@@ -155,17 +157,6 @@ namespace ZalvaNex.CommonControls.UI.TreeConfiguration.Configuration
                 _repository.Delete(Current);
                 // Read from the folder: after a save the repository holds newer copies than the list.
                 ReloadUI(true, null);
-            }
-        }
-
-        private static TConfig Clone(TConfig config)
-        {
-            var serializer = new XmlSerializer(typeof(TConfig));
-            using (var stream = new MemoryStream())
-            {
-                serializer.Serialize(stream, config);
-                stream.Position = 0;
-                return (TConfig)serializer.Deserialize(stream);
             }
         }
     }
