@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using Autodesk.Revit.DB;
 
 namespace ZalvaNex.Geometry
@@ -36,37 +35,24 @@ namespace ZalvaNex.Geometry
             return System.Math.Abs(first.Length - second.Length) < PointUtils.Tolerance;
         }
 
-        /// <summary>The curve lengthened along itself at its start and end; the stand-in's curves are lines.</summary>
+        /// <summary>The curve lengthened along itself at its start and end: an arc along its circle, a line along its line.</summary>
         public static Curve LenthenCurveArc(Curve curve, double atStart, double atEnd)
         {
+            if (curve is Arc arc)
+            {
+                return Arc.Create(arc.Center, arc.Radius, arc.GetEndParameter(0) - atStart / arc.Radius,
+                    arc.GetEndParameter(1) + atEnd / arc.Radius, arc.XDirection, arc.YDirection);
+            }
             return curve.LenthenCurve(atStart, atEnd);
         }
 
         /// <summary>
-        /// The closed loop of lines offset in its plane: a positive offset moves each side along its direction
+        /// The closed loop of lines and arcs offset in its plane: a positive offset moves each curve along its direction
         /// crossed with the normal (outwards for a loop counter-clockwise about the normal).
         /// </summary>
         public static IEnumerable<Curve> GetCurveLoopOffset(CurveLoop loop, double offset, XYZ normal)
         {
-            List<Curve> sides = loop.Select(c => c.OffsetSide(offset, normal)).ToList();
-            var corners = new List<XYZ>();
-            for (int i = 0; i < sides.Count; i++)
-            {
-                Curve previous = sides[(i + sides.Count - 1) % sides.Count];
-                XYZ d1 = previous.GetVectorOfCurve();
-                XYZ d2 = sides[i].GetVectorOfCurve();
-                XYZ p1 = previous.GetEndPoint(0);
-                XYZ p2 = sides[i].GetEndPoint(0);
-                XYZ cross = d1.CrossProduct(d2);
-                corners.Add(cross.IsZeroLength() ? p2 : p2 + d2 * ((p2 - p1).CrossProduct(d1).DotProduct(cross) / cross.DotProduct(cross)));
-            }
-            return corners.Select((c, i) => (Curve)Line.CreateBound(c, corners[(i + 1) % corners.Count])).ToList();
-        }
-
-        private static Curve OffsetSide(this Curve curve, double offset, XYZ normal)
-        {
-            XYZ shift = curve.GetVectorOfCurve().CrossProduct(normal.Normalize()) * offset;
-            return Line.CreateBound(curve.GetEndPoint(0) + shift, curve.GetEndPoint(1) + shift);
+            return CurveLoop.CreateViaOffset(loop, offset, normal);
         }
 
         /// <summary>The line of the given length from the point along the direction.</summary>

@@ -150,6 +150,8 @@ namespace RevitHost
             {
                 case Element element:
                     return element.GetType().Name + " " + element.Id;
+                case Arc arc:
+                    return $"{arc.GetEndPoint(0)}-{arc.GetEndPoint(1)} arc centre {arc.Center} radius {Format(arc.Radius, depth)}";
                 case Curve curve:
                     return curve.GetEndPoint(0) + "-" + curve.GetEndPoint(1);
                 case XYZ _:

@@ -1,4 +1,4 @@
-// Stand-in for Revit's Curve (RevitAPI stub): a bounded curve between two end points.
+// Stand-in for Revit's Curve (RevitAPI stub): a bounded curve between two end points (a line or an arc).
 namespace Autodesk.Revit.DB
 {
     public abstract class Curve : GeometryObject
@@ -13,5 +13,8 @@ namespace Autodesk.Revit.DB
         public abstract XYZ Evaluate(double parameter, bool normalized);
 
         public abstract Curve CreateTransformed(Transform transform);
+
+        /// <summary>The curve moved in its plane by the distance along its tangent crossed with the normal.</summary>
+        internal abstract Curve Offset(double distance, XYZ normal);
     }
 }

@@ -41,5 +41,8 @@ namespace Autodesk.Revit.DB
 
         public override Curve CreateTransformed(Transform transform) =>
             new Line(transform.OfPoint(_start), transform.OfPoint(_end));
+
+        internal override Curve Offset(double distance, XYZ normal) =>
+            CreateTransformed(Transform.CreateTranslation(Direction.CrossProduct(normal.Normalize()) * distance));
     }
 }

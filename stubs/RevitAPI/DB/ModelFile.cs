@@ -147,8 +147,8 @@ namespace Autodesk.Revit.DB
             }
             if (typeof(Curve).IsAssignableFrom(type))
             {
-                string[] ends = text.Split(';');
-                return Line.CreateBound((XYZ)Parse(ends[0], typeof(XYZ)), (XYZ)Parse(ends[1], typeof(XYZ)));
+                XYZ[] points = text.Split(';').Select(point => (XYZ)Parse(point, typeof(XYZ))).ToArray();
+                return points.Length == 3 ? (Curve)Arc.Create(points[0], points[1], points[2]) : Line.CreateBound(points[0], points[1]);
             }
             return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
         }

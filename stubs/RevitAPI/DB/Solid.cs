@@ -1,6 +1,6 @@
-// Stand-in for Revit's Solid (RevitAPI stub): a union of prisms, each an extrusion of planar loops (an outer
-// loop and its holes) along a direction by a depth. Curves are clipped against it exactly; the volume of a union
-// adds the volumes of its prisms, as if they did not overlap.
+// Stand-in for Revit's Solid (RevitAPI stub): a union of prisms, each an extrusion of planar loops of lines and arcs
+// (an outer loop and its holes) along a direction by a depth. Lines are clipped against it exactly; the volume of a
+// union adds the volumes of its prisms, as if they did not overlap.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -52,7 +52,11 @@ namespace Autodesk.Revit.DB
             return new SolidCurveIntersection(segments);
         }
 
-        /// <summary>A prism: planar loops (outer and holes, even-odd) swept along a unit direction by a depth.</summary>
+        /// <summary>
+        /// A prism: planar loops (outer and holes, even-odd) of lines and arcs swept along a unit direction by a depth.
+        /// A loop is its vertices, each the start of an edge; an arc edge also keeps its centre, radius, middle point and
+        /// angle, and bounds with its chord a circular segment that the even-odd rule adds to the polygon of the chords.
+        /// </summary>
         internal class Prism
         {
             private readonly XYZ _origin;
@@ -61,6 +65,7 @@ namespace Autodesk.Revit.DB
             private readonly XYZ _direction;
             private readonly double _depth;
             private readonly List<List<double[]>> _loops;
+            private readonly List<List<double[]>> _arcs;
 
             public Prism(IList<CurveLoop> loops, XYZ direction, double depth)
             {
@@ -72,9 +77,11 @@ namespace Autodesk.Revit.DB
                 _u = seed.CrossProduct(_direction).Normalize();
                 _v = _direction.CrossProduct(_u);
                 _loops = loops.Select(l => l.Select(c => To2D(c.GetEndPoint(0))).ToList()).ToList();
+                _arcs = loops.Select(l => l.Select(c => c is Arc arc ? To2D(arc.Center).Concat(To2D(arc.Evaluate(0.5, true)))
+                    .Concat(new[] { arc.Radius, arc.Length / arc.Radius }).ToArray() : null).ToList()).ToList();
             }
 
-            public double Volume => Math.Abs(_loops.Sum(Area)) * _depth;
+            public double Volume => Math.Abs(_loops.Select((l, i) => Area(l) + ArcsArea(l, _arcs[i])).Sum()) * _depth;
 
             private double[] To2D(XYZ p)
             {
@@ -93,6 +100,18 @@ namespace Autodesk.Revit.DB
                 }
                 return area / 2;
             }
+
+            /// <summary>The signed areas of the circular segments between the arcs and their chords.</summary>
+            private static double ArcsArea(List<double[]> loop, List<double[]> arcs) =>
+                arcs.Select((arc, i) => arc == null ? 0 : -Math.Sign(Side(loop[i], loop[(i + 1) % loop.Count], arc[2], arc[3]))
+                    * arc[4] * arc[4] / 2 * (arc[5] - Math.Sin(arc[5]))).Sum();
+
+            /// <summary>The cross product of b - a and (x, y) - a: positive left of a to b.</summary>
+            private static double Side(double[] a, double[] b, double x, double y) => (b[0] - a[0]) * (y - a[1]) - (b[1] - a[1]) * (x - a[0]);
+
+            /// <summary>The point lies on the arc's side of its chord a-b (the chord's own line counts as that side).</summary>
+            private static bool OnArcSide(double[] a, double[] b, double[] arc, double x, double y) =>
+                Side(a, b, x, y) * Math.Sign(Side(a, b, arc[2], arc[3])) >= -1e-12;
 
             /// <summary>Parameter intervals (0..1 along start-end) of the segment inside this prism.</summary>
             public IEnumerable<Tuple<double, double>> Inside(XYZ start, XYZ end)
@@ -121,12 +140,20 @@ namespace Autodesk.Revit.DB
                 double[] p = To2D(start);
                 double[] q = To2D(end);
                 var cuts = new List<double> { tMin, tMax };
-                foreach (var loop in _loops)
+                for (int l = 0; l < _loops.Count; l++)
                 {
+                    var loop = _loops[l];
                     for (int i = 0; i < loop.Count; i++)
                     {
                         double[] a = loop[i];
                         double[] b = loop[(i + 1) % loop.Count];
+                        double[] arc = _arcs[l][i];
+                        if (arc != null)
+                        {
+                            cuts.AddRange(CircleCuts(p, q, arc).Where(t => t > tMin && t < tMax
+                                && OnArcSide(a, b, arc, p[0] + (q[0] - p[0]) * t, p[1] + (q[1] - p[1]) * t)));
+                            continue;
+                        }
                         double rx = q[0] - p[0], ry = q[1] - p[1], sx = b[0] - a[0], sy = b[1] - a[1];
                         double denom = rx * sy - ry * sx;
                         if (Math.Abs(denom) < 1e-12)
@@ -157,16 +184,37 @@ namespace Autodesk.Revit.DB
                 }
             }
 
+            /// <summary>Parameters along p-q where its line crosses the arc's circle.</summary>
+            private static IEnumerable<double> CircleCuts(double[] p, double[] q, double[] arc)
+            {
+                double dx = q[0] - p[0], dy = q[1] - p[1], fx = p[0] - arc[0], fy = p[1] - arc[1];
+                double a = dx * dx + dy * dy, b = 2 * (fx * dx + fy * dy), c = fx * fx + fy * fy - arc[4] * arc[4];
+                double discriminant = b * b - 4 * a * c;
+                return a < 1e-24 || discriminant < 0 ? new double[0]
+                    : new[] { (-b - Math.Sqrt(discriminant)) / (2 * a), (-b + Math.Sqrt(discriminant)) / (2 * a) };
+            }
+
             /// <summary>Even-odd test; a point on an edge counts as inside.</summary>
             private bool Contains(double[] point)
             {
                 bool inside = false;
-                foreach (var loop in _loops)
+                for (int l = 0; l < _loops.Count; l++)
                 {
+                    var loop = _loops[l];
                     for (int i = 0; i < loop.Count; i++)
                     {
                         double[] a = loop[i];
                         double[] b = loop[(i + 1) % loop.Count];
+                        double[] arc = _arcs[l][i];
+                        if (arc != null && OnArcSide(a, b, arc, point[0], point[1]))
+                        {
+                            double distance = Math.Sqrt(Math.Pow(point[0] - arc[0], 2) + Math.Pow(point[1] - arc[1], 2)) - arc[4];
+                            if (Math.Abs(distance) < 1e-7)
+                            {
+                                return true;
+                            }
+                            inside ^= distance < 0;
+                        }
                         double cross = (b[0] - a[0]) * (point[1] - a[1]) - (b[1] - a[1]) * (point[0] - a[0]);
                         double dot = (point[0] - a[0]) * (point[0] - b[0]) + (point[1] - a[1]) * (point[1] - b[1]);
                         if (Math.Abs(cross) < 1e-7 && dot <= 1e-12)
