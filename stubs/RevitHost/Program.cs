@@ -13,6 +13,7 @@ using System.Xml.Linq;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.ExtensibleStorage;
+using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
 
 namespace RevitHost
@@ -115,7 +116,18 @@ namespace RevitHost
         }
 
         private static Dictionary<int, string> Table(Document document) =>
-            document.Elements.ToDictionary(e => e.Id.IntegerValue, e => $"{e.GetType().Name} {e.Id}: {Describe(e, 0)}{Entities(e)}");
+            document.Elements.ToDictionary(e => e.Id.IntegerValue, e => $"{e.GetType().Name} {e.Id}: {Describe(e, 0)}{Constraints(e as Rebar)}{Entities(e)}");
+
+        /// <summary>A bar's preferred constraints, each as "handle -> constraint type and target"; nothing when it has none.</summary>
+        private static string Constraints(Rebar rebar)
+        {
+            RebarConstraintsManager manager = rebar?.GetRebarConstraintsManager();
+            var preferred = (manager?.GetAllHandles() ?? new List<RebarConstrainedHandle>())
+                .Select(h => (Handle: h, Constraint: manager.GetPreferredConstraintOnHandle(h))).Where(p => p.Constraint != null)
+                .Select(p => p.Handle.GetHandleType() + (p.Handle.GetHandleType() == RebarHandleType.Edge ? " " + p.Handle.GetEdgeNumber() : "")
+                    + " -> " + p.Constraint.GetConstraintType() + " " + Format(p.Constraint.GetTargetElement(), 0)).ToList();
+            return preferred.Count > 0 ? ", PreferredConstraints=[" + string.Join("; ", preferred) + "]" : "";
+        }
 
         /// <summary>The text fields of the extensible-storage entities stored on the element, each on one line.</summary>
         private static string Entities(Element element) =>

@@ -88,5 +88,21 @@ namespace ZalvaNex.Tests
             Assert.Contains("1.12 0.28 0.34 > 0.12 0.28 0.34 | 0.12 0.28 0.34 > 0.12 -0.28 0.34 | 0.12 -0.28 0.34 > 1.12 -0.28 0.34 x4@3.00",
                 Bars(doc, "HorizontalPerimeterUStirrup"));
         }
+
+        [Fact]
+        public void StirrupsPreferTheWallsFaceOrCoverAtEveryHandleTheDiagonalsAtTheirPlaneAndEdgesOnly()
+        {
+            Document doc = Run();
+
+            // The handle types whose preferred constraint keeps to wall 101's face or cover, per owner.
+            string Handles(string owner)
+            {
+                RebarConstraintsManager manager = doc.Elements.OfType<Rebar>().First(r => r.LookupParameter("Rebar Owner").AsString() == owner).GetRebarConstraintsManager();
+                return string.Join(" ", manager.GetAllHandles().Where(h => manager.GetPreferredConstraintOnHandle(h)?.IsToHostFaceOrCover() == true
+                    && manager.GetPreferredConstraintOnHandle(h).GetTargetElement().Id.IntegerValue == 101).Select(h => h.GetHandleType()));
+            }
+            Assert.Equal("RebarPlane Edge", Handles("OpeningDiagonalEdgeBar"));
+            Assert.Equal("RebarPlane Edge Edge Edge StartOfBar EndOfBar", Handles("TopOpeningUStirrup"));
+        }
     }
 }

@@ -107,12 +107,24 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
             return rebars.Select(r => owner).ToList();
         }
 
-        /// <summary>
-        /// Meant to constrain the bars' handles to the host's faces. The bars are created at their final
-        /// positions from the host's faces; no handle constraint is set.
-        /// </summary>
+        /// <summary>Makes, for every handle of every bar, its candidate constraint to the host's face or cover the preferred one.</summary>
         public static void SetPrefferedConstraintToHostFaceAll(List<List<Rebar>> rebars)
         {
+            SetPrefferedConstraintToHostFace(rebars, handle => true);
+        }
+
+        /// <summary>For each handle the filter takes, its candidate to the host's face or cover becomes the preferred constraint; a handle without one keeps what it has.</summary>
+        private static void SetPrefferedConstraintToHostFace(List<List<Rebar>> rebars, Func<RebarConstrainedHandle, bool> isConstrained)
+        {
+            foreach (RebarConstraintsManager manager in rebars.SelectMany(r => r).Select(r => r.GetRebarConstraintsManager()))
+            {
+                foreach (RebarConstrainedHandle handle in manager.GetAllHandles().Where(isConstrained))
+                {
+                    RebarConstraint constraint = manager.GetConstraintCandidatesForHandle(handle).FirstOrDefault(c => c.IsToHostFaceOrCover());
+                    if (constraint != null)
+                        manager.SetPreferredConstraintForHandle(handle, constraint);
+                }
+            }
         }
 
         public static void SetSolidIn3DViewRebar(Autodesk.Revit.DB.View view, List<List<Rebar>> rebars)
@@ -215,12 +227,11 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools
             }
         }
 
-        /// <summary>
-        /// Meant to constrain the diagonal bars' plane and edge handles to the host's faces. The bars are created at
-        /// their final positions from the host's faces; no handle constraint is set.
-        /// </summary>
+        /// <summary>Makes, for the plane and edge handles of every bar, its candidate constraint to the host's face or cover the preferred one.</summary>
         public static void SetPrefferedConstraintToHostFacePlaneEdge(List<List<Rebar>> rebars)
         {
+            SetPrefferedConstraintToHostFace(rebars, handle => handle.GetHandleType() == RebarHandleType.RebarPlane
+                || handle.GetHandleType() == RebarHandleType.Edge);
         }
 
         /// <summary>The fabric sheet type stored in the configuration, or null when the document has none with its id.</summary>

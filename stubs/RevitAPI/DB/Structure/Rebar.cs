@@ -1,5 +1,6 @@
 // Stand-in for Revit's Rebar (RevitAPI stub): a record of what created it (curves, style, bar and hook types,
-// host, normal) and of its layout; its bars are copies of the curves spaced along the normal.
+// host, normal) and of its layout; its bars are copies of the curves spaced along the normal. Its handles' constraints
+// are kept by its RebarConstraintsManager.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -78,6 +79,11 @@ namespace Autodesk.Revit.DB.Structure
             MultiplanarOption multiplanarOption, int barPositionIndex) => Curves.ToList();
 
         public RebarShapeDrivenAccessor GetShapeDrivenAccessor() => new RebarShapeDrivenAccessor(this);
+
+        private RebarConstraintsManager _constraintsManager;
+
+        public RebarConstraintsManager GetRebarConstraintsManager() =>
+            _constraintsManager ?? (_constraintsManager = new RebarConstraintsManager(this, Curves.Count));
 
         internal void SetLayoutAsNumberWithSpacing(int numberOfBarPositions, double spacing, bool barsOnNormalSide)
         {

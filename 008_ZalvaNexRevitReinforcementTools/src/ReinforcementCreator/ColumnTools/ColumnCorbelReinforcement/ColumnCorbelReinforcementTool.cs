@@ -58,6 +58,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
                         RebarStyle.Standard, rebarBarType, null, null, corbelData.FacingDirect, rebarConfig.CorbelBarConfig.CommonSettings.Partition));
                 }
             }
+            RebarCreator.SetPrefferedConstraintToHostFaceAll(creationRebars);
             ColumnStirrupReinforcementTool.SetViewSettings(uiDoc, creationRebars, rebarConfig.CorbelBarConfig.CommonSettings);
             return creationRebars;
         }

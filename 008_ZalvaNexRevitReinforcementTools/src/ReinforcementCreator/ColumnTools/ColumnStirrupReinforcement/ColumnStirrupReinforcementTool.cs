@@ -52,6 +52,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
                     rebarBarType, RebarCreator.GetRebarStirrupHookType(doc, stirrup.StartHookType),
                     RebarCreator.GetRebarStirrupHookType(doc, stirrup.EndHookType), columnData.Normal, rebarConfig.StirrupBarConfig.CommonSettings.Partition));
             }
+            RebarCreator.SetPrefferedConstraintToHostFaceAll(creationRebars);
             SetViewSettings(uiDoc, creationRebars, rebarConfig.StirrupBarConfig.CommonSettings);
             return creationRebars;
         }
