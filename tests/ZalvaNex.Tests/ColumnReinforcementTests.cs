@@ -13,8 +13,8 @@ namespace ZalvaNex.Tests
 {
     /// <summary>
     /// The column command on tests/data/column_corbel.xml (column 2 x 1.5 ft, 10 ft high, on the origin; corbel on its
-    /// +x face from z = 7 to 8.5, standing out 1 ft) with the configuration of tests/data/config: covers 0.1, ties 0.03,
-    /// corbel bars 0.05 (lengths in feet).
+    /// +x face from z = 7 to 8.5, standing out 1 ft) with the configuration of tests/data/config: covers 0.1, ties 0.03
+    /// with a 0.12 bend diameter, main and corbel bars 0.05 (lengths in feet).
     /// </summary>
     public class ColumnReinforcementTests
     {
@@ -27,7 +27,7 @@ namespace ZalvaNex.Tests
         [Fact]
         public void TiesRunAlongTheColumnInThreeZones()
         {
-            var ties = Reinforce(1).Where(r => r.HostId.IntegerValue == 101).ToList();
+            var ties = Reinforce(1).Where(r => r.Style == RebarStyle.StirrupTie).Take(3).ToList();
 
             // Centre lines 0.1 + 0.015 in from the faces; the first leg overlaps the last by a bar radius.
             Assert.Equal(new[] { "(0.885000000, 0.650000000, 0.250000000)-(0.885000000, -0.635000000, 0.250000000)",
@@ -38,6 +38,34 @@ namespace ZalvaNex.Tests
             // 10 ties from 0.25 to 2.5, 9 from 3 to 7, 10 from 9.75 down to 7.5.
             Assert.Equal(new[] { (0.25, 10, 0.25, 1.0), (3.0, 9, 0.5, 1.0), (9.75, 10, 0.25, -1.0) },
                 ties.Select(r => (Math.Round(r.Curves[0].GetEndPoint(0).Z, 9), r.NumberOfBarPositions, r.MaxSpacing, r.Normal.Z)));
+        }
+
+        [Fact]
+        public void MainBarsRunUpTheColumnAgainstTheTies()
+        {
+            var main = Reinforce(1).Where(r => r.LookupParameter("Rebar Owner").AsString() == "ColumnMainBar").ToList();
+
+            // 4 bars at each face along y, 0.1 + 0.03 + 0.025 in from it, the outer ones 0.1 + 0.03 + 0.06 in from the sides;
+            // from 0.05 above the base to 0.1 below the top.
+            Assert.Equal(new[] { "(-0.810000000, 0.595000000, 0.050000000)-(-0.810000000, 0.595000000, 9.900000000)",
+                    "(-0.810000000, -0.595000000, 0.050000000)-(-0.810000000, -0.595000000, 9.900000000)" },
+                main.Select(r => Ends(r.Curves.Single())));
+            Assert.All(main, r => Assert.Equal((4, 0.54, false), (r.NumberOfBarPositions, Math.Round(r.MaxSpacing, 9), r.BarsOnNormalSide)));
+        }
+
+        [Fact]
+        public void TiesByBarPositionWrapTheMainBarsTheyName()
+        {
+            var ties = Reinforce(1).Where(r => r.Style == RebarStyle.StirrupTie).Skip(3).ToList();
+
+            // Around bars 2 and 3 (x = -0.27 and 0.27) of both faces, a tie radius and its bend radius (0.015 + 0.06) outside
+            // them, in the perimeter ties' three zones.
+            Assert.Equal(new[] { "(0.345000000, 0.650000000, 0.250000000)-(0.345000000, -0.635000000, 0.250000000)",
+                    "(0.345000000, -0.635000000, 0.250000000)-(-0.345000000, -0.635000000, 0.250000000)",
+                    "(-0.345000000, -0.635000000, 0.250000000)-(-0.345000000, 0.635000000, 0.250000000)",
+                    "(-0.345000000, 0.635000000, 0.250000000)-(0.360000000, 0.635000000, 0.250000000)" },
+                ties[0].Curves.Select(Ends));
+            Assert.Equal(3, ties.Count);
         }
 
         [Fact]
@@ -75,7 +103,7 @@ namespace ZalvaNex.Tests
         public void ASecondRunTakesTheConfigurationStoredOnTheColumnNotTheDefault()
         {
             Document doc = Reinforce(1)[0].Document;
-            // The default's covers and offsets change, which moves every bar: taken, it would add five new bars.
+            // The default's covers and offsets change, which moves every bar: taken, it would add ten new bars.
             string file = Path.Combine(ColumnReinforcementRepository.GetPathToConfigs(), "Column 2 x 1.5 ft.xml");
             File.WriteAllText(file, File.ReadAllText(file).Replace(">0.1<", ">0.2<"));
             var application = new UIApplication(doc);
@@ -83,12 +111,14 @@ namespace ZalvaNex.Tests
             string message = "";
 
             Assert.Equal(Result.Succeeded, new ColumnReinforcementCommand().Execute(new ExternalCommandData(application), ref message, new ElementSet()));
-            Assert.Equal(5, doc.Elements.OfType<Rebar>().Count());
+            Assert.Equal(10, doc.Elements.OfType<Rebar>().Count());
         }
 
         [Fact]
         public void AMissingBarTypeLeavesItsBarsOutAndASecondRunAddsNone()
         {
+            // Main and corbel bars of type 202 are left out, and with no main bars the ties by bar position: the
+            // perimeter ties stay.
             Assert.Equal(3, Reinforce(2, doc => doc.Delete(new ElementId(202))).Count);
         }
     }

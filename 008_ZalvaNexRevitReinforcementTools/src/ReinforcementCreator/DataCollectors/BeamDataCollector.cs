@@ -40,6 +40,25 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
             BeamType = isBeam && Width > 0 && Height > 0 ? SectionShape.Rect : SectionShape.NonBeam;
         }
 
+        /// <summary>
+        /// A column seen as a beam along its axis from the base up, for its main bars: up in the section is the column's
+        /// FacingDirect (its Height), to the left its HandleDirect negated (its Width): the column's ties take the bars'
+        /// offsets to the left negated, along HandleDirect.
+        /// </summary>
+        public BeamDataCollector(Element column, ColumnDataCollector columnData)
+        {
+            Beam = column;
+            _locationCurve = columnData.GetLocationCurve();
+            _instanceSolid = columnData.InstanceSolid;
+            Normal = columnData.FacingDirect;
+            FacingDirect = columnData.HandleDirect.Negate();
+            HandleDirect = columnData.Normal;
+            BeamType = columnData.SectionType;
+            (Height, Width, FlangeHeight, FlangeHeight2) = (columnData.Height, columnData.Width, columnData.FlangeHeight, columnData.FlangeHeight2);
+            (FlangeWidth, FlangeWidth2, WebWidth) = (columnData.FlangeWidth, columnData.FlangeWidth2, columnData.WebWidth);
+            (WebHeight, WebHeight2) = (columnData.WebHeight, columnData.WebHeight2);
+        }
+
         public Element Beam { get; }
 
         /// <summary>The section's shape; NonBeam for an element that is no straight beam with a section.</summary>

@@ -24,13 +24,21 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamM
         /// </summary>
         public static List<List<Rebar>> CreateMainRebar(UIDocument uiDoc, Element beam, BeamReinforcementConfig rebarConfig)
         {
+            return CreateMainRebar(uiDoc, new BeamDataCollector(beam), rebarConfig);
+        }
+
+        /// <summary>
+        /// The same for the element of the beam data, a beam or a column seen as one.
+        /// </summary>
+        public static List<List<Rebar>> CreateMainRebar(UIDocument uiDoc, BeamDataCollector beamData, BeamReinforcementConfig rebarConfig)
+        {
             _doc = uiDoc.Document;
+            Element beam = beamData.Beam;
 
             var creationRebars = new List<List<Rebar>>();
 
             if (rebarConfig.MainBarConfig.Items.Count != 0)
             {
-                var beamData = new BeamDataCollector(beam);
                 if (beamData.GetLocationCurve() == null)
                 {
                     return creationRebars;

@@ -6,6 +6,7 @@ using Autodesk.Revit.UI;
 using Ac.Mui;
 using ZalvaNex.Geometry;
 using ZalvaNex.Revit.ReinforcementTools.Enums;
+using ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.ColumnMainReinforcement;
 using ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.CommonTools;
 using ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors;
 using ZalvaNex.Revit.ReinforcementTools.ReinforcementParameters.Model.Beam;
@@ -38,13 +39,12 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
                     MessageGenerator.WarningCount++;
                     return new List<List<Rebar>>();
                 }
-                // Ties by bar position wrap main bars; this tool lays out no column main bars, so only the ties
-                // along the perimeter (Every) are made.
-                if (stirrup.RowPos != RowPosition.Every)
+                var mainBarData = ColumnMainReinforcementTool.GetMainBarDataByRowPos(stirrup.RowPos, column, columnData, rebarConfig);
+                // Ties by bar position wrap main bars, so a row with no main bar data is skipped.
+                if (stirrup.RowPos != RowPosition.Every && mainBarData.Item1.Count == 0)
                 {
                     continue;
                 }
-                var mainBarData = (new List<double>(), 0.0, 0.0, columnData.SectionType);
                 var curvesCreator = new ColumnStirrupCurvesCreator(column, columnData, stirrup, rebarConfig.ColumnCovers, rebarBarType,
                     maxRebarBarType, mainBarData, (minRebarBarType, minRebarBarType.StirrupTieBendDiameter));
 
