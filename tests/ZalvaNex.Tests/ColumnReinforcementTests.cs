@@ -59,6 +59,34 @@ namespace ZalvaNex.Tests
         }
 
         [Fact]
+        public void ACorbelWithACutBottomHasItsBarsAlongTheSlope()
+        {
+            var bars = BeamReinforcementTests.Reinforce(new ColumnReinforcementCommand(), "column_shapes.xml", "Column 2 x 1.5 ft.xml",
+                ColumnReinforcementRepository.GetPathToConfigs, 1).Where(r => r.HostId.IntegerValue == 104).ToList();
+
+            // Corbel 104: 1.5 high at the column (x = 1), 1 at its front (x = 2), its bottom rising from z = 7 to 7.5.
+            // The U bar's lower leg runs 0.125 above the slope and 0.5 along it into the column.
+            Assert.Equal(new[] { "(0.552786405, 0.600000000, 6.916147451)-(1.875000000, 0.600000000, 7.577254249)",
+                    "(1.875000000, 0.600000000, 7.577254249)-(1.875000000, 0.600000000, 8.375000000)" },
+                bars[0].Curves.Take(2).Select(Ends));
+            // The lowest loop (z = 7.1, where the corbel stands out 0.2) ends 0.125 square to the slope; the others at the front.
+            Assert.Equal(new[] { 0.920491503, 1.875, 1.875 }, bars.Skip(1).Select(r => Math.Round(r.Curves[2].GetEndPoint(0).X, 9)));
+        }
+
+        [Fact]
+        public void AnLColumnHasTiesRoundItsWebAndItsFlangeInThreeZones()
+        {
+            var ties = BeamReinforcementTests.Reinforce(new ColumnReinforcementCommand(), "column_shapes.xml", "Column 2 x 1.5 ft.xml",
+                ColumnReinforcementRepository.GetPathToConfigs, 1, id: 102);
+
+            // Column 102: web x 6.2 to 7 and y 0 to 2, flange x 5 to 7 and y 0 to 0.8; the flange's ties 0.06 higher.
+            Assert.Equal(new[] { "(6.315000000, 0.115000000, 0.250000000)-(6.315000000, 1.885000000, 0.250000000)",
+                    "(5.115000000, 0.115000000, 0.310000000)-(5.115000000, 0.685000000, 0.310000000)" },
+                new[] { ties[0], ties[3] }.Select(r => Ends(r.Curves[2])));
+            Assert.Equal(new[] { 0.25, 2.97, 9.69, 0.31, 3.03, 9.75 }, ties.Select(r => Math.Round(r.Curves[0].GetEndPoint(0).Z, 9)));
+        }
+
+        [Fact]
         public void TwoCorbelsBackToBackShareTheirBarsThroughTheColumn()
         {
             var bars = Reinforce(1, doc => doc.AddElement(new FamilyInstance { HostId = new ElementId(101),

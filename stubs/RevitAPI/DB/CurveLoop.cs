@@ -1,6 +1,7 @@
 // Stand-in for Revit's CurveLoop (RevitAPI stub): an ordered chain of curves.
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Autodesk.Revit.DB
 {
@@ -17,6 +18,10 @@ namespace Autodesk.Revit.DB
             }
             return loop;
         }
+
+        /// <summary>A copy of the loop moved by the transform.</summary>
+        public static CurveLoop CreateViaTransform(CurveLoop loop, Transform transform) =>
+            Create(loop.Select(c => c.CreateTransformed(transform)).ToList());
 
         public void Append(Curve curve) => _curves.Add(curve);
 

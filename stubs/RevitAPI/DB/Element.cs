@@ -30,6 +30,11 @@ namespace Autodesk.Revit.DB
 
         public Location Location { get; set; }
 
+        /// <summary>Revit's Geometry[Options]: the element's geometry; a family instance has a solid (see FamilyInstance), the others none.</summary>
+        public GeometryElement get_Geometry(Options options) => Geometry();
+
+        internal virtual GeometryElement Geometry() => null;
+
         /// <summary>The group the element is a member of, or the invalid id.</summary>
         public ElementId GroupId { get; set; } = ElementId.InvalidElementId;
 

@@ -1,6 +1,7 @@
 // Stand-in for Revit's Solid (RevitAPI stub): a union of prisms, each an extrusion of planar loops (an outer
 // loop and its holes) along a direction by a depth. Curves are clipped against it exactly; the volume of a union
-// adds the volumes of its prisms, as if they did not overlap.
+// adds the volumes of its prisms, as if they did not overlap. Its faces are the prisms' end faces (the loops at the
+// start and at the end of the sweep); the side faces are left out.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,6 +20,8 @@ namespace Autodesk.Revit.DB
         internal List<Prism> Prisms { get; }
 
         public double Volume => Prisms.Sum(p => p.Volume);
+
+        public FaceArray Faces => new FaceArray(Prisms.SelectMany(p => p.EndFaces()));
 
         /// <summary>The parts of the line inside the solid, in the line's direction and order.</summary>
         public SolidCurveIntersection IntersectWithCurve(Curve curve, SolidCurveIntersectionOptions options)
@@ -61,6 +64,7 @@ namespace Autodesk.Revit.DB
             private readonly XYZ _direction;
             private readonly double _depth;
             private readonly List<List<double[]>> _loops;
+            private readonly IList<CurveLoop> _profile;
 
             public Prism(IList<CurveLoop> loops, XYZ direction, double depth)
             {
@@ -72,7 +76,21 @@ namespace Autodesk.Revit.DB
                 _u = seed.CrossProduct(_direction).Normalize();
                 _v = _direction.CrossProduct(_u);
                 _loops = loops.Select(l => l.Select(c => To2D(c.GetEndPoint(0))).ToList()).ToList();
+                _profile = loops;
             }
+
+            /// <summary>The face at the start of the sweep and the one at its end, their loops counter-clockwise about their normals.</summary>
+            public IEnumerable<Face> EndFaces()
+            {
+                bool counterClockwise = Area(_loops[0]) > 0;
+                yield return new PlanarFace(_direction.Negate(), Loops(XYZ.Zero, !counterClockwise));
+                yield return new PlanarFace(_direction, Loops(_direction * _depth, counterClockwise));
+            }
+
+            private IList<CurveLoop> Loops(XYZ shift, bool keepSense) => _profile
+                .Select(l => CurveLoop.CreateViaTransform(keepSense ? l : CurveLoop.Create(l.Reverse().Select(c => c.CreateReversed()).ToList()),
+                    Transform.CreateTranslation(shift)))
+                .ToList();
 
             public double Volume => Math.Abs(_loops.Sum(Area)) * _depth;
 

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using Autodesk.Revit.DB;
 using ZalvaNex.Geometry;
 using ZalvaNex.Revit.ReinforcementTools.Enums;
@@ -8,13 +7,18 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
 {
     /// <summary>
     /// Geometry of a beam for its bars: the location curve, the directions of its section, the section sizes and
-    /// shape, and its concrete solid. The section is seen looking from the start of the beam towards its end:
-    /// Normal points up, FacingDirect to the left, HandleDirect along the beam.
+    /// shape, and its concrete solid, read from the beam's geometry. The section is seen looking from the start of the
+    /// beam towards its end: Normal points up, FacingDirect to the left, HandleDirect along the beam; it is the outline
+    /// of the solid's face at the start, its shape and sizes as SectionOutline gives them with left FacingDirect and up
+    /// Normal: LLeft has its flange at the bottom standing out towards FacingDirect, LRight at the bottom towards
+    /// -FacingDirect, LLeft180 at the top towards -FacingDirect, LRight180 at the top towards FacingDirect; TSym,
+    /// TNonSym have it at the top, TInvertSym, TInvertNonSym at the bottom, standing out to both sides.
     /// </summary>
     public class BeamDataCollector
     {
         private readonly Curve _locationCurve;
-        private Solid _instanceSolid;
+        private readonly Solid _instanceSolid;
+        private readonly SectionOutline _section;
 
         public BeamDataCollector(Element beam)
         {
@@ -31,18 +35,20 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
             Normal = (up - HandleDirect * up.DotProduct(HandleDirect)).Normalize();
             FacingDirect = Normal.CrossProduct(HandleDirect);
 
-            Width = instance.Symbol.LookupParameter("b")?.AsDouble() ?? 0;
-            Height = instance.Symbol.LookupParameter("h")?.AsDouble() ?? 0;
-            WebWidth = Width;
-            WebHeight = Height;
-            WebHeight2 = Height;
             bool isBeam = instance.Category?.Id.IntegerValue == (int)BuiltInCategory.OST_StructuralFraming && _locationCurve is Line;
-            BeamType = isBeam && Width > 0 && Height > 0 ? SectionShape.Rect : SectionShape.NonBeam;
+            if (!isBeam)
+            {
+                return;
+            }
+            _instanceSolid = SectionOutline.GetSolid(beam);
+            XYZ start = _locationCurve.GetEndPoint(0);
+            _section = new SectionOutline(SectionOutline.GetFaceLoop(_instanceSolid, HandleDirect.Negate(), start), start, FacingDirect, Normal);
+            BeamType = _section.Shape;
         }
 
         public Element Beam { get; }
 
-        /// <summary>The section's shape; NonBeam for an element that is no straight beam with a section.</summary>
+        /// <summary>The section's shape; NonBeam for an element that is no straight beam.</summary>
         public SectionShape BeamType { get; } = SectionShape.NonBeam;
 
         /// <summary>Up in the section.</summary>
@@ -54,25 +60,25 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
         /// <summary>Along the beam, from its start to its end.</summary>
         public XYZ HandleDirect { get; }
 
-        public double Height { get; }
+        public double Height => _section.Height;
 
-        public double Width { get; }
+        public double Width => _section.Width;
 
-        public double FlangeHeight { get; }
+        public double FlangeHeight => _section.FlangeHeight;
 
-        public double FlangeHeight2 { get; }
+        public double FlangeHeight2 => _section.FlangeHeight2;
 
-        public double FlangeWidth { get; }
+        public double FlangeWidth => _section.FlangeWidth;
 
-        public double FlangeWidth2 { get; }
+        public double FlangeWidth2 => _section.FlangeWidth2;
 
-        public double WebHeight { get; }
+        public double WebHeight => _section.WebHeight;
 
-        public double WebHeight2 { get; }
+        public double WebHeight2 => _section.WebHeight2;
 
-        public double WebWidth { get; }
+        public double WebWidth => _section.WebWidth;
 
-        /// <summary>The concrete of the beam: its section swept along the location line.</summary>
+        /// <summary>The concrete of the beam.</summary>
         public Solid InstanceSolid => GetInstanceSolid();
 
         public Curve GetLocationCurve()
@@ -83,28 +89,12 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
         /// <summary>The centre of the width by height section at the start of the beam.</summary>
         public XYZ GetFaceCenterPointByWidthHeight()
         {
-            return _locationCurve.GetEndPoint(0);
+            return _locationCurve.GetEndPoint(0) + _section.Offset;
         }
 
         public Solid GetInstanceSolid()
         {
-            if (_instanceSolid != null)
-            {
-                return _instanceSolid;
-            }
-
-            XYZ center = GetFaceCenterPointByWidthHeight();
-            XYZ topLeft = center.OffsetPoint(Height / 2, Normal).OffsetPoint(Width / 2, FacingDirect);
-            XYZ bottomLeft = topLeft.OffsetPoint(Height, Normal.Negate());
-            XYZ bottomRight = bottomLeft.OffsetPoint(Width, FacingDirect.Negate());
-            XYZ topRight = bottomRight.OffsetPoint(Height, Normal);
-            var section = CurveLoop.Create(new List<Curve>
-            {
-                Line.CreateBound(topLeft, bottomLeft), Line.CreateBound(bottomLeft, bottomRight),
-                Line.CreateBound(bottomRight, topRight), Line.CreateBound(topRight, topLeft)
-            });
-            return _instanceSolid = GeometryCreationUtilities.CreateExtrusionGeometry(new List<CurveLoop> { section }, HandleDirect,
-                _locationCurve.Length);
+            return _instanceSolid;
         }
     }
 }

@@ -7,56 +7,52 @@ using ZalvaNex.Revit.ReinforcementTools.Enums;
 namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
 {
     /// <summary>
-    /// A column's axis, directions, solid and section sizes. Height is the section size along FacingDirect,
-    /// Width the size along HandleDirect; the sizes are those of the section at a parameter of the axis
-    /// (0 at the base, 1 at the top), measured across the column's solid. The solid is the type's section, b along
-    /// HandleDirect and h along FacingDirect, swept up the column's length.
+    /// A column's axis, directions, solid and section, read from its geometry. The section at a parameter of the axis
+    /// (0 at the base, 1 at the top) is the outline of the solid's nearest upward face at or above that height (the top
+    /// face of a column of one section). Height is its size along FacingDirect, Width along HandleDirect; its shape and
+    /// sizes are SectionOutline's with up FacingDirect and left -HandleDirect, as the stirrup creator draws them:
+    /// LLeft has its flange on the -FacingDirect side standing out towards -HandleDirect, LRight on that side towards
+    /// HandleDirect, LLeft180 on the FacingDirect side towards HandleDirect, LRight180 on that side towards
+    /// -HandleDirect; TSym has it on the FacingDirect side, TInvertSym on the -FacingDirect side, standing out to both.
     /// </summary>
     public class ColumnDataCollector
     {
         private readonly FamilyInstance _column;
         private readonly double _length;
-        private readonly double _b;
-        private readonly double _h;
+        private readonly Solid _solid;
+        private readonly SectionOutline _section;
 
         /// <param name="element">the column</param>
-        /// <param name="param">where along the axis the section is measured</param>
+        /// <param name="param">where along the axis the section is read</param>
         /// <param name="withSolid">false leaves out the solid for a collector that only gives sizes</param>
         public ColumnDataCollector(Element element, double param, bool withSolid)
         {
             _column = (FamilyInstance)element;
             _length = _column.get_Parameter(BuiltInParameter.INSTANCE_LENGTH_PARAM).AsDouble();
-            _b = _column.Symbol.LookupParameter("b").AsDouble();
-            _h = _column.Symbol.LookupParameter("h").AsDouble();
             Normal = XYZ.BasisZ;
             FacingDirect = _column.FacingOrientation.Normalize();
             HandleDirect = _column.HandOrientation.Normalize();
-            var section = GetElementCrossSectionAtParam(0);
-            Solid solid = GeometryCreationUtilities.CreateExtrusionGeometry(new List<CurveLoop> { section }, Normal, _length);
-            Width = GetSizeAtParameter(solid, param, HandleDirect);
-            Height = GetSizeAtParameter(solid, param, FacingDirect);
-            WebWidth = Width;
-            WebHeight = Height;
-            WebHeight2 = Height;
-            InstanceSolid = withSolid ? solid : null;
+            _solid = SectionOutline.GetSolid(element);
+            var section = SectionOutline.GetFaceLoop(_solid, Normal, BasePoint.OffsetPoint(param * _length, Normal));
+            _section = new SectionOutline(section, BasePoint, HandleDirect.Negate(), FacingDirect);
+            InstanceSolid = withSolid ? _solid : null;
         }
 
-        /// <summary>The stand-in's columns are extruded rectangles.</summary>
-        public SectionShape SectionType { get; } = SectionShape.Rect;
+        public SectionShape SectionType => _section.Shape;
 
         /// <summary>The axis, from the base up.</summary>
         public XYZ Normal { get; }
         public XYZ FacingDirect { get; }
         public XYZ HandleDirect { get; }
-        public double Height { get; }
-        public double Width { get; }
-        public double FlangeHeight { get; }
-        public double FlangeHeight2 { get; }
-        public double FlangeWidth { get; }
-        public double FlangeWidth2 { get; }
-        public double WebHeight { get; }
-        public double WebHeight2 { get; }
-        public double WebWidth { get; }
+        public double Height => _section.Height;
+        public double Width => _section.Width;
+        public double FlangeHeight => _section.FlangeHeight;
+        public double FlangeHeight2 => _section.FlangeHeight2;
+        public double FlangeWidth => _section.FlangeWidth;
+        public double FlangeWidth2 => _section.FlangeWidth2;
+        public double WebHeight => _section.WebHeight;
+        public double WebHeight2 => _section.WebHeight2;
+        public double WebWidth => _section.WebWidth;
         public Solid InstanceSolid { get; }
 
         private XYZ BasePoint => ((LocationPoint)_column.Location).Point;
@@ -64,7 +60,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
         /// <summary>The axis from the centre of the base to the centre of the top.</summary>
         public Curve GetLocationCurve()
         {
-            return Line.CreateBound(BasePoint, BasePoint.OffsetPoint(_length, Normal));
+            return Line.CreateBound(BasePoint + _section.Offset, (BasePoint + _section.Offset).OffsetPoint(_length, Normal));
         }
 
         /// <summary>The centre of the section at mid-height.</summary>
@@ -82,15 +78,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
         public CurveLoop GetElementCrossSectionAtParam(double param)
         {
             XYZ center = GetFaceCenterPointByWidthHeightAtParam(param);
-            double halfWidth = _b / 2;
-            double halfDepth = _h / 2;
-            var corners = new[] { new[] { 1, 1 }, new[] { -1, 1 }, new[] { -1, -1 }, new[] { 1, -1 } }
-                .Select(c => center.OffsetPoint(c[0] * halfWidth, HandleDirect).OffsetPoint(c[1] * halfDepth, FacingDirect)).ToList();
-            if (HandleDirect.CrossProduct(FacingDirect).DotProduct(Normal) < 0)
-            {
-                corners.Reverse();
-            }
-            return CurveLoop.Create(corners.Select((c, i) => (Curve)Line.CreateBound(c, corners[(i + 1) % 4])).ToList());
+            CurveLoop outline = SectionOutline.GetFaceLoop(_solid, Normal, center);
+            return CurveLoop.CreateViaTransform(outline, Transform.CreateTranslation(Normal * (center - outline.First().GetEndPoint(0)).DotProduct(Normal)));
         }
 
         public double GetElementInstanceWidthAtParameter(double param)
@@ -107,7 +96,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
         private double GetSizeAtParameter(Solid solid, double param, XYZ direction)
         {
             XYZ center = GetFaceCenterPointByWidthHeightAtParam(param);
-            double reach = _b + _h;
+            double reach = Width + Height;
             Curve line = Line.CreateBound(center.OffsetPoint(reach, direction.Negate()), center.OffsetPoint(reach, direction));
             return solid.IntersectWithCurve(line, null).Sum(c => c.Length);
         }

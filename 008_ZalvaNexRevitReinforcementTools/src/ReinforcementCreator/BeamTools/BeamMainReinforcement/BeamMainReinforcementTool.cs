@@ -117,8 +117,9 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamM
         }
 
         /// <summary>
-        /// The main bars of a row as a stirrup sees them: their signed offsets from the section centre along
-        /// FacingDirect, from the left bar to the right one (stirrups index them from 1), the row's vertical
+        /// The main bars of a row as a stirrup sees them: their signed offsets along FacingDirect from the centre the
+        /// stirrup is laid about (the section's; the web's in an LLeft or LRight section, where the stirrup creator moves
+        /// to it), from the left bar to the right one (stirrups index them from 1), the row's vertical
         /// distance and its bar diameter. Perimeter and Every take the bars of all rows. The list is empty when
         /// no row with a known bar type matches.
         /// </summary>
@@ -137,7 +138,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamM
             }
 
             var stirrupRebarType = BeamStirrupReinforcementTool.GetMaxStirrupRebarType(doc, config);
-            var center = beamData.GetFaceCenterPointByWidthHeight();
+            var webSide = beamData.BeamType == SectionShape.LLeft ? -1 : beamData.BeamType == SectionShape.LRight ? 1 : 0;
+            var center = beamData.GetFaceCenterPointByWidthHeight() + beamData.FacingDirect * (webSide * (beamData.Width - beamData.WebWidth) / 2);
             var dists = rows
                 .SelectMany(x => new BeamMainRebarCurvesCreator(beamData, x.item, config.BeamCovers, x.type, stirrupRebarType)
                     .GetMainCurvesLayoutData().curves.SelectMany(g => g))

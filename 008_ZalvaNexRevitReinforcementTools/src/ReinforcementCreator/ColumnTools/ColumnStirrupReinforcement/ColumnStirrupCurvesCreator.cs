@@ -1021,6 +1021,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
             var multipleStirrupCurves = new List<List<List<Curve>>>();
             foreach (var item in origCurves)
             {
+                currentDirect = _normal;
                 var newCurves = new List<List<Curve>>();
 
                 // Each zone gets its own copy of every base shape, moved to the zone's start
@@ -1058,7 +1059,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
                     List<Curve> currCrvLst = newCurves[j];
                     stirrupCurvesFromOrigin.Add(currCrvLst);
                     // A false flag negates the running direction, not _normal, so the direction
-                    // carries over from one zone and base shape to the next.
+                    // carries over from one zone to the next.
                     currentDirect = positiveDirections[j] ? currentDirect : currentDirect.Negate();
                     for (int k = 0; k < repNumberForStepConstrains[j] - 1; k++)
                     {
