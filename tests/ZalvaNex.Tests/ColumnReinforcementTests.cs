@@ -105,13 +105,15 @@ namespace ZalvaNex.Tests
         public void AnLColumnHasTiesRoundItsWebAndItsFlangeInThreeZones()
         {
             var ties = BeamReinforcementTests.Reinforce(new ColumnReinforcementCommand(), "column_shapes.xml", "Column 2 x 1.5 ft.xml",
-                ColumnReinforcementRepository.GetPathToConfigs, 1, id: 102);
+                ColumnReinforcementRepository.GetPathToConfigs, 1, id: 102).Where(r => r.Style == RebarStyle.StirrupTie).ToList();
 
             // Column 102: web x 6.2 to 7 and y 0 to 2, flange x 5 to 7 and y 0 to 0.8; the flange's ties 0.06 higher.
+            // The tie round the top bars 2 and 3 (x 6.53 and 6.67, in the web) runs the web's height.
             Assert.Equal(new[] { "(6.315000000, 0.115000000, 0.250000000)-(6.315000000, 1.885000000, 0.250000000)",
-                    "(5.115000000, 0.115000000, 0.310000000)-(5.115000000, 0.685000000, 0.310000000)" },
-                new[] { ties[0], ties[3] }.Select(r => Ends(r.Curves[2])));
-            Assert.Equal(new[] { 0.25, 2.97, 9.69, 0.31, 3.03, 9.75 }, ties.Select(r => Math.Round(r.Curves[0].GetEndPoint(0).Z, 9)));
+                    "(5.115000000, 0.115000000, 0.310000000)-(5.115000000, 0.685000000, 0.310000000)",
+                    "(6.455000000, 0.115000000, 0.250000000)-(6.455000000, 1.885000000, 0.250000000)" },
+                new[] { ties[0], ties[3], ties[6] }.Select(r => Ends(r.Curves[2])));
+            Assert.Equal(new[] { 0.25, 2.97, 9.69, 0.31, 3.03, 9.75 }, ties.Take(6).Select(r => Math.Round(r.Curves[0].GetEndPoint(0).Z, 9)));
         }
 
         [Fact]

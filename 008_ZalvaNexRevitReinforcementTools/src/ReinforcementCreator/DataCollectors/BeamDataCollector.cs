@@ -60,9 +60,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
             FacingDirect = columnData.HandleDirect.Negate();
             HandleDirect = columnData.Normal;
             BeamType = columnData.SectionType;
-            (Height, Width, FlangeHeight, FlangeHeight2) = (columnData.Height, columnData.Width, columnData.FlangeHeight, columnData.FlangeHeight2);
-            (FlangeWidth, FlangeWidth2, WebWidth) = (columnData.FlangeWidth, columnData.FlangeWidth2, columnData.WebWidth);
-            (WebHeight, WebHeight2) = (columnData.WebHeight, columnData.WebHeight2);
+            _section = new SectionOutline(columnData.GetElementCrossSectionAtParam(0.5), columnData.GetFaceCenterPointByWidthHeight(), FacingDirect, Normal);
         }
 
         public Element Beam { get; }

@@ -1297,11 +1297,11 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
                 var leftCover = Math.Round(_webWidth / 2 - _rightCover - barDiam - bendRad, 4);
                 var currentFacingDirect = _sectionType == SectionShape.LRight ? _facingDirect.Negate() : _facingDirect;
                 var currentHandleDirect = _handleDirect;
-                // Every branch below shifts the bar distances by half the difference between full
-                // width and web width, so the flange and web checks measure from the web centre
-                // rather than the section centre.
-                if (_mainBarSection != SectionShape.LLeft || _mainBarSection != SectionShape.LLeft180 ||
-                    _mainBarSection != SectionShape.LRight || _mainBarSection != SectionShape.LRight180)
+                // Main bars of a section other than L are measured from the section centre: their
+                // distances shift by half the difference between full width and web width, so the
+                // flange and web checks measure from the web centre.
+                if (_mainBarSection != SectionShape.LLeft && _mainBarSection != SectionShape.LLeft180 &&
+                    _mainBarSection != SectionShape.LRight && _mainBarSection != SectionShape.LRight180)
                 {
                     distByFirstBar += offsetByFlangeWid;
                     distBySecondBar += offsetByFlangeWid;
@@ -1323,8 +1323,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
                 var leftCover = Math.Round(_webWidth / 2 - _leftCover - barDiam - bendRad, 4);
                 var currentFacingDirect = _sectionType == SectionShape.LLeft ? _facingDirect.Negate() : _facingDirect;
                 var currentHandleDirect = _handleDirect;
-                if (_mainBarSection != SectionShape.LLeft || _mainBarSection != SectionShape.LLeft180 ||
-                    _mainBarSection != SectionShape.LRight || _mainBarSection != SectionShape.LRight180)
+                if (_mainBarSection != SectionShape.LLeft && _mainBarSection != SectionShape.LLeft180 &&
+                    _mainBarSection != SectionShape.LRight && _mainBarSection != SectionShape.LRight180)
                 {
                     distByFirstBar -= offsetByFlangeWid;
                     distBySecondBar += offsetByFlangeWid;
