@@ -43,6 +43,10 @@ namespace Autodesk.Revit.DB
                 : b.Origin + b.Direction * ((b.Origin - a.Origin).CrossProduct(a.Direction).DotProduct(cross) / cross.DotProduct(cross));
         }
 
+        /// <summary>A copy of the loop moved by the transform.</summary>
+        public static CurveLoop CreateViaTransform(CurveLoop loop, Transform transform) =>
+            Create(loop.Select(c => c.CreateTransformed(transform)).ToList());
+
         public void Append(Curve curve) => _curves.Add(curve);
 
         public int NumberOfCurves() => _curves.Count;

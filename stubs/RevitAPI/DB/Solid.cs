@@ -1,6 +1,7 @@
 // Stand-in for Revit's Solid (RevitAPI stub): a union of prisms, each an extrusion of planar loops of lines and arcs
 // (an outer loop and its holes) along a direction by a depth. Lines are clipped against it exactly; the volume of a
-// union adds the volumes of its prisms, as if they did not overlap.
+// union adds the volumes of its prisms, as if they did not overlap. Its faces are the prisms' end faces (the loops at
+// the start and at the end of the sweep); the side faces are left out.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,6 +20,8 @@ namespace Autodesk.Revit.DB
         internal List<Prism> Prisms { get; }
 
         public double Volume => Prisms.Sum(p => p.Volume);
+
+        public FaceArray Faces => new FaceArray(Prisms.SelectMany(p => p.EndFaces()));
 
         /// <summary>The parts of the line inside the solid, in the line's direction and order.</summary>
         public SolidCurveIntersection IntersectWithCurve(Curve curve, SolidCurveIntersectionOptions options)
@@ -66,6 +69,7 @@ namespace Autodesk.Revit.DB
             private readonly double _depth;
             private readonly List<List<double[]>> _loops;
             private readonly List<List<double[]>> _arcs;
+            private readonly IList<CurveLoop> _profile;
 
             public Prism(IList<CurveLoop> loops, XYZ direction, double depth)
             {
@@ -79,15 +83,32 @@ namespace Autodesk.Revit.DB
                 _loops = loops.Select(l => l.Select(c => To2D(c.GetEndPoint(0))).ToList()).ToList();
                 _arcs = loops.Select(l => l.Select(c => c is Arc arc ? To2D(arc.Center).Concat(To2D(arc.Evaluate(0.5, true)))
                     .Concat(new[] { arc.Radius, arc.Length / arc.Radius }).ToArray() : null).ToList()).ToList();
+                _profile = loops;
             }
 
-            public double Volume => Math.Abs(_loops.Select((l, i) => Area(l) + ArcsArea(l, _arcs[i])).Sum()) * _depth;
+            /// <summary>The face at the start of the sweep and the one at its end, their loops counter-clockwise about their normals.</summary>
+            public IEnumerable<Face> EndFaces()
+            {
+                bool counterClockwise = Area(0) > 0;
+                yield return new PlanarFace(_direction.Negate(), Loops(XYZ.Zero, !counterClockwise));
+                yield return new PlanarFace(_direction, Loops(_direction * _depth, counterClockwise));
+            }
+
+            private IList<CurveLoop> Loops(XYZ shift, bool keepSense) => _profile
+                .Select(l => CurveLoop.CreateViaTransform(keepSense ? l : CurveLoop.Create(l.Reverse().Select(c => c.CreateReversed()).ToList()),
+                    Transform.CreateTranslation(shift)))
+                .ToList();
+
+            public double Volume => Math.Abs(Enumerable.Range(0, _loops.Count).Sum(Area)) * _depth;
 
             private double[] To2D(XYZ p)
             {
                 XYZ d = p - _origin;
                 return new[] { d.DotProduct(_u), d.DotProduct(_v) };
             }
+
+            /// <summary>The signed area of the loop: the polygon of its vertices and the circular segments of its arcs.</summary>
+            private double Area(int index) => Area(_loops[index]) + ArcsArea(_loops[index], _arcs[index]);
 
             private static double Area(List<double[]> loop)
             {

@@ -1021,6 +1021,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
             var multipleStirrupCurves = new List<List<List<Curve>>>();
             foreach (var item in origCurves)
             {
+                currentDirect = _normal;
                 var newCurves = new List<List<Curve>>();
 
                 // Each zone gets its own copy of every base shape, moved to the zone's start
@@ -1058,7 +1059,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
                     List<Curve> currCrvLst = newCurves[j];
                     stirrupCurvesFromOrigin.Add(currCrvLst);
                     // A false flag negates the running direction, not _normal, so the direction
-                    // carries over from one zone and base shape to the next.
+                    // carries over from one zone to the next.
                     currentDirect = positiveDirections[j] ? currentDirect : currentDirect.Negate();
                     for (int k = 0; k < repNumberForStepConstrains[j] - 1; k++)
                     {
@@ -1296,11 +1297,11 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
                 var leftCover = Math.Round(_webWidth / 2 - _rightCover - barDiam - bendRad, 4);
                 var currentFacingDirect = _sectionType == SectionShape.LRight ? _facingDirect.Negate() : _facingDirect;
                 var currentHandleDirect = _handleDirect;
-                // Every branch below shifts the bar distances by half the difference between full
-                // width and web width, so the flange and web checks measure from the web centre
-                // rather than the section centre.
-                if (_mainBarSection != SectionShape.LLeft || _mainBarSection != SectionShape.LLeft180 ||
-                    _mainBarSection != SectionShape.LRight || _mainBarSection != SectionShape.LRight180)
+                // Main bars of a section other than L are measured from the section centre: their
+                // distances shift by half the difference between full width and web width, so the
+                // flange and web checks measure from the web centre.
+                if (_mainBarSection != SectionShape.LLeft && _mainBarSection != SectionShape.LLeft180 &&
+                    _mainBarSection != SectionShape.LRight && _mainBarSection != SectionShape.LRight180)
                 {
                     distByFirstBar += offsetByFlangeWid;
                     distBySecondBar += offsetByFlangeWid;
@@ -1322,8 +1323,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
                 var leftCover = Math.Round(_webWidth / 2 - _leftCover - barDiam - bendRad, 4);
                 var currentFacingDirect = _sectionType == SectionShape.LLeft ? _facingDirect.Negate() : _facingDirect;
                 var currentHandleDirect = _handleDirect;
-                if (_mainBarSection != SectionShape.LLeft || _mainBarSection != SectionShape.LLeft180 ||
-                    _mainBarSection != SectionShape.LRight || _mainBarSection != SectionShape.LRight180)
+                if (_mainBarSection != SectionShape.LLeft && _mainBarSection != SectionShape.LLeft180 &&
+                    _mainBarSection != SectionShape.LRight && _mainBarSection != SectionShape.LRight180)
                 {
                     distByFirstBar -= offsetByFlangeWid;
                     distBySecondBar += offsetByFlangeWid;
