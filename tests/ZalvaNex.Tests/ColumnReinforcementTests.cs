@@ -117,6 +117,21 @@ namespace ZalvaNex.Tests
         }
 
         [Fact]
+        public void ARoundColumnHasRoundTiesAtTheCoverInThreeZones()
+        {
+            var ties = BeamReinforcementTests.Reinforce(new ColumnReinforcementCommand(), "column_round.xml", "Column round 1.5 ft.xml",
+                ColumnReinforcementRepository.GetPathToConfigs, 1);
+
+            // Column 101, 1.5 ft across on (3, 2): two arcs about its axis 0.1 + 0.015 in, the first begun and the last ended
+            // a bend diameter (0.12) along the circle beyond their half circles, so that they overlap.
+            Assert.Equal(new[] { "(3.623695121, 1.880712967, 0.250000000)-(2.365000000, 2.000000000, 0.250000000) (3.000000000, 2.000000000, 0.250000000) 0.635",
+                    "(2.365000000, 2.000000000, 0.250000000)-(3.623695121, 2.119287033, 0.250000000) (3.000000000, 2.000000000, 0.250000000) 0.635" },
+                ties[0].Curves.Select(c => Ends(c) + " " + ((Arc)c).Center + " " + Math.Round(((Arc)c).Radius, 9)));
+            Assert.Equal(new[] { (0.25, 10, 0.25), (3.0, 9, 0.5), (9.75, 10, 0.25) },
+                ties.Select(r => (Math.Round(r.Curves[0].GetEndPoint(0).Z, 9), r.NumberOfBarPositions, r.MaxSpacing)));
+        }
+
+        [Fact]
         public void TwoCorbelsBackToBackShareTheirBarsThroughTheColumn()
         {
             var bars = Reinforce(1, doc => doc.AddElement(new FamilyInstance { HostId = new ElementId(101),

@@ -2,7 +2,7 @@
 // Its sizes are its parameters or its type's (Symbol). A door or window hosted in a wall stands at its location point
 // on the wall's location line at the wall's base, with its width (FAMILY_WIDTH_PARAM) along the wall, its height
 // (FAMILY_HEIGHT_PARAM) and its sill height (INSTANCE_SILL_HEIGHT_PARAM); it has no solid. A beam, column or corbel
-// has a solid (get_Geometry, in a GeometryInstance): its type's Profile, a closed loop of lines whose points are
+// has a solid (get_Geometry, in a GeometryInstance): its type's Profile, a closed loop of lines and arcs whose points are
 // given as (x, y, 0) in a local frame, swept; without a Profile, a rectangle of its sizes:
 // - a beam (OST_StructuralFraming) has a LocationCurve along its axis. Frame: origin at the line's start, x across
 //   the beam to the left seen from its start (level), y up (square to the line); swept along the line. No Profile:

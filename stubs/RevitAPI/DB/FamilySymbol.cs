@@ -1,5 +1,5 @@
 // Stand-in for Revit's FamilySymbol (RevitAPI stub): a family type; its sizes are parameters, and it may give its
-// section outline (Profile) as a closed loop of lines in the local frame that FamilyInstance's header describes.
+// section outline (Profile) as a closed loop of lines and arcs in the local frame that FamilyInstance's header describes.
 using System.Collections.Generic;
 
 namespace Autodesk.Revit.DB

@@ -14,6 +14,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
     /// LLeft has its flange on the -FacingDirect side standing out towards -HandleDirect, LRight on that side towards
     /// HandleDirect, LLeft180 on the FacingDirect side towards HandleDirect, LRight180 on that side towards
     /// -HandleDirect; TSym has it on the FacingDirect side, TInvertSym on the -FacingDirect side, standing out to both.
+    /// An outline of arcs about one centre (Revit gives a whole circle as two arcs) is Round, its diameter its Width and
+    /// its Height.
     /// </summary>
     public class ColumnDataCollector
     {
@@ -21,6 +23,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
         private readonly double _length;
         private readonly Solid _solid;
         private readonly SectionOutline _section;
+        private readonly Arc _circle;
 
         /// <param name="element">the column</param>
         /// <param name="param">where along the axis the section is read</param>
@@ -35,17 +38,18 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
             _solid = SectionOutline.GetSolid(element);
             var section = SectionOutline.GetFaceLoop(_solid, Normal, BasePoint.OffsetPoint(param * _length, Normal));
             _section = new SectionOutline(section, BasePoint, HandleDirect.Negate(), FacingDirect);
+            _circle = section.All(c => c is Arc arc && arc.Center.IsAlmostEqualTo(((Arc)section.First()).Center)) ? (Arc)section.First() : null;
             InstanceSolid = withSolid ? _solid : null;
         }
 
-        public SectionShape SectionType => _section.Shape;
+        public SectionShape SectionType => _circle == null ? _section.Shape : SectionShape.Round;
 
         /// <summary>The axis, from the base up.</summary>
         public XYZ Normal { get; }
         public XYZ FacingDirect { get; }
         public XYZ HandleDirect { get; }
-        public double Height => _section.Height;
-        public double Width => _section.Width;
+        public double Height => _circle?.Radius * 2 ?? _section.Height;
+        public double Width => _circle?.Radius * 2 ?? _section.Width;
         public double FlangeHeight => _section.FlangeHeight;
         public double FlangeHeight2 => _section.FlangeHeight2;
         public double FlangeWidth => _section.FlangeWidth;
