@@ -160,6 +160,15 @@ namespace ZalvaNex.Tests
         }
 
         [Fact]
+        public void NothingPickedOrNoColumnPickedCancels()
+        {
+            // Nothing picked, a corbel (a family instance on the column) and a beam (on a location curve).
+            Assert.All(new[] { StartTests.RunHost("ColumnReinforcement", "column_corbel.xml"), StartTests.RunHost("ColumnReinforcement", "column_corbel.xml", 102),
+                    StartTests.RunHost("ColumnReinforcement", "beam.xml", 101) },
+                run => Assert.Equal((Result.Cancelled, "Result: Cancelled (Select a column.)"), (run.Item1, run.Item2.Last())));
+        }
+
+        [Fact]
         public void AMissingBarTypeLeavesItsBarsOutAndASecondRunAddsNone()
         {
             // Main and corbel bars of type 202 are left out, and with no main bars the ties by bar position: the

@@ -8,6 +8,7 @@ namespace Autodesk.Revit.DB
         OST_Windows = -2000014,
         OST_GenericModel = -2000151,
         OST_StructuralFraming = -2001320,
+        OST_StructuralColumns = -2001330,
         OST_Rebar = -2009000
     }
 }
