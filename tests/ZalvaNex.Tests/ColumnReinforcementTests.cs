@@ -117,6 +117,22 @@ namespace ZalvaNex.Tests
         }
 
         [Fact]
+        public void TiesByBarPositionWrapTheirBarsInLColumnsOfTheOtherOrientations()
+        {
+            // tests/data/column_l.xml: LLeft180, LRight180 (webs x 9 to 9.8 and 15.2 to 16) and LRight (flange y -1 to -0.4
+            // standing out to x 21). The tie round bottom bars 1 and 2 (x 9.19 and 9.4; 15.39 and 15.6; 19.19 and 20, in the
+            // flange) keeps a tie radius and its bend radius (0.015 + 0.06) outside them, in three zone sets.
+            foreach (var (id, bottomLeg) in new[] { (101, "(9.475000000, -0.885000000, 0.250000000)-(9.115000000, -0.885000000, 0.250000000)"),
+                (102, "(15.675000000, -0.885000000, 0.250000000)-(15.315000000, -0.885000000, 0.250000000)"),
+                (103, "(20.075000000, -0.885000000, 0.250000000)-(19.115000000, -0.885000000, 0.250000000)") })
+            {
+                var bars = BeamReinforcementTests.Reinforce(new ColumnReinforcementCommand(), "column_l.xml", "Column ties round bars.xml",
+                    ColumnReinforcementRepository.GetPathToConfigs, 1, id: id);
+                Assert.Equal((11, bottomLeg), (bars.Count, Ends(bars[8].Curves[1])));
+            }
+        }
+
+        [Fact]
         public void ARoundColumnHasRoundTiesAtTheCoverInThreeZones()
         {
             var ties = BeamReinforcementTests.Reinforce(new ColumnReinforcementCommand(), "column_round.xml", "Column round 1.5 ft.xml",

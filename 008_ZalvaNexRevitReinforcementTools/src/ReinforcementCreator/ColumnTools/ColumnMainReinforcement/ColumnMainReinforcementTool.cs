@@ -29,14 +29,18 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
 
         /// <summary>
         /// The main bars of a row as a tie sees them (BeamMainReinforcementTool.GetMainBarDataByRowPos), with the column's
-        /// section shape.
+        /// section shape. The ties of an L column are laid about its web's centre, so the offsets of an LLeft180 or LRight180,
+        /// which the beam layout gives from the section's centre, are taken from the web's (towards -HandleDirect in an
+        /// LLeft180, HandleDirect in an LRight180).
         /// </summary>
         public static (List<double>, double, double, SectionShape) GetMainBarDataByRowPos(RowPosition rowPos, Element column,
             ColumnDataCollector columnData, ColumnReinforcementConfig rebarConfig)
         {
             var (distFromCenter, verDist, mainBarDiam) = BeamMainReinforcementTool.GetMainBarDataByRowPos(rowPos,
                 new BeamDataCollector(column, columnData), AsBeamConfig(rebarConfig));
-            return (distFromCenter, verDist, mainBarDiam, columnData.SectionType);
+            var webSide = columnData.SectionType == SectionShape.LLeft180 ? 1 : columnData.SectionType == SectionShape.LRight180 ? -1 : 0;
+            var fromWeb = distFromCenter.Select(d => d - webSide * (columnData.Width - columnData.WebWidth) / 2).ToList();
+            return (fromWeb, verDist, mainBarDiam, columnData.SectionType);
         }
 
         private static BeamReinforcementConfig AsBeamConfig(ColumnReinforcementConfig rebarConfig)

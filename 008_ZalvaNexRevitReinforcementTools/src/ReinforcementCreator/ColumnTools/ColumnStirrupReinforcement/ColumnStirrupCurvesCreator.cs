@@ -1296,7 +1296,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
                 var offsetByFlangeWid = (_width - _webWidth) / 2;
                 var leftCover = Math.Round(_webWidth / 2 - _rightCover - barDiam - bendRad, 4);
                 var currentFacingDirect = _sectionType == SectionShape.LRight ? _facingDirect.Negate() : _facingDirect;
-                var currentHandleDirect = _handleDirect;
+                var currentHandleDirect = _handleDirect.Negate();
                 // Main bars of a section other than L are measured from the section centre: their
                 // distances shift by half the difference between full width and web width, so the
                 // flange and web checks measure from the web centre.
