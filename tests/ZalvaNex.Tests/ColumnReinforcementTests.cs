@@ -148,6 +148,19 @@ namespace ZalvaNex.Tests
         }
 
         [Fact]
+        public void RoundSectionsGetNoMainBarsFromTheRows()
+        {
+            // tests/data/round_sections.xml: column 101 (2 ft across) with main bars and a tie round bars 1 and 2 in its
+            // configuration gets its three zone sets of arc ties only; beam 102 (1 ft across) no bar.
+            var bars = BeamReinforcementTests.Reinforce(new ColumnReinforcementCommand(), "round_sections.xml", "Column ties round bars.xml",
+                ColumnReinforcementRepository.GetPathToConfigs, 1);
+            Assert.Equal(3, bars.Count);
+            Assert.All(bars.SelectMany(r => r.Curves), c => Assert.Equal(0.885, Math.Round(((Arc)c).Radius, 9)));
+            Assert.Empty(BeamReinforcementTests.Reinforce(new BeamReinforcementCommand(), "round_sections.xml", "Beam 1 x 2 ft.xml",
+                BeamReinforcementRepository.GetPathToConfigs, 1, id: 102));
+        }
+
+        [Fact]
         public void TwoCorbelsBackToBackShareTheirBarsThroughTheColumn()
         {
             var bars = Reinforce(1, doc => doc.AddElement(new FamilyInstance { HostId = new ElementId(101),

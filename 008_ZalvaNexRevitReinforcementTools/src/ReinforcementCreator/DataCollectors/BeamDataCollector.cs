@@ -12,13 +12,15 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
     /// of the solid's face at the start, its shape and sizes as SectionOutline gives them with left FacingDirect and up
     /// Normal: LLeft has its flange at the bottom standing out towards FacingDirect, LRight at the bottom towards
     /// -FacingDirect, LLeft180 at the top towards -FacingDirect, LRight180 at the top towards FacingDirect; TSym,
-    /// TNonSym have it at the top, TInvertSym, TInvertNonSym at the bottom, standing out to both sides.
+    /// TNonSym have it at the top, TInvertSym, TInvertNonSym at the bottom, standing out to both sides. An outline of arcs
+    /// about one centre is Round, its diameter its Width and its Height.
     /// </summary>
     public class BeamDataCollector
     {
         private readonly Curve _locationCurve;
         private readonly Solid _instanceSolid;
         private readonly SectionOutline _section;
+        private readonly Arc _circle;
 
         public BeamDataCollector(Element beam)
         {
@@ -42,8 +44,10 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
             }
             _instanceSolid = SectionOutline.GetSolid(beam);
             XYZ start = _locationCurve.GetEndPoint(0);
-            _section = new SectionOutline(SectionOutline.GetFaceLoop(_instanceSolid, HandleDirect.Negate(), start), start, FacingDirect, Normal);
-            BeamType = _section.Shape;
+            CurveLoop outline = SectionOutline.GetFaceLoop(_instanceSolid, HandleDirect.Negate(), start);
+            _section = new SectionOutline(outline, start, FacingDirect, Normal);
+            _circle = SectionOutline.GetCircle(outline);
+            BeamType = _circle == null ? _section.Shape : SectionShape.Round;
         }
 
         /// <summary>
@@ -60,7 +64,9 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
             FacingDirect = columnData.HandleDirect.Negate();
             HandleDirect = columnData.Normal;
             BeamType = columnData.SectionType;
-            _section = new SectionOutline(columnData.GetElementCrossSectionAtParam(0.5), columnData.GetFaceCenterPointByWidthHeight(), FacingDirect, Normal);
+            CurveLoop outline = columnData.GetElementCrossSectionAtParam(0.5);
+            _section = new SectionOutline(outline, columnData.GetFaceCenterPointByWidthHeight(), FacingDirect, Normal);
+            _circle = SectionOutline.GetCircle(outline);
         }
 
         public Element Beam { get; }
@@ -77,9 +83,9 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
         /// <summary>Along the beam, from its start to its end.</summary>
         public XYZ HandleDirect { get; }
 
-        public double Height => _section.Height;
+        public double Height => _circle?.Radius * 2 ?? _section.Height;
 
-        public double Width => _section.Width;
+        public double Width => _circle?.Radius * 2 ?? _section.Width;
 
         public double FlangeHeight => _section.FlangeHeight;
 

@@ -38,7 +38,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
             _solid = SectionOutline.GetSolid(element);
             var section = SectionOutline.GetFaceLoop(_solid, Normal, BasePoint.OffsetPoint(param * _length, Normal));
             _section = new SectionOutline(section, BasePoint, HandleDirect.Negate(), FacingDirect);
-            _circle = section.All(c => c is Arc arc && arc.Center.IsAlmostEqualTo(((Arc)section.First()).Center)) ? (Arc)section.First() : null;
+            _circle = SectionOutline.GetCircle(section);
             InstanceSolid = withSolid ? _solid : null;
         }
 

@@ -63,6 +63,12 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.DataCollectors
         public double WebHeight2 { get; }
         public double WebWidth { get; }
 
+        /// <summary>The first arc of an outline of arcs about one centre (Revit gives a whole circle as two arcs), else null.</summary>
+        public static Arc GetCircle(CurveLoop outline)
+        {
+            return outline.All(c => c is Arc arc && arc.Center.IsAlmostEqualTo(((Arc)outline.First()).Center)) ? (Arc)outline.First() : null;
+        }
+
         /// <summary>The element's solid: the first one with a volume in its geometry or its family instance's.</summary>
         public static Solid GetSolid(Element element)
         {

@@ -44,7 +44,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamM
                     return creationRebars;
                 }
 
-                if (beamData.BeamType != SectionShape.NonBeam)
+                // The row layout lays bars across a rectangle, an L or a T: a round section gets none.
+                if (beamData.BeamType != SectionShape.NonBeam && beamData.BeamType != SectionShape.Round)
                 {
                     NumberingSchema numberingSchema = NumberingSchema.GetNumberingSchema(_doc, NumberingSchemaTypes.StructuralNumberingSchemas.Rebar);
                     string fName = rebarConfig.MainBarConfig.CommonSettings.Partition;
@@ -129,7 +130,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamM
         /// stirrup is laid about (the section's; the web's in an LLeft or LRight section, where the stirrup creator moves
         /// to it), from the left bar to the right one (stirrups index them from 1), the row's vertical
         /// distance and its bar diameter. Perimeter and Every take the bars of all rows. The list is empty when
-        /// no row with a known bar type matches.
+        /// no row with a known bar type matches, and for a round section, which gets no main bars from the rows.
         /// </summary>
         public static (List<double> distFromCenter, double verDist, double mainBarDiam) GetMainBarDataByRowPos(
             RowPosition rowPos, BeamDataCollector beamData, BeamReinforcementConfig config)
@@ -140,7 +141,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamM
                 .Select(x => (item: x, type: RebarCreator.GetRebarBarType(doc, x.RebarBarType)))
                 .Where(x => x.type != null)
                 .ToList();
-            if (rows.Count == 0 || beamData.BeamType == SectionShape.NonBeam)
+            if (rows.Count == 0 || beamData.BeamType == SectionShape.NonBeam || beamData.BeamType == SectionShape.Round)
             {
                 return (new List<double>(), 0, 0);
             }
