@@ -3,6 +3,7 @@ using System.Windows;
 using System.Drawing;
 using System.Windows.Media.Imaging;
 using System.Xml.Serialization;
+using System.Runtime.InteropServices;
 using Autodesk.Revit.DB;
 using ZalvaNex.Revit.FramingExtensions4D.FrameHost.HostObjAttributes;
 
@@ -17,6 +18,10 @@ namespace Ac.Revit.Framing4D.UI.ViewModels
         private BitmapSource _previewImage;
         private bool _curtainWallCenterlineIsInCoreLayer;
         private HostObjAttributes _frameHostType;
+
+        [DllImport("gdi32.dll")]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        private static extern bool DeleteObject(IntPtr hObject);
 
         /// <summary>
         /// Not serialized. A deserialized instance has no preview until one is assigned.
@@ -82,12 +87,21 @@ namespace Ac.Revit.Framing4D.UI.ViewModels
             var img = frameHostType.GetPreviewImage(new System.Drawing.Size(256, 256));
             if (img != null)
             {
-                _previewImage = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(
-                    bitmap: img.GetHbitmap(),
-                    palette: IntPtr.Zero,
-                    sourceRect: Int32Rect.Empty,
-                    sizeOptions:BitmapSizeOptions.FromWidthAndHeight(32,32)
-                );
+                var hBitmap = img.GetHbitmap();
+                try
+                {
+                    _previewImage = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(
+                        bitmap: hBitmap,
+                        palette: IntPtr.Zero,
+                        sourceRect: Int32Rect.Empty,
+                        sizeOptions:BitmapSizeOptions.FromWidthAndHeight(32,32)
+                    );
+                }
+                finally
+                {
+                    DeleteObject(hBitmap);
+                    img.Dispose();
+                }
             }
 
         }
