@@ -170,9 +170,11 @@ namespace ZalvaNex.Revit.ReinforcementTools.ConfigUtilities
     public class BeamReinforcementConfigurationManager : GenericConfigManager<BeamReinforcementConfig, View.Beam.BeamReinforcementViewVm>
     {
         private BeamReinforcementRepository _reinfConfigRepo;
+        private readonly GenericRepository<BeamReinforcementConfig> _configRepo;
 
         public BeamReinforcementConfigurationManager(TreeConfigMainWindow form, Document doc,GenericRepository<BeamReinforcementConfig> reinfConfigRepo, string activateConfiguration = "") : base(reinfConfigRepo, x=>new BeamReinforcementViewVm(x), form, doc, activateConfiguration)
         {
+            _configRepo = reinfConfigRepo;
             // Any other repository type leaves the field null, so SetFilter only reloads the UI.
             if (reinfConfigRepo is BeamReinforcementRepository)
             {
@@ -192,7 +194,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ConfigUtilities
         /// </summary>
         protected override bool CheckFileExists(string name)
         {
-            if (_reinfConfigRepo.Configurations.Any(x => x.Item.ConfigurationName == name))
+            if (_configRepo.Configurations.Any(x => x.Item.ConfigurationName == name))
             {
                 if (Services.MessageGenerator.ShowFileExists(name) == TaskDialogResult.No)
                 {
