@@ -227,9 +227,10 @@ namespace ZalvaNex.Revit.ReinforcementTools.Forms.DrawTools
                 }
             }
 
-            // This runs for every item. When neither rotate flag is set, rotateTransform was never
-            // added to the group, so flipping it changes nothing on screen.
-            if (GLOBAL_STATE.IsSteelTool()
+            // This runs for every item not rotated at 90, which was flipped above. When neither
+            // rotate flag is set, rotateTransform was never added to the group, so flipping it
+            // changes nothing on screen.
+            if (!item.Rotate90 && GLOBAL_STATE.IsSteelTool()
                  && JoinItemRotatedPositionTypeUtils.IsPositionNearConnectedWall(item.RotatedPosition))
             {
                 FlipRotateTransformsAngle(rotateTransform);
