@@ -693,7 +693,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamS
                 case BarShape.IShape:
                     if (_refBars != RowPosition.Perimeter)
                     {
-                        curveByShape = new List<List<Curve>> { new List<Curve> { GetIShapeCurveAtStartByBarPos() } };
+                        var iShapeCurve = GetIShapeCurveAtStartByBarPos();
+                        curveByShape = new List<List<Curve>> { iShapeCurve != null ? new List<Curve> { iShapeCurve } : null };
                     }
                     break;
                 default:
