@@ -171,6 +171,21 @@ namespace ZalvaNex.Tests
             // The U bar runs from the first corbel's front through the column to the other's front, and back in 0.5.
             Assert.Equal(2, bars.Count);
             Assert.Equal("(-1.875000000, 0.600000000, 7.125000000)-(-0.500000000, 0.600000000, 7.125000000)", Ends(bars[0].Curves.Last()));
+
+            // Cut steeply (1.5 ft high at the column, 0.3 at the front), a pair's bottom U bar (Bar4) has no room for its
+            // bend: each corbel gets straight bars along its slope (rising 1.2 a foot out) instead.
+            bars = Reinforce(1, doc =>
+            {
+                string file = Path.Combine(ColumnReinforcementRepository.GetPathToConfigs(), "Column 2 x 1.5 ft.xml");
+                File.WriteAllText(file, File.ReadAllText(file).Replace("<RowPos>Bar1</RowPos>", "<RowPos>Bar4</RowPos>"));
+                var corners = new[] { new XYZ(0, 0, 0), new XYZ(1, 1.2, 0), new XYZ(1, 1.5, 0), new XYZ(0, 1.5, 0) };
+                var steep = doc.AddElement(new FamilySymbol { Profile = corners.Select((c, i) => (Curve)Line.CreateBound(c, corners[(i + 1) % 4])).ToList() });
+                doc.GetElement(new ElementId(102)).TypeId = steep.Id;
+                doc.AddElement(new FamilyInstance { HostId = new ElementId(101), TypeId = steep.Id, Parameters = { new Parameter { Name = "Width", DoubleValue = 1.5 } },
+                    HandOrientation = new XYZ(0, 1, 0), FacingOrientation = new XYZ(-1, 0, 0), Location = new LocationPoint { Point = new XYZ(-1, 0, 7) } });
+            }).Where(r => r.HostId.IntegerValue != 101 && r.Curves.Count == 1).ToList();
+            Assert.Equal(new[] { (1.2, 3), (-1.2, 3) }, bars.Select(r => (r.Curves[0].GetEndPoint(1) - r.Curves[0].GetEndPoint(0), r.NumberOfBarPositions))
+                .Select(bar => (Math.Round(bar.Item1.Z / bar.Item1.X, 9), bar.NumberOfBarPositions)));
         }
 
         [Fact]

@@ -531,12 +531,13 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
             if (_barType == RowPosition.Bar1 || _barType == RowPosition.Bar2 || _barType == RowPosition.Bar3 || _barType == RowPosition.Bar4)
             {
                 // A mirrored cut-bottom Bar4 is split into two bars. Curves 0 and 1 belong to one
-                // corbel and 3 and 4 to the other, and curve 2 across the column is left out. This
-                // needs all five curves to be present.
+                // corbel and 3 and 4 to the other, and curve 2 across the column is left out. When
+                // only three curves are built, curves 0 and 2 are the two bars and curve 1 is left out.
                 if (_barType == RowPosition.Bar4 && _sectionType == SectionShape.RectCutBot && _parallel)
                 {
-                    var originCurves1 = new List<Curve> { origCurves[0], origCurves[1] };
-                    var originCurves2 = new List<Curve> { origCurves[3], origCurves[4] };
+                    var isSingleLeg = origCurves.Count == 3;
+                    var originCurves1 = isSingleLeg ? new List<Curve> { origCurves[0] } : new List<Curve> { origCurves[0], origCurves[1] };
+                    var originCurves2 = isSingleLeg ? new List<Curve> { origCurves[2] } : new List<Curve> { origCurves[3], origCurves[4] };
 
                     var multiOrigCurvesCb1 = GetOffsetCurves(originCurves1);
                     var multiOrigCurvesCb2 = GetOffsetCurves(originCurves2);
