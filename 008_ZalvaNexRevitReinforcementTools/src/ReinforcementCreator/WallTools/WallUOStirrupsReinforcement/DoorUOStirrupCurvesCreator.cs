@@ -608,7 +608,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallU
                         else
                         {
                             var p = lOffset[i][2].GetEndPoint(1).OffsetPoint(lOffset[i][1].Length, lOffset[i][1].GetVectorOfCurve().Negate());
-                            lOffset[i][0] = Line.CreateBound(lOffset[i][1].GetEndPoint(0), p);
+                            lOffset[i][0] = Line.CreateBound(p, lOffset[i][1].GetEndPoint(0));
                             longerCurve = Line.CreateBound(lOffset[i][2].GetEndPoint(1), lOffset[i][0].GetEndPoint(0));
                         }
 
