@@ -87,6 +87,13 @@ namespace ZalvaNex.Tests
             // Horizontal main bars: U-stirrups at both wall ends.
             Assert.Contains("1.12 0.28 0.34 > 0.12 0.28 0.34 | 0.12 0.28 0.34 > 0.12 -0.28 0.34 | 0.12 -0.28 0.34 > 1.12 -0.28 0.34 x4@3.00",
                 Bars(doc, "HorizontalPerimeterUStirrup"));
+
+            // A horizontal edge cover of 0.3 ft keeps them 0.32 ft off the wall's end at x = 20 (where the bars start),
+            // and the edge cover 2 of 0.1 ft at x = 0.
+            doc = Run(c => c.WallUStirrups.PerimeterUStirrupSettings.HorizontalPerimeterUStirrupSettings.UStirrupCover.EdgeCover = 0.3);
+            string[] horizontal = Bars(doc, "HorizontalPerimeterUStirrup");
+            Assert.Contains("18.68 0.28 0.34 > 19.68 0.28 0.34 | 19.68 0.28 0.34 > 19.68 -0.28 0.34 | 19.68 -0.28 0.34 > 18.68 -0.28 0.34 x4@3.00", horizontal);
+            Assert.Contains("1.12 0.28 0.34 > 0.12 0.28 0.34 | 0.12 0.28 0.34 > 0.12 -0.28 0.34 | 0.12 -0.28 0.34 > 1.12 -0.28 0.34 x4@3.00", horizontal);
         }
 
         [Fact]

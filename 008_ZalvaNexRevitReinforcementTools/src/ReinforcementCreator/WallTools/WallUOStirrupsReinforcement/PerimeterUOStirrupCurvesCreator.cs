@@ -157,13 +157,13 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallU
 
             var opositeNormal = _wallNormal.Negate();
 
-            // The edge trims are relative to the front edge cover, because the outlines used for
+            // The edge trims are relative to each family's own edge cover, because the outlines used for
             // cutting were already shrunk by that cover. For example, with a front cover of 0.05
             // and an edge2 cover of 0.08, the far end is trimmed by a further 0.03.
             double frontEdgeCover = 0;
             double frontEdge2Cover = _verEdge2Cover - _verEdgeCover;
-            double sideEdgeCover = _horEdgeCover - _verEdgeCover;
-            double sideEdge2Cover = _horEdge2Cover - _verEdgeCover;
+            double sideEdgeCover = 0;
+            double sideEdge2Cover = _horEdge2Cover - _horEdgeCover;
 
             var perimeterCurves = _excludePerimeterDoorCurves
                 ? _elementData.GetPerimeterProfileOnPlaneWithoutDoors(_verUOExternalCover).ToList()
