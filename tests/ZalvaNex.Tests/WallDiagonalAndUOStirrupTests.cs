@@ -97,6 +97,30 @@ namespace ZalvaNex.Tests
         }
 
         [Fact]
+        public void StirrupsOfTheSidesInUseStayWhenTheOthersCannotBeMade()
+        {
+            // Perimeter stirrups of a bar type the project lacks are skipped (the dialog answered Ok); the door's stay.
+            Document doc = Run(c =>
+            {
+                c.WallUStirrups.OpeningUStirrupSettings.CreateOpeningsUStirrups = false;
+                c.WallUStirrups.PerimeterUStirrupSettings.VerticalPerimeterUStirrupSettings.RebarBar.RebarBarType =
+                    new Revit.ReinforcementTools.ReinforcementParameters.PersistModel { Id = "999", Name = "20 mm" };
+            });
+            Assert.Equal(4, Bars(doc, "DoorUStirrup").Length);
+            Assert.Empty(Bars(doc, "VerticalPerimeterUStirrup"));
+
+            // Only the window's top stirrups, the bottom set apart from them and left without a length of its own.
+            doc = Run(c =>
+            {
+                var openings = c.WallUStirrups.OpeningUStirrupSettings;
+                openings.NotAsTop = true;
+                openings.CreateBottomOpeningUStirrups = openings.CreateLeftOpeningUStirrups = openings.CreateRightOpeningUStirrups = false;
+            });
+            Assert.Equal(2, Bars(doc, "TopOpeningUStirrup").Length);
+            Assert.Empty(Bars(doc, "BottomOpeningUStirrup"));
+        }
+
+        [Fact]
         public void StirrupsPreferTheWallsFaceOrCoverAtEveryHandleTheDiagonalsAtTheirPlaneAndEdgesOnly()
         {
             Document doc = Run();

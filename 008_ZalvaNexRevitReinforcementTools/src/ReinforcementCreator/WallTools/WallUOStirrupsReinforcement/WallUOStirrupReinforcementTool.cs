@@ -274,11 +274,11 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallU
                     }
                 }
 
-                // This is the first early exit. It returns an empty list, not null, so the caller
-                // can tell "nothing to create" apart from a user cancel. The door stirrups further
-                // down are also skipped on this path.
+                // This is the first early exit. It jumps to the door stirrups, and the method then
+                // returns a list, not null, so the caller can tell "nothing to create" apart from a
+                // user cancel.
                 if (!_createOpeningRebar && !_createPerimRebar)
-                    return rebars;
+                    goto DoorStirrups;
 
                 RebarHookType topStartHookType =
                     RebarCreator.GetRebarStirrupHookType(_doc,
@@ -338,44 +338,49 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallU
                 }
 
                 // When NotAsTop is false, the bottom stirrups copy the top ones. This covers the
-                // bar type, the start hook and the whole settings object, so the length check and
+                // bar type, the start hook, the O stirrup hook and the whole settings object, so the length check and
                 // the bottom curves below both use the top values. The assignment replaces the
                 // reference in config, and that change persists for the caller.
                 if (!config.OpeningUStirrupSettings.NotAsTop)
                 {
                     botOpenType = topOpenType;
                     botStartHookType = topStartHookType;
+                    botOtherHookType = topOtherHookType;
                     config.OpeningUStirrupSettings.BottomOpeningUStirrupSettings =
                         config.OpeningUStirrupSettings.TopOpeningUStirrupSettings;
                 }
 
                 // The same mirroring as for top and bottom applies here: unless NotAsLeft is set,
-                // the right side takes the left bar type, start hook and settings object by
-                // reference.
+                // the right side takes the left bar type, start hook, O stirrup hook and settings
+                // object by reference.
                 if (!config.OpeningUStirrupSettings.NotAsLeft)
                 {
                     rightOpenType = leftOpenType;
                     rightStartHookType = leftStartHookType;
+                    rightOtherHookType = leftOtherHookType;
                     config.OpeningUStirrupSettings.RightOpeningUStirrupSettings =
                         config.OpeningUStirrupSettings.LeftOpeningUStirrupSettings;
                 }
 
                 // An A segment no longer than either bend diameter cannot form a stirrup. This
-                // check covers all four sides, even ones the user turned off, so any null bar type
-                // on an unused side throws and the catch disables every opening bar. A single
+                // check covers only the sides in use. A single
                 // short side also switches off all opening rebar, not just that side.
                 if (_createOpeningRebar)
                 {
                     try
                     {
-                        if (config.OpeningUStirrupSettings.TopOpeningUStirrupSettings.UStirrupLength.ASegmentLength <= topOpenType.StirrupTieBendDiameter ||
-                            config.OpeningUStirrupSettings.BottomOpeningUStirrupSettings.UStirrupLength.ASegmentLength <= botOpenType.StirrupTieBendDiameter ||
-                            config.OpeningUStirrupSettings.LeftOpeningUStirrupSettings.UStirrupLength.ASegmentLength <= leftOpenType.StirrupTieBendDiameter ||
-                            config.OpeningUStirrupSettings.RightOpeningUStirrupSettings.UStirrupLength.ASegmentLength <= rightOpenType.StirrupTieBendDiameter ||
-                                config.OpeningUStirrupSettings.TopOpeningUStirrupSettings.UStirrupLength.ASegmentLength <= topOpenType.StandardBendDiameter ||
-                            config.OpeningUStirrupSettings.BottomOpeningUStirrupSettings.UStirrupLength.ASegmentLength <= botOpenType.StandardBendDiameter ||
-                            config.OpeningUStirrupSettings.LeftOpeningUStirrupSettings.UStirrupLength.ASegmentLength <= leftOpenType.StandardBendDiameter ||
-                            config.OpeningUStirrupSettings.RightOpeningUStirrupSettings.UStirrupLength.ASegmentLength <= rightOpenType.StandardBendDiameter)
+                        if (((_createOpenTopURebar || _createOpenTopORebar) &&
+                             (config.OpeningUStirrupSettings.TopOpeningUStirrupSettings.UStirrupLength.ASegmentLength <= topOpenType.StirrupTieBendDiameter ||
+                              config.OpeningUStirrupSettings.TopOpeningUStirrupSettings.UStirrupLength.ASegmentLength <= topOpenType.StandardBendDiameter)) ||
+                            ((_createOpenBotURebar || _createOpenBotORebar) &&
+                             (config.OpeningUStirrupSettings.BottomOpeningUStirrupSettings.UStirrupLength.ASegmentLength <= botOpenType.StirrupTieBendDiameter ||
+                              config.OpeningUStirrupSettings.BottomOpeningUStirrupSettings.UStirrupLength.ASegmentLength <= botOpenType.StandardBendDiameter)) ||
+                            ((_createOpenLeftURebar || _createOpenLeftORebar) &&
+                             (config.OpeningUStirrupSettings.LeftOpeningUStirrupSettings.UStirrupLength.ASegmentLength <= leftOpenType.StirrupTieBendDiameter ||
+                              config.OpeningUStirrupSettings.LeftOpeningUStirrupSettings.UStirrupLength.ASegmentLength <= leftOpenType.StandardBendDiameter)) ||
+                            ((_createOpenRightURebar || _createOpenRightORebar) &&
+                             (config.OpeningUStirrupSettings.RightOpeningUStirrupSettings.UStirrupLength.ASegmentLength <= rightOpenType.StirrupTieBendDiameter ||
+                              config.OpeningUStirrupSettings.RightOpeningUStirrupSettings.UStirrupLength.ASegmentLength <= rightOpenType.StandardBendDiameter)))
                             _createOpeningRebar = false;
                     }
                     catch (Exception)
@@ -422,9 +427,9 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallU
                 }
 
                 // This second exit runs after the segment-length checks have had a chance to
-                // disable everything. As above, door stirrups are not reached.
+                // disable everything. As above, it jumps to the door stirrups.
                 if (!_createOpeningRebar && !_createPerimRebar)
-                    return rebars;
+                    goto DoorStirrups;
 
                 // Curve generation needs the wall split into parts and a data collector, which
                 // change the model. The sub-transaction is always rolled back, so only the
@@ -907,8 +912,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallU
             }
 
             // Door stirrups are handled outside the opening and perimeter block, so they are still
-            // created when both of those are off. This holds only if neither early return above
-            // was taken.
+            // created when both of those are off. The early exits above jump to this point.
+            DoorStirrups:
             if (config.DoorSettings.SideSettings.Items.Count != 0)
             {
                 if (doorSettings.CreatePerimeterDoorRebar || doorSettings.CreateOpeningDoorRebar)
