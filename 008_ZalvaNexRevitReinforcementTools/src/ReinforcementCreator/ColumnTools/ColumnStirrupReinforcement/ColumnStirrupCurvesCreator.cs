@@ -676,13 +676,15 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
                 case BarShape.IShape:
                     if (_refBars != RowPosition.Every)
                     {
-                        origCurves = new List<List<Curve>>() { new List<Curve>() { GetIShapeCurveAtStartByBarPos() } };
+                        var iShapeCurve = GetIShapeCurveAtStartByBarPos();
+                        origCurves = new List<List<Curve>>() { iShapeCurve != null ? new List<Curve>() { iShapeCurve } : null };
                     }
                     break;
                 case BarShape.IShape90:
                     if (_refBars != RowPosition.Every)
                     {
-                        origCurves = new List<List<Curve>>() { new List<Curve>() { GetIShape90Curve() } };
+                        var iShape90Curve = GetIShape90Curve();
+                        origCurves = new List<List<Curve>>() { iShape90Curve != null ? new List<Curve>() { iShape90Curve } : null };
                     }
                     break;
                 default:
