@@ -436,7 +436,7 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Forms
                 TreeInfo.VConnection.IsVisible = false;
                 TreeInfo.TConnection.IsVisible = false;
                 TreeInfo.Nogging2.IsVisible = true;
-                // Only holds inside this branch: line 372 sets Brace visible again for every host,
+                // Only holds inside this branch: Brace is set visible again below for every host,
                 // so for floors this value is replaced.
                 TreeInfo.Brace.IsVisible = false;
                 TreeInfo.VerticalNogging.IsVisible = true;

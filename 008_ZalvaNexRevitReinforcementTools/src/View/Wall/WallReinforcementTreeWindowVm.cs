@@ -32,7 +32,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.View.Wall
         private static bool _isLoadedNewConfiguration;
         public WallReinforcementTreeWindowVm(WallReinforcementConfiguration reinfConfig)
         {
-            // Compare before line 41 overwrites the stored name. The field is static, so it
+            // Compare before the stored name is overwritten below. The field is static, so it
             // carries the last shown configuration name across window instances. Reopening the
             // same configuration skips the reset warning; only a name change triggers it.
             _isLoadedNewConfiguration = reinfConfig.ConfigurationName !=

@@ -73,7 +73,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.View.Wall
 
                 // Set properties of TMainWindow2
                 _shower.Form.DocHolder = new DocumentContainer(uiApp);
-                // Size and help link are set before the settings binding at 271 runs.
+                // Size and help link are set before the window settings are bound below.
                 _shower.Form.Width = 1200;
                 _shower.Form.Height = 1000;
                 // The help page is resolved by file name through ConfigAppDomain.
@@ -150,9 +150,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.View.Wall
                         // used.
                         switch (rebarOwner)
                         {
-                            // Top and bottom U-stirrups share one tab, and so do left and right at
-                            // 131. The same grouping applies to the opening edge bar pairs at 169
-                            // and 176.
+                            // Top and bottom U-stirrups share one tab, and so do left and right.
+                            // The same grouping applies to the opening edge bar pairs.
                             case OwnerProperty.TopOpeningUStirrup:
                             case OwnerProperty.BottomOpeningUStirrup:
                                 // The section and tab lookups compare against literal English
