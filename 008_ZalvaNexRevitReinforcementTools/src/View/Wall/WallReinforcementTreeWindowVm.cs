@@ -52,7 +52,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.View.Wall
             // one already previewed.
             if (_isLoadedNewConfiguration)
             {
-                GetObjectRebarTypes(_reinfConfigVM);
+                WarnAboutResetRebarTypes(_reinfConfigVM);
             }
             InitTabs();
         }
@@ -393,13 +393,13 @@ namespace ZalvaNex.Revit.ReinforcementTools.View.Wall
         /// removals drop entries by index. The two lists must stay in the same order for the
         /// indexes to match.
         /// </summary>
-        public class Temp
+        public class ItemsForwarder
         {
-            private CustomConfigBaseBase _from;
+            private CustomConfigBaseBase _target;
 
-            public Temp(CustomConfigBaseBase from)
+            public ItemsForwarder(CustomConfigBaseBase target)
             {
-                _from = from;
+                _target = target;
             }
 
             public void CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
@@ -410,7 +410,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.View.Wall
                     // Items whatever the new index in the source was.
                     foreach (object newItem in e.NewItems)
                     {
-                        _from.Items.Add(new CustomItemInConfig(newItem as CustomJoinItemWithType));
+                        _target.Items.Add(new CustomItemInConfig(newItem as CustomJoinItemWithType));
                     }
                 }
                 else if (e.Action == NotifyCollectionChangedAction.Remove)
@@ -420,7 +420,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.View.Wall
                     // therefore removes positions 2, 3 and 4 of the original list.
                     foreach (object oldItem in e.OldItems)
                     {
-                        _from.Items.RemoveAt(e.OldStartingIndex);
+                        _target.Items.RemoveAt(e.OldStartingIndex);
                     }
                 }
             }
@@ -432,7 +432,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.View.Wall
         /// picks the properties that hold rebar types and warns about every distinct owner whose
         /// rebar type will be reset. With a null argument it returns without showing anything.
         /// </summary>
-        private static void GetObjectRebarTypes( object propValue)
+        private static void WarnAboutResetRebarTypes( object propValue)
         {
             List<ObjectProperty> collectedProperty = new List<ObjectProperty>();
             int level = 0;
@@ -472,7 +472,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.View.Wall
             // Only these property or type names count as rebar-type holders. Collection items are
             // recorded under their type name, which is why item view model type names appear here
             // next to the property name RebarBar.
-            var enumerator = collectedProperty.Where(x =>
+            var rebarTypeHolders = collectedProperty.Where(x =>
                 (x.Name == "RebarBar") ||
                 (x.Name == "EdgeItemInConfigVM") || (x.Name == "AddEdgeItemInConfigVM") ||
                 (x.Name == "ExtendEdgeItemInConfigVM") ||
@@ -484,7 +484,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.View.Wall
             var resetRebarOwnerList = new List<OwnerProperty>();
             // The list of available rebar bar types is fetched before the loop.
             var types = OptionProvider.GetRebarBarTypes();
-            foreach (var item in enumerator)
+            foreach (var item in rebarTypeHolders)
             {
                 var rebarBarType = item.Value as IRebarBarType;
                 if (!resetRebarOwnerList.Any(x => x.Equals(rebarBarType.Owner)))
@@ -506,14 +506,14 @@ namespace ZalvaNex.Revit.ReinforcementTools.View.Wall
         /// elements, each named by its runtime type. Every other public property becomes a child
         /// unless its getter throws or its name contains Title.
         /// </summary>
-        private static List<ObjectProperty> GetChild(List<ObjectProperty> result, int level)
+        private static List<ObjectProperty> GetChild(List<ObjectProperty> collectedProperties, int level)
         {
             int parentLevel = level - 1;
             List<ObjectProperty> tempRes = new List<ObjectProperty>();
             var collected = new List<ObjectProperty>();
-            // Copy the parent entries first, so the result list passed in is not enumerated while
+            // Copy the parent entries first, so the list passed in is not enumerated while
             // anything else happens.
-            collected.AddRange(result.Where(x => x.Level == parentLevel));
+            collected.AddRange(collectedProperties.Where(x => x.Level == parentLevel));
             foreach (var item in collected)
             {
                 if (item.Value == null)
@@ -561,7 +561,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.View.Wall
                             {
                                 // The join definition is cast to the preview view model and
                                 // recorded under its runtime type name. That name is what the
-                                // filter in GetObjectRebarTypes matches on.
+                                // filter in WarnAboutResetRebarTypes matches on.
                                 var vm = joinItem.JoinItemDefinition as ItemInConfigPreviewVM;
                                 tempRes.Add(new ObjectProperty()
                                 {
@@ -612,9 +612,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.View.Wall
                                 continue;
                             }
 
-                            foreach (FabricSheetItemInConfigVM joinItem in local)
+                            foreach (FabricSheetItemInConfigVM vm in local)
                             {
-                                var vm = joinItem;
                                 tempRes.Add(new ObjectProperty()
                                 {
                                     Level = level, Name = vm.GetType().Name, Value = vm
@@ -635,9 +634,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.View.Wall
                                 continue;
                             }
 
-                            foreach (AdditionalBarItemInConfigVM joinItem in local)
+                            foreach (AdditionalBarItemInConfigVM vm in local)
                             {
-                                var vm = joinItem;
                                 tempRes.Add(new ObjectProperty()
                                 {
                                     Level = level, Name = vm.GetType().Name, Value = vm
@@ -658,9 +656,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.View.Wall
                                 continue;
                             }
 
-                            foreach (LConnectionItemInConfigVM joinItem in local)
+                            foreach (LConnectionItemInConfigVM vm in local)
                             {
-                                var vm = joinItem;
                                 tempRes.Add(new ObjectProperty()
                                 {
                                     Level = level, Name = vm.GetType().Name, Value = vm
@@ -681,9 +678,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.View.Wall
                                 continue;
                             }
 
-                            foreach (DiagItemInConfigVM joinItem in local)
+                            foreach (DiagItemInConfigVM vm in local)
                             {
-                                var vm = joinItem;
                                 tempRes.Add(new ObjectProperty()
                                 {
                                     Level = level, Name = vm.GetType().Name, Value = vm
@@ -704,9 +700,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.View.Wall
                                 continue;
                             }
 
-                            foreach (AddEdgeItemInConfigVM joinItem in local)
+                            foreach (AddEdgeItemInConfigVM vm in local)
                             {
-                                var vm = joinItem;
                                 tempRes.Add(new ObjectProperty()
                                 {
                                     Level = level, Name = vm.GetType().Name, Value = vm
@@ -727,9 +722,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.View.Wall
                                 continue;
                             }
 
-                            foreach (ExtendEdgeItemInConfigVM joinItem in local)
+                            foreach (ExtendEdgeItemInConfigVM vm in local)
                             {
-                                var vm = joinItem;
                                 tempRes.Add(new ObjectProperty()
                                 {
                                     Level = level, Name = vm.GetType().Name, Value = vm
@@ -750,9 +744,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.View.Wall
                                 continue;
                             }
 
-                            foreach (EdgeItemInConfigVM joinItem in local)
+                            foreach (EdgeItemInConfigVM vm in local)
                             {
-                                var vm = joinItem;
                                 tempRes.Add(new ObjectProperty()
                                 {
                                     Level = level, Name = vm.GetType().Name, Value = vm
@@ -773,9 +766,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.View.Wall
                                 continue;
                             }
 
-                            foreach (UStirrupItemInConfigVM joinItem in local)
+                            foreach (UStirrupItemInConfigVM vm in local)
                             {
-                                var vm = joinItem;
                                 tempRes.Add(new ObjectProperty()
                                 {
                                     Level = level, Name = vm.GetType().Name, Value = vm
