@@ -265,26 +265,26 @@ namespace ZalvaNex.Revit.ReinforcementTools.View.Wall
                             case OwnerProperty.LOuter:
                                 nodeIndex = _shower.Form.Nodes.TreeNodes.IndexOf(lConnectionNode);
                                 _shower.Form.listBox.SelectedIndex = nodeIndex;
-                                var lConnectionStirrupTab = _shower.Form.Nodes.TreeNodes[nodeIndex].TabsProvider.Where((tab) => tab.DisplayName == "L - Outer Corner").FirstOrDefault();
-                                _selectedTabNr = _shower.Form.Nodes.TreeNodes[nodeIndex].TabsProvider.IndexOf(lConnectionStirrupTab);
+                                var lOuterCornerTab = _shower.Form.Nodes.TreeNodes[nodeIndex].TabsProvider.Where((tab) => tab.DisplayName == "L - Outer Corner").FirstOrDefault();
+                                _selectedTabNr = _shower.Form.Nodes.TreeNodes[nodeIndex].TabsProvider.IndexOf(lOuterCornerTab);
                                 break;
                             case OwnerProperty.BOuter:
                                 nodeIndex = _shower.Form.Nodes.TreeNodes.IndexOf(lConnectionNode);
                                 _shower.Form.listBox.SelectedIndex = nodeIndex;
-                                var lConnectionStirrupTab0 = _shower.Form.Nodes.TreeNodes[nodeIndex].TabsProvider.Where((tab) => tab.DisplayName == "B - Outer Corner").FirstOrDefault();
-                                _selectedTabNr = _shower.Form.Nodes.TreeNodes[nodeIndex].TabsProvider.IndexOf(lConnectionStirrupTab0);
+                                var bOuterCornerTab = _shower.Form.Nodes.TreeNodes[nodeIndex].TabsProvider.Where((tab) => tab.DisplayName == "B - Outer Corner").FirstOrDefault();
+                                _selectedTabNr = _shower.Form.Nodes.TreeNodes[nodeIndex].TabsProvider.IndexOf(bOuterCornerTab);
                                 break;
                             case OwnerProperty.LInner:
                                 nodeIndex = _shower.Form.Nodes.TreeNodes.IndexOf(lConnectionNode);
                                 _shower.Form.listBox.SelectedIndex = nodeIndex;
-                                var lConnectionStirrupTab1 = _shower.Form.Nodes.TreeNodes[nodeIndex].TabsProvider.Where((tab) => tab.DisplayName == "L - Inner Corner").FirstOrDefault();
-                                _selectedTabNr = _shower.Form.Nodes.TreeNodes[nodeIndex].TabsProvider.IndexOf(lConnectionStirrupTab1);
+                                var lInnerCornerTab = _shower.Form.Nodes.TreeNodes[nodeIndex].TabsProvider.Where((tab) => tab.DisplayName == "L - Inner Corner").FirstOrDefault();
+                                _selectedTabNr = _shower.Form.Nodes.TreeNodes[nodeIndex].TabsProvider.IndexOf(lInnerCornerTab);
                                 break;
                             case OwnerProperty.BInner:
                                 nodeIndex = _shower.Form.Nodes.TreeNodes.IndexOf(lConnectionNode);
                                 _shower.Form.listBox.SelectedIndex = nodeIndex;
-                                var lConnectionStirrupTab2 = _shower.Form.Nodes.TreeNodes[nodeIndex].TabsProvider.Where((tab) => tab.DisplayName == "B - Inner Corner").FirstOrDefault();
-                                _selectedTabNr = _shower.Form.Nodes.TreeNodes[nodeIndex].TabsProvider.IndexOf(lConnectionStirrupTab2);
+                                var bInnerCornerTab = _shower.Form.Nodes.TreeNodes[nodeIndex].TabsProvider.Where((tab) => tab.DisplayName == "B - Inner Corner").FirstOrDefault();
+                                _selectedTabNr = _shower.Form.Nodes.TreeNodes[nodeIndex].TabsProvider.IndexOf(bInnerCornerTab);
                                 break;
                             // Additional bars and fabric areas only select a section. They leave
                             // _selectedTabNr unchanged.
