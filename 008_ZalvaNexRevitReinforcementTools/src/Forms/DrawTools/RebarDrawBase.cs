@@ -26,12 +26,12 @@ namespace ZalvaNex.Revit.ReinforcementTools.Forms.DrawTools
 
         protected void DrawBeams(List<BarItemInConfigBaseVM> itemsInConfig)
         {
-            var lengthsCalculator = new BeamsGeneratorRebar();
+            var itemsGenerator = new BeamsGeneratorRebar();
             var beamItems = new List<BeamItemOnGrid>();
 
             try
             {
-                beamItems = lengthsCalculator.Generate(itemsInConfig);
+                beamItems = itemsGenerator.Generate(itemsInConfig);
             }
             catch (Exception ex)
             {
@@ -48,15 +48,15 @@ namespace ZalvaNex.Revit.ReinforcementTools.Forms.DrawTools
             var prevTopLeftPointForPositionTop = _previewData.CanvasTopLeft;
             var topLeftPointForFirstElementInGroup = _previewData.CanvasTopLeft;
 
-            var customCustomJoinYRotatedJoinToPreviousDrawCalculator = new CustomJoinYRotatedJoinToPreviousDrawCalculator();
+            var yRotatedJoinCalculator = new CustomJoinYRotatedJoinToPreviousDrawCalculator();
             var customJoinDrawInfo = new CustomJoinDrawInfo();
             var itemIndex = 0;
 
             foreach (var item in beamItems)
             {
-                currentItemTopLeft = item.IndexInGroup == 0 ? nextItemTopLeft : nextItemTopLeft;
+                currentItemTopLeft = nextItemTopLeft;
 
-                customCustomJoinYRotatedJoinToPreviousDrawCalculator.OnNewGroupStart(item);
+                yRotatedJoinCalculator.OnNewGroupStart(item);
 
                 if (item.AllignType == JoinItemAllignType.Right)
                 {
@@ -68,7 +68,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.Forms.DrawTools
                 else if (item.AllignType == JoinItemAllignType.Left)
                 {
                     // A Left-aligned item starts again at the canvas top-left.
-                    currentItemTopLeft = currentItemTopLeft = _previewData.CanvasTopLeft;
+                    currentItemTopLeft = _previewData.CanvasTopLeft;
                 }
 
                 // The preview data has the final say on the position. It gets the whole list and
@@ -77,12 +77,12 @@ namespace ZalvaNex.Revit.ReinforcementTools.Forms.DrawTools
 
                 // The calculator may still change the Y value after the position is worked out,
                 // which is why it is passed by ref.
-                customCustomJoinYRotatedJoinToPreviousDrawCalculator.OnYTranslationCalculated(item, ref currentItemTopLeft);
+                yRotatedJoinCalculator.OnYTranslationCalculated(item, ref currentItemTopLeft);
 
                 item.Round.RenderTransform = GetRenderTransform(currentItemTopLeft, defaultItemsTopLeftPoint, item);
                 canvas.Children.Add(item.Round);
 
-                customCustomJoinYRotatedJoinToPreviousDrawCalculator.OnNewGroupEnd(item, currentItemTopLeft);
+                yRotatedJoinCalculator.OnNewGroupEnd(item, currentItemTopLeft);
 
                 // calculate next item translation depending on previous one
                 if (item.IndexInGroup == item.TotalCountInGroup - 1)
