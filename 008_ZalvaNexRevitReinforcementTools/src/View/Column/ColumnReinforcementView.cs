@@ -44,7 +44,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.View.Column
 
         public static bool? ShowForm(UIApplication uiApp, string caption,
             GenericRepository<ColumnReinforcementConfig> reinfConfigRepo = null, bool okToSave = true,
-            bool isModify = false, OwnerProperty rebarType = OwnerProperty.NotSet)
+            bool isModify = false, OwnerProperty rebarOwner = OwnerProperty.NotSet)
         {
             // Clears the preview name left over from an earlier opening.
             MessageGenerator.PreviewConigurationName = string.Empty;
@@ -87,23 +87,23 @@ namespace ZalvaNex.Revit.ReinforcementTools.View.Column
                     try
                     {
                         _shower.Form.BindCurrentConfig(_shower.Form.Nodes);
-                        var rebar = _shower.Form.Nodes.TreeNodes.Where(node => node.Name == "Main rebar").ToList().FirstOrDefault();
-                        var stirrups = _shower.Form.Nodes.TreeNodes.Where(node => node.Name == "Stirrups").ToList().FirstOrDefault();
-                        var corbels = _shower.Form.Nodes.TreeNodes.Where(node => node.Name == "Corbels").ToList().FirstOrDefault();
+                        var mainRebarNode = _shower.Form.Nodes.TreeNodes.Where(node => node.Name == "Main rebar").ToList().FirstOrDefault();
+                        var stirrupsNode = _shower.Form.Nodes.TreeNodes.Where(node => node.Name == "Stirrups").ToList().FirstOrDefault();
+                        var corbelsNode = _shower.Form.Nodes.TreeNodes.Where(node => node.Name == "Corbels").ToList().FirstOrDefault();
                         // The owner property picks which top-level node is selected at open;
                         // NotSet leaves the selection as bound. If the named node is absent,
                         // IndexOf returns -1, which clears the selection.
-                        if (rebarType == OwnerProperty.ColumnMainBar)
+                        if (rebarOwner == OwnerProperty.ColumnMainBar)
                         {
-                            _shower.Form.listBox.SelectedIndex = _shower.Form.Nodes.TreeNodes.IndexOf(rebar);
+                            _shower.Form.listBox.SelectedIndex = _shower.Form.Nodes.TreeNodes.IndexOf(mainRebarNode);
                         }
-                        else if (rebarType == OwnerProperty.ColumnStirrup)
+                        else if (rebarOwner == OwnerProperty.ColumnStirrup)
                         {
-                            _shower.Form.listBox.SelectedIndex = _shower.Form.Nodes.TreeNodes.IndexOf(stirrups);
+                            _shower.Form.listBox.SelectedIndex = _shower.Form.Nodes.TreeNodes.IndexOf(stirrupsNode);
                         }
-                        else if (rebarType == OwnerProperty.ColumnCorbel)
+                        else if (rebarOwner == OwnerProperty.ColumnCorbel)
                         {
-                            _shower.Form.listBox.SelectedIndex = _shower.Form.Nodes.TreeNodes.IndexOf(corbels);
+                            _shower.Form.listBox.SelectedIndex = _shower.Form.Nodes.TreeNodes.IndexOf(corbelsNode);
                         }
 
                     }
@@ -138,8 +138,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.View.Column
                 beamSection.button1.IsChecked = config.BType == SectionShape.Rect;
                 beamSection.button4.IsChecked = config.BType == SectionShape.Round;
 
-                beamSection.button1.Checked += Button1Checked;
-                beamSection.button4.Checked += Button4Checked;
+                beamSection.button1.Checked += RectButtonChecked;
+                beamSection.button4.Checked += RoundButtonChecked;
                 // Only the rectangular and round shapes apply to columns; the other two shape
                 // options of the shared beam picker are hidden.
                 beamSection.button2.Visibility = Visibility.Hidden;
@@ -167,13 +167,13 @@ namespace ZalvaNex.Revit.ReinforcementTools.View.Column
             return null;
         }
 
-        private static void Button1Checked(object sender, RoutedEventArgs e)
+        private static void RectButtonChecked(object sender, RoutedEventArgs e)
         {
             var configManager = _shower.ConfigManager as ColumnReinforcementConfigurationManager;
             configManager.SetFilter(SectionShape.Rect);
         }
 
-        private static void Button4Checked(object sender, RoutedEventArgs e)
+        private static void RoundButtonChecked(object sender, RoutedEventArgs e)
         {
             var configManager = _shower.ConfigManager as ColumnReinforcementConfigurationManager;
             configManager.SetFilter(SectionShape.Round);
