@@ -289,7 +289,7 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM {
 
 
             //tabs for LConnectionSettings
-            var breaseLConnectionTabSingleLayer = new
+            var lOuterCornerTab = new
                 ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.GenericMouseMoveChangeImageTabProviderBase(
                 "PartConnectionSettingsTabSingleLayer",
                 Ac.Mui.Localization.GetString("globalCaptionOuterCorner"),
@@ -298,22 +298,22 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM {
             // Outer and inner corner tabs share the identifier
             // "PartConnectionSettingsTabSingleLayer" and differ only in caption, picture folder
             // and image key.
-            breaseLConnectionTabSingleLayer.Data = sas.LConnectionSettings.OuterCorner;
+            lOuterCornerTab.Data = sas.LConnectionSettings.OuterCorner;
 
-            var breaseLConnectionTabSingleLayer2 = new
+            var lInnerCornerTab = new
                 ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.GenericMouseMoveChangeImageTabProviderBase(
                 "PartConnectionSettingsTabSingleLayer",
                 Ac.Mui.Localization.GetString("globalCaptionInnerInnerCorner"),
                 "pack://application:,,,/ZalvaNex.Revit.FramingExtensions4D;component\\Forms\\PartConfiguration\\Resources\\NonSheathingParts\\Images\\Tabs\\L\\Inner-Corner-Inner-Sheating\\",
                 "LConnectionTree_Tab2");
-            breaseLConnectionTabSingleLayer2.Data = sas.LConnectionSettings.InnerCorner;
+            lInnerCornerTab.Data = sas.LConnectionSettings.InnerCorner;
 
             groupName = Ac.Mui.Localization.GetString("globalCaptionLConnection");
             // Display order is inner corner first, then outer corner, which is the reverse of
             // construction order.
             var tabsLConnectionSingleLayerGroup = new ZalvaNex.Revit.WPFStyles.ObservableCollections.ObservableCollectionEx<
                 ZalvaNex.CommonControls.UI.TreeConfiguration.Classes.Interfaces.ITreeViewTabProvider>
-            { breaseLConnectionTabSingleLayer2, breaseLConnectionTabSingleLayer };
+            { lInnerCornerTab, lOuterCornerTab };
             //add tab group to tree node
             var LConnectionTabGroup = new ZalvaNex.CommonControls.UI.TreeConfiguration.Classes.TreeViewNodeProvider(groupName, tabsLConnectionSingleLayerGroup, "LOutterCornerInner");
             LConnectionTabGroup.ImageResourceName = TreeImagesBasePathPartConf + "LConnectionTree.png";
@@ -326,26 +326,26 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM {
 
 
             //tabs for VConnectionSettings
-            var breaseVConnectionTabSingleLayer = new
+            var vOuterCornerTab = new
                 ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.GenericMouseMoveChangeImageTabProviderBase(
                 "PartConnectionSettingsTabSingleLayer",
                 Ac.Mui.Localization.GetString("globalCaptionOuterCorner"),
                 "pack://application:,,,/ZalvaNex.Revit.FramingExtensions4D;component\\Forms\\PartConfiguration\\Resources\\NonSheathingParts\\Images\\Tabs\\V\\Outer-Corner-Inner-Sheating\\",
                 "LConnectionTree_Tab1");
-            breaseVConnectionTabSingleLayer.Data = sas.VConnectionSettings.OuterCorner;
+            vOuterCornerTab.Data = sas.VConnectionSettings.OuterCorner;
 
-            var breaseVConnectionTabSingleLayer2 = new
+            var vInnerCornerTab = new
                 ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.GenericMouseMoveChangeImageTabProviderBase(
                 "PartConnectionSettingsTabSingleLayer",
                 Ac.Mui.Localization.GetString("globalCaptionInnerInnerCorner"),
                 "pack://application:,,,/ZalvaNex.Revit.FramingExtensions4D;component\\Forms\\PartConfiguration\\Resources\\NonSheathingParts\\Images\\Tabs\\V\\Inner-Corner-Inner-Sheating\\",
                 "LConnectionTree_Tab2");
-            breaseVConnectionTabSingleLayer2.Data = sas.VConnectionSettings.InnerCorner;
+            vInnerCornerTab.Data = sas.VConnectionSettings.InnerCorner;
 
             groupName = Ac.Mui.Localization.GetString("globalCaptionVConnectionTree");
             var tabsVConnectionSingleLayerGroup = new ZalvaNex.Revit.WPFStyles.ObservableCollections.ObservableCollectionEx<
                 ZalvaNex.CommonControls.UI.TreeConfiguration.Classes.Interfaces.ITreeViewTabProvider>
-            { breaseVConnectionTabSingleLayer2, breaseVConnectionTabSingleLayer };
+            { vInnerCornerTab, vOuterCornerTab };
             //add tab group to tree node
             var VConnectionTabGroup = new ZalvaNex.CommonControls.UI.TreeConfiguration.Classes.TreeViewNodeProvider(groupName, tabsVConnectionSingleLayerGroup, "LOutterCornerInner");
             VConnectionTabGroup.ImageResourceName = TreeImagesBasePathPartConf + "VConnectionTree.png";
@@ -397,18 +397,18 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM {
 
             // TConnection
             //tabs for TConnectionSettings
-            var breaseTConnectionTabSingleLayer = new
+            var tConnectionTabSingleLayer = new
                 ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.GenericMouseMoveChangeImageTabProviderBase(
                 "PartConnectionSettingsTabSingleLayer",
                 Ac.Mui.Localization.GetString("globalCaptionTConnection"),
                 "pack://application:,,,/ZalvaNex.Revit.FramingExtensions4D;component\\Forms\\PartConfiguration\\Resources\\NonSheathingParts\\Images\\Tabs\\T\\",
                 "TConnectionTree_Tab1");
-            breaseTConnectionTabSingleLayer.Data = sas.TConnectionSettings;
+            tConnectionTabSingleLayer.Data = sas.TConnectionSettings;
 
             groupName = Ac.Mui.Localization.GetString("globalCaptionTConnection");
             var tabsTConnectionSingleLayerGroup = new ZalvaNex.Revit.WPFStyles.ObservableCollections.ObservableCollectionEx<
                 ZalvaNex.CommonControls.UI.TreeConfiguration.Classes.Interfaces.ITreeViewTabProvider>
-            { breaseTConnectionTabSingleLayer };
+            { tConnectionTabSingleLayer };
             //add tab group to tree node
             var TConnectionTabGroup = new ZalvaNex.CommonControls.UI.TreeConfiguration.Classes.TreeViewNodeProvider(groupName, tabsTConnectionSingleLayerGroup, "TConnection");
             TConnectionTabGroup.ImageResourceName = TreeImagesBasePathPartConf + "TConnectionTree.png";
@@ -554,28 +554,28 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM {
 
 
             //tabs for LConnectionSettings
-            var breaseLConnectionTab = new ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.L.LOutterCornerInnerTabProvider();
-            breaseLConnectionTab.Data = sas.LConnectionSettings.OuterCornerInnerSheatingSettings;
+            var lOuterCornerInnerTab = new ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.L.LOutterCornerInnerTabProvider();
+            lOuterCornerInnerTab.Data = sas.LConnectionSettings.OuterCornerInnerSheatingSettings;
 
-            var breaseLConnectionTab2 = new ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.L.LOuterCornerOuterTabProvider();
-            breaseLConnectionTab2.Data = sas.LConnectionSettings.OuterCornerOuterSheatingSettings;
+            var lOuterCornerOuterTab = new ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.L.LOuterCornerOuterTabProvider();
+            lOuterCornerOuterTab.Data = sas.LConnectionSettings.OuterCornerOuterSheatingSettings;
 
-            var breaseLConnectionTab3 = new ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.L.LInnerCornerOuterTabProvider();
-            breaseLConnectionTab3.Data = sas.LConnectionSettings.InnerCornerOuterSheatingSettings;
+            var lInnerCornerOuterTab = new ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.L.LInnerCornerOuterTabProvider();
+            lInnerCornerOuterTab.Data = sas.LConnectionSettings.InnerCornerOuterSheatingSettings;
 
-            var breaseLConnectionTab4 = new ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.L.LInnerCornerInnerTabProvider();
-            breaseLConnectionTab4.Data = sas.LConnectionSettings.InnerCornerInnerSheatingSettings;
+            var lInnerCornerInnerTab = new ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.L.LInnerCornerInnerTabProvider();
+            lInnerCornerInnerTab.Data = sas.LConnectionSettings.InnerCornerInnerSheatingSettings;
 
             //tabs for TConnectionSettings
-            var breaseTConnectionTab = new ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.ConnectionTabProvider();
+            var tConnectionTab = new ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.ConnectionTabProvider();
             // Created here but placed in the tree only in the T group near the end, after the
             // free-end group.
-            breaseTConnectionTab.Data = sas.TConnectionSettings.Settings;
+            tConnectionTab.Data = sas.TConnectionSettings.Settings;
 
             groupName = Ac.Mui.Localization.GetString("globalCaptionLConnection");
             var sheathingLConnectionTabss = new ZalvaNex.Revit.WPFStyles.ObservableCollections.ObservableCollectionEx<
                 ZalvaNex.CommonControls.UI.TreeConfiguration.Classes.Interfaces.ITreeViewTabProvider>
-            { breaseLConnectionTab, breaseLConnectionTab4, breaseLConnectionTab2, breaseLConnectionTab3 };
+            { lOuterCornerInnerTab, lInnerCornerInnerTab, lOuterCornerOuterTab, lInnerCornerOuterTab };
             //add tab group to tree node
             var sheathingLConnectionTabsGroup = new ZalvaNex.CommonControls.UI.TreeConfiguration.Classes.TreeViewNodeProvider(groupName, sheathingLConnectionTabss, "LOutterCornerInner");
             sheathingLConnectionTabsGroup.ImageResourceName = TreeImagesBasePathSheathingConf + "LConnectionTree.png";
@@ -586,38 +586,38 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM {
 
 
             //tabs for VConnectionSettings
-            var breaseVConnectionTab3 = new ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.GenericMouseMoveChangeImageTabProviderBase(
+            var vOuterCornerInnerTab = new ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.GenericMouseMoveChangeImageTabProviderBase(
                 "PartConnectionSettingsTab",
                 Ac.Mui.Localization.GetString("globalCaptionOuterInnerSheating"),
                 "pack://application:,,,/ZalvaNex.Revit.FramingExtensions4D;component\\Forms\\PartConfiguration\\Resources\\Images\\Tabs\\V\\Outer-Corner-Inner-Sheating\\",
                 "LConnectionTree_Tab1");
-            breaseVConnectionTab3.Data = sas.VConnectionSettings.OuterCornerInnerSheatingSettings;
+            vOuterCornerInnerTab.Data = sas.VConnectionSettings.OuterCornerInnerSheatingSettings;
 
-            var breaseVConnectionTab4 = new ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.GenericMouseMoveChangeImageTabProviderBase(
+            var vOuterCornerOuterTab = new ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.GenericMouseMoveChangeImageTabProviderBase(
                 "PartConnectionSettingsTab",
                 Ac.Mui.Localization.GetString("globalCaptionOuterOutterSheating"),
                 "pack://application:,,,/ZalvaNex.Revit.FramingExtensions4D;component\\Forms\\PartConfiguration\\Resources\\Images\\Tabs\\V\\Outer-Corner-Outer-Sheating\\",
                 "LConnectionTree_Tab3");
-            breaseVConnectionTab4.Data = sas.VConnectionSettings.OuterCornerOuterSheatingSettings;
+            vOuterCornerOuterTab.Data = sas.VConnectionSettings.OuterCornerOuterSheatingSettings;
 
-            var breaseVConnectionTab5 = new ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.GenericMouseMoveChangeImageTabProviderBase(
+            var vInnerCornerOuterTab = new ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.GenericMouseMoveChangeImageTabProviderBase(
                 "PartConnectionSettingsTab",
                 Ac.Mui.Localization.GetString("globalCaptionInnerOuterSheating"),
                 "pack://application:,,,/ZalvaNex.Revit.FramingExtensions4D;component\\Forms\\PartConfiguration\\Resources\\Images\\Tabs\\V\\Inner-Corner-Outer-Sheating\\",
                 "LConnectionTree_Tab4");
-            breaseVConnectionTab5.Data = sas.VConnectionSettings.InnerCornerOuterSheatingSettings;
+            vInnerCornerOuterTab.Data = sas.VConnectionSettings.InnerCornerOuterSheatingSettings;
 
-            var breaseVConnectionTab6 = new ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.GenericMouseMoveChangeImageTabProviderBase(
+            var vInnerCornerInnerTab = new ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.Tabs.GenericMouseMoveChangeImageTabProviderBase(
                 "PartConnectionSettingsTab",
                 Ac.Mui.Localization.GetString("globalCaptionInnerInnerSheating"),
                 "pack://application:,,,/ZalvaNex.Revit.FramingExtensions4D;component\\Forms\\PartConfiguration\\Resources\\Images\\Tabs\\V\\Inner-Corner-Inner-Sheating\\",
                 "LConnectionTree_Tab2");
-            breaseVConnectionTab6.Data = sas.VConnectionSettings.InnerCornerInnerSheatingSettings;
+            vInnerCornerInnerTab.Data = sas.VConnectionSettings.InnerCornerInnerSheatingSettings;
 
             groupName = Ac.Mui.Localization.GetString("globalCaptionVConnectionTree");
             var VConnectionSingleLayerGroup = new ZalvaNex.Revit.WPFStyles.ObservableCollections.ObservableCollectionEx<
                 ZalvaNex.CommonControls.UI.TreeConfiguration.Classes.Interfaces.ITreeViewTabProvider>
-            { breaseVConnectionTab3, breaseVConnectionTab6, breaseVConnectionTab4, breaseVConnectionTab5 };
+            { vOuterCornerInnerTab, vInnerCornerInnerTab, vOuterCornerOuterTab, vInnerCornerOuterTab };
             //add tab group to tree node
             var VConnectionTabGroup = new ZalvaNex.CommonControls.UI.TreeConfiguration.Classes.TreeViewNodeProvider(groupName, VConnectionSingleLayerGroup, "LOutterCornerInner");
             VConnectionTabGroup.ImageResourceName = TreeImagesBasePathSheathingConf + "VConnectionTree.png";
@@ -658,7 +658,7 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM {
             groupName = Ac.Mui.Localization.GetString("globalCaptionTConnection");
             var tabsTConnectionSingleLayerGroup = new ZalvaNex.Revit.WPFStyles.ObservableCollections.ObservableCollectionEx<
                 ZalvaNex.CommonControls.UI.TreeConfiguration.Classes.Interfaces.ITreeViewTabProvider>
-            { breaseTConnectionTab };
+            { tConnectionTab };
             //add tab group to tree node
             var TConnectionTabGroup = new ZalvaNex.CommonControls.UI.TreeConfiguration.Classes.TreeViewNodeProvider(groupName, tabsTConnectionSingleLayerGroup, "TConnection");
             TConnectionTabGroup.ImageResourceName = TreeImagesBasePathSheathingConf + "TConnectionTree.png";
