@@ -24,7 +24,7 @@ public class VisibilityVM: INotifyPropertyChanged
     private bool _back;
     private bool _front = true;
     private bool _side = true;
-    private bool _isMainGeomentryFrontEnabled = true;
+    private bool _isMainGeomentryFrontReadOnly = true;
     public bool Front
     {
         get => _front;
@@ -64,10 +64,10 @@ public class VisibilityVM: INotifyPropertyChanged
     [XmlIgnore]
     public bool IsMainGeomentryFrontReadOnly
     {
-        get => _isMainGeomentryFrontEnabled;
+        get => _isMainGeomentryFrontReadOnly;
         set
         {
-            _isMainGeomentryFrontEnabled = value;
+            _isMainGeomentryFrontReadOnly = value;
             OnPropertyChanged(nameof(IsMainGeomentryFrontReadOnly));
         }
     }
@@ -112,8 +112,7 @@ public class VisibilityVM: INotifyPropertyChanged
     /// </summary>
     public VisibilityVM GetCopy()
     {
-        VisibilityVM newItem = (VisibilityVM)MemberwiseClone();
-        return newItem;
+        return (VisibilityVM)MemberwiseClone();
     }
 
 }

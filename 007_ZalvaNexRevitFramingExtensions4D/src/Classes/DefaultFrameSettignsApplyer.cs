@@ -33,8 +33,7 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Classes
             }
             // Defaults are applied after the caches are refreshed, and FrameHostStructureChanged
             // handles each changed host.
-            Result result = FrameDefaultUtilities.ChangeWallFramingToDefault(selectedFramedWalls, _uiDoc, FrameActionUtils.FrameHostStructureChanged);
-            return result;
+            return FrameDefaultUtilities.ChangeWallFramingToDefault(selectedFramedWalls, _uiDoc, FrameActionUtils.FrameHostStructureChanged);
         }
     }
 }

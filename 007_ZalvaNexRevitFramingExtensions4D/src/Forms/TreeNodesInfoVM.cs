@@ -845,9 +845,9 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Forms
                                             {
                                                 // Parameters whose value is not a provider
                                                 // collection give null and are skipped.
-                                                var pro = param.ValueObject as ObservableCollectionEx<IRuleParameterExtendedProvider>;
-                                                if (pro != null)
-                                                    foreach (var innerProvider in pro)
+                                                var innerProviders = param.ValueObject as ObservableCollectionEx<IRuleParameterExtendedProvider>;
+                                                if (innerProviders != null)
+                                                    foreach (var innerProvider in innerProviders)
                                                     {
                                                         if (innerProvider != null)
                                                         {

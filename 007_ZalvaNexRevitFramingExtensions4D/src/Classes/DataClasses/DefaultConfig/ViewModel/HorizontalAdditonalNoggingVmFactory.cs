@@ -34,11 +34,10 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Classes.DataClasses.DefaultConfig.V
             };
             // The nulled slots are not used for this nogging kind; only the horizontal additional
             // element view model is supplied.
-            var horizontalAdditionalNoggingVm = new NoggingBlockVm(null, null, settings.NoggingSettings.Block,
+            return new NoggingBlockVm(null, null, settings.NoggingSettings.Block,
                 extendEndsEnabled, StudType.Nogging,
                 frame.GetConfigurationType(), multipleNoggingsModel, typesFilter, doc, TypeOfNogging.HorizontalAdditional, eventAggregator,
                 null, horAdditionalVm, null);
-            return horizontalAdditionalNoggingVm;
         }
     }
 }

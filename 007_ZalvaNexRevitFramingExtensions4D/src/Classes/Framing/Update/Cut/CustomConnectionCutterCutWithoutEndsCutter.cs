@@ -22,12 +22,12 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Classes.Framing.Update.Cut
         {
             // Materialized so the base filter runs only once, though its result is used twice
             // below.
-            var exceptedBeams = base.GetBeamsToCut(beamsToCut, cuttingElement).ToList();
+            var intersectedBeams = base.GetBeamsToCut(beamsToCut, cuttingElement).ToList();
             // Beams that the end cutter would cut.
-            var listToExcept = _endCutter.GetBeamsToCutPublic(exceptedBeams, cuttingElement);
+            var endCutBeams = _endCutter.GetBeamsToCutPublic(intersectedBeams, cuttingElement);
             // Except yields a set, so duplicate beams also collapse to one, and the result stays
             // deferred until enumerated.
-            return exceptedBeams.Except(listToExcept);
+            return intersectedBeams.Except(endCutBeams);
         }
     }
 }

@@ -138,14 +138,14 @@ namespace ZalvaNex.Revit.FramingExtensions4D.Forms.PartConfiguration.VM.PartConf
         public static List<SerializedType> GetDivisionProfileChoices()
         {
             // Reads the active document through GLOBAL_SETTINGS, so one must be set.
-            var openingMaterial = PartSplitCalculationUtils.GetAvailableDivisionProfiles(GLOBAL_SETTINGS.DocumentStatic)
+            var divisionProfileChoices = PartSplitCalculationUtils.GetAvailableDivisionProfiles(GLOBAL_SETTINGS.DocumentStatic)
                 .Select(x => new SerializedType(x))
                 .ToList();
 
             // Appended after the real profiles, so the choice list is never empty.
-            openingMaterial.Add(new SerializedType()
+            divisionProfileChoices.Add(new SerializedType()
                 { TypeName = "-- None --", TypeUID = "-1" });
-            return openingMaterial;
+            return divisionProfileChoices;
         }
 
         /// <summary>
