@@ -44,7 +44,7 @@ namespace ZalvaNex.Revit.Extentions.Calculate.Intersections
             XYZ p = ToBox(point);
             for (int axis = 0; axis < 3; axis++)
             {
-                if (p[axis] < Min[axis] - 1e-9 || p[axis] > Max[axis] + 1e-9)
+                if (p[axis] < Min[axis] - OrientedXyzBoxUtils.Tolerance || p[axis] > Max[axis] + OrientedXyzBoxUtils.Tolerance)
                 {
                     return false;
                 }

@@ -5,7 +5,7 @@ namespace ZalvaNex.Revit.Extentions.Calculate.Intersections
 {
     public static class OrientedXyzBoxUtils
     {
-        private const double Tolerance = 1e-9;
+        internal const double Tolerance = 1e-9;
 
         /// <summary>
         /// The four long edges of a planned member on the line, with the section of the family

@@ -5,6 +5,7 @@ using ZalvaNex.Revit.FramingDimensioning.BusinessLogic.Model.Rule;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.Exceptions;
 using Autodesk.Revit.UI;
+using ZalvaNex.Utilities;
 
 namespace ZalvaNex.Revit.FramingDimensioning.BusinessLogic.Measure.ElementMeasurers;
 
@@ -69,6 +70,6 @@ public class ElementMeasurerGeneric
         {
             return MeasurementCategory.Vertical;
         }
-        return System.Math.Abs(direction.Z) < 1e-9 ? MeasurementCategory.Horizontal : MeasurementCategory.Sloped;
+        return direction.Z.IsZero() ? MeasurementCategory.Horizontal : MeasurementCategory.Sloped;
     }
 }

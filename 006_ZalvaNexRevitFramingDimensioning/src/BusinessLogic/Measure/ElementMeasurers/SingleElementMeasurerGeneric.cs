@@ -26,7 +26,7 @@ public class SingleElementMeasurerGeneric : IElementMeasurer<Element>
 
     public IEnumerable<Dimension> Measure(Element item)
     {
-        IList<Dimension> dimensionAndTag = null;
+        IList<Dimension> dimensions = null;
         // A null element yields null, not an empty sequence, so callers must check for null before
         // enumerating.
         if (item != null)
@@ -40,9 +40,9 @@ public class SingleElementMeasurerGeneric : IElementMeasurer<Element>
                     DimensionType = _dimensionTypeProvider.GetDimensionType(_measurementRule.DimensionType.Id)
                 }
             };
-            dimensionAndTag = measurer.MeasureElement(item, _measurementRule);
+            dimensions = measurer.MeasureElement(item, _measurementRule);
         }
 
-        return dimensionAndTag;
+        return dimensions;
     }
 }
