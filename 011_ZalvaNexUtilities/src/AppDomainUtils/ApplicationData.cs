@@ -53,8 +53,7 @@ namespace ZalvaNex.Utilities.AppDomainUtils
       
       // Example: product "P" and tool "T" give "%APPDATA%\P\T". Nothing is created here.
       string ProductAndToolName = System.IO.Path.Combine(UserProductName, UsertoolName);
-      string FolderPath = System.IO.Path.Combine(AplicationData, ProductAndToolName);
-      return FolderPath;
+      return System.IO.Path.Combine(AplicationData, ProductAndToolName);
     }
   
 
@@ -310,9 +309,7 @@ namespace ZalvaNex.Utilities.AppDomainUtils
       // Returns the product-level name (config value or resource fallback), the same one
       // GetApplicationData appends.
       string ProductName = Utilities.Properties.Resources.ApplicationData_ProductBR21;
-      string ToolProductName = ConfigAppDomain.GetValue("ApplicationData_ProductBR21", ProductName);
-      
-      return ToolProductName;
+      return ConfigAppDomain.GetValue("ApplicationData_ProductBR21", ProductName);
     }
 
     /// <summary>
@@ -673,8 +670,7 @@ namespace ZalvaNex.Utilities.AppDomainUtils
 
     public static string GetFilePath(string sFileName)
     {
-      string fileName = GetFileName(sFileName, false);
-      return fileName;
+      return GetFileName(sFileName, false);
     }
 
     /// <summary>
@@ -714,8 +710,7 @@ namespace ZalvaNex.Utilities.AppDomainUtils
     public static string GetFolderPath(string productFolder, string subProductFolder)
     {
       string Path = System.IO.Path.Combine(productFolder, subProductFolder);
-      string FilePath = System.IO.Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), Path);
-      return FilePath;
+      return System.IO.Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), Path);
     }
 
     public static void DeleteFileByFullPath(string fullPath)

@@ -23,7 +23,7 @@ namespace ZalvaNex.Utilities.AppDomainUtils
     /// </summary>
     public static string GetComponentLibaryPathToMetricOrImperial()
     {
-      return GetValue("PelreLiaRevitBidExtentionsBR21.LibraryPathFull", "").ToString();
+      return GetValue("PelreLiaRevitBidExtentionsBR21.LibraryPathFull", "");
     }
 
     /// <summary>
@@ -48,7 +48,7 @@ namespace ZalvaNex.Utilities.AppDomainUtils
     /// </summary>
     public static string GetComponentLibaryPath()
     {
-      return GetValue("PelreLiaRevitBidExtentionsBR21.LibraryPath", "").ToString();
+      return GetValue("PelreLiaRevitBidExtentionsBR21.LibraryPath", "");
     }
 
     /// <summary>
@@ -73,7 +73,7 @@ namespace ZalvaNex.Utilities.AppDomainUtils
     {
       try
       {
-        return GetValue("ZalvaNex.Domain.LibraryPath", "").ToString();
+        return GetValue("ZalvaNex.Domain.LibraryPath", "");
       }
       catch
       {
@@ -89,7 +89,7 @@ namespace ZalvaNex.Utilities.AppDomainUtils
     {
       try
       {
-        return GetValue("Ac.Domain.DataFolderPath", "").ToString();
+        return GetValue("Ac.Domain.DataFolderPath", "");
       }
       catch
       {
@@ -173,7 +173,7 @@ namespace ZalvaNex.Utilities.AppDomainUtils
 
     public static string GetComponentDisplayName()
     {
-      return GetValue("PelreLiaRevitBidExtentionsBR21.ComponentDisplayName", "").ToString();
+      return GetValue("PelreLiaRevitBidExtentionsBR21.ComponentDisplayName", "");
     }
 
     public static void SetActiveFunction(string value)
@@ -183,12 +183,12 @@ namespace ZalvaNex.Utilities.AppDomainUtils
 
     public static string GetActiveFunction()
     {
-      return GetValue("PelreLiaRevitBidExtentionsBR21.ActiveFunction", "").ToString();
+      return GetValue("PelreLiaRevitBidExtentionsBR21.ActiveFunction", "");
     }
 
     public static string GetComponentName()
     {
-      return GetValue("PelreLiaRevitBidExtentionsBR21.ComponentName", "tools4revit").ToString();
+      return GetValue("PelreLiaRevitBidExtentionsBR21.ComponentName", "tools4revit");
     }
 
     public static void SetDisplayVersion(string displayVersion)
@@ -198,7 +198,7 @@ namespace ZalvaNex.Utilities.AppDomainUtils
 
     public static string GetDisplayVersion()
     {
-      return GetValue("PelreLiaRevitBidExtentionsBR21.DisplayVersion", "").ToString();
+      return GetValue("PelreLiaRevitBidExtentionsBR21.DisplayVersion", "");
     }
 
     public static void SetComponentProgramDataForlder(string programDataForlder)
@@ -208,7 +208,7 @@ namespace ZalvaNex.Utilities.AppDomainUtils
 
     public static string GetComponentProgramDataForlder()
     {
-      return GetValue("PelreLiaRevitBidExtentionsBR21.ProgramDataForlder", "").ToString();
+      return GetValue("PelreLiaRevitBidExtentionsBR21.ProgramDataForlder", "");
     }
 
     public static void ShowHelp()
