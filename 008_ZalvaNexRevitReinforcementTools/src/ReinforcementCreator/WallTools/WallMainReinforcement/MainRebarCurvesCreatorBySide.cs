@@ -139,18 +139,14 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallM
                 _elementData.GetOffsetOpeningsCurvesOnPlane(_mainCover, _mainCover);
 
             // Получение поверхностей сдвигов для оснований 3В-моделей
-            List<List<Curve>> offsetOpeningContourIn;
             wallOffsetPerimeterCurves = CurveShapeGenerator
                 .GetCurvesOffsetByDirection(wallOffsetPerimeterCurves, _mainCover, _faceNormal);
             openingsContourCurvesOverCoverIn = CurveShapeGenerator
                 .GetCurvesOffsetByDirection(openingsContourCurvesOverCoverIn, _mainCover, _faceNormal);
-            // This is the same list object, not a copy, so the Add on the next line also changes
-            // openingsContourCurvesOverCoverIn.
-            offsetOpeningContourIn = openingsContourCurvesOverCoverIn;
-            offsetOpeningContourIn.Add(wallOffsetPerimeterCurves);
+            openingsContourCurvesOverCoverIn.Add(wallOffsetPerimeterCurves);
 
             Solid extrusionRestryctionCurvesOutOffset = SolidUtilities.GetInflatedSolid(
-                offsetOpeningContourIn, reversedVector, _layerWidth, true);
+                openingsContourCurvesOverCoverIn, reversedVector, _layerWidth, true);
             Solid extrusionRestryctionCurvesInOffset =
                 SolidUtilities.GetInflatedSolid(wallOffsetPerimeterCurves, reversedVector,
                     _layerWidth);
@@ -326,27 +322,27 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallM
             return Tuple.Create(bothExtCurves, partExtCurves);
         }
 
-        private (List<List<List<Curve>>> horizontalCurvesGrouped,
-            List<List<List<Curve>>> verticalCurvesGrouped) GetMainBarMultipleCurvesGrouped()
+        private (List<List<List<Curve>>> verticalCurvesGrouped,
+            List<List<List<Curve>>> horizontalCurvesGrouped) GetMainBarMultipleCurvesGrouped()
         {
             Tuple<List<List<Curve>>, List<List<Curve>>> listTuple = GetMainBarMultipleCurves();
-            // Horizontal bars in listTuple.Item1 are grouped by Z and by the vertical step. Item2
+            // Vertical bars in listTuple.Item1 are grouped by Z and by the vertical step. Item2
             // is grouped by the XY start point and by the horizontal step.
-            var horizontalCurvesGroupByCoord =
-                GetCurvesGroupByCoord(listTuple.Item1, false);
-            var horizontalCurvesGroupByLength =
-                GetCurvesGroupByLength(horizontalCurvesGroupByCoord);
-            var horizontalCurvesGrouped =
-                GetCurvesGroupByDistance(horizontalCurvesGroupByLength, _verStep);
-
             var verticalCurvesGroupByCoord =
-                GetCurvesGroupByCoord(listTuple.Item2);
+                GetCurvesGroupByCoord(listTuple.Item1, false);
             var verticalCurvesGroupByLength =
                 GetCurvesGroupByLength(verticalCurvesGroupByCoord);
             var verticalCurvesGrouped =
-                GetCurvesGroupByDistance(verticalCurvesGroupByLength, _horStep);
+                GetCurvesGroupByDistance(verticalCurvesGroupByLength, _verStep);
 
-            return (horizontalCurvesGrouped, verticalCurvesGrouped);
+            var horizontalCurvesGroupByCoord =
+                GetCurvesGroupByCoord(listTuple.Item2);
+            var horizontalCurvesGroupByLength =
+                GetCurvesGroupByLength(horizontalCurvesGroupByCoord);
+            var horizontalCurvesGrouped =
+                GetCurvesGroupByDistance(horizontalCurvesGroupByLength, _horStep);
+
+            return (verticalCurvesGrouped, horizontalCurvesGrouped);
         }
 
         public Tuple<List<List<Curve>>, List<List<Curve>>> GetMainBarMultipleCurvesOffset()
@@ -411,10 +407,10 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallM
             GetMainBarMultipleCurvesGroupedOffset()
         {
             var tupleGrouped = GetMainBarMultipleCurvesGrouped();
-            var horizontalRebarCurvesGrouped = tupleGrouped.horizontalCurvesGrouped;
             var verticalRebarCurvesGrouped = tupleGrouped.verticalCurvesGrouped;
-            List<List<List<Curve>>> horizontalRebarCurvesGroupedOffset;
+            var horizontalRebarCurvesGrouped = tupleGrouped.horizontalCurvesGrouped;
             List<List<List<Curve>>> verticalRebarCurvesGroupedOffset;
+            List<List<List<Curve>>> horizontalRebarCurvesGroupedOffset;
 
             // The offsets are the same as in GetMainBarMultipleCurvesOffset, applied to the
             // grouped paths. Both methods must change together so that grouped and ungrouped bars
@@ -423,26 +419,26 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallM
             {
                 if (_layerName == LayerSideName.Internal)
                 {
-                    horizontalRebarCurvesGroupedOffset =
+                    verticalRebarCurvesGroupedOffset =
                         CurveShapeGenerator.GetCurvesOffsetByDirection(
-                            horizontalRebarCurvesGrouped, _layerWidth / 2 - _mainCover
+                            verticalRebarCurvesGrouped, _layerWidth / 2 - _mainCover
                                                                          - _verRebarType.BarDiameter / 2
                                                                          - _horRebarType.BarDiameter,
                             _faceNormal);
-                    verticalRebarCurvesGroupedOffset = CurveShapeGenerator.GetCurvesOffsetByDirection(
-                        verticalRebarCurvesGrouped,
+                    horizontalRebarCurvesGroupedOffset = CurveShapeGenerator.GetCurvesOffsetByDirection(
+                        horizontalRebarCurvesGrouped,
                         _layerWidth / 2 - _mainCover - _horRebarType.BarDiameter / 2, _faceNormal);
                 }
                 else
                 {
-                    horizontalRebarCurvesGroupedOffset =
+                    verticalRebarCurvesGroupedOffset =
                         CurveShapeGenerator.GetCurvesOffsetByDirection(
-                            horizontalRebarCurvesGrouped, _layerWidth / 2 - _mainCover
+                            verticalRebarCurvesGrouped, _layerWidth / 2 - _mainCover
                                                                          - _verRebarType.BarDiameter / 2
                                                                          - _horRebarType.BarDiameter,
                             _wallNormal);
-                    verticalRebarCurvesGroupedOffset = CurveShapeGenerator.GetCurvesOffsetByDirection(
-                        verticalRebarCurvesGrouped,
+                    horizontalRebarCurvesGroupedOffset = CurveShapeGenerator.GetCurvesOffsetByDirection(
+                        horizontalRebarCurvesGrouped,
                         _layerWidth / 2 - _mainCover - _horRebarType.BarDiameter / 2, _wallNormal);
                 }
             }
@@ -450,34 +446,34 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallM
             {
                 if (_layerName == LayerSideName.Internal)
                 {
-                    horizontalRebarCurvesGroupedOffset =
+                    verticalRebarCurvesGroupedOffset =
                         CurveShapeGenerator.GetCurvesOffsetByDirection(
-                            horizontalRebarCurvesGrouped,
+                            verticalRebarCurvesGrouped,
                             _layerWidth / 2 - _mainCover - _verRebarType.BarDiameter / 2,
                             _faceNormal);
-                    verticalRebarCurvesGroupedOffset = CurveShapeGenerator.GetCurvesOffsetByDirection(
-                        verticalRebarCurvesGrouped, _layerWidth / 2 - _mainCover
+                    horizontalRebarCurvesGroupedOffset = CurveShapeGenerator.GetCurvesOffsetByDirection(
+                        horizontalRebarCurvesGrouped, _layerWidth / 2 - _mainCover
                                                                     - _verRebarType.BarDiameter
                                                                     - _horRebarType.BarDiameter / 2,
                         _faceNormal);
                 }
                 else
                 {
-                    horizontalRebarCurvesGroupedOffset =
+                    verticalRebarCurvesGroupedOffset =
                         CurveShapeGenerator.GetCurvesOffsetByDirection(
-                            horizontalRebarCurvesGrouped,
+                            verticalRebarCurvesGrouped,
                             _layerWidth / 2 - _mainCover - _verRebarType.BarDiameter / 2,
                             _wallNormal);
-                    verticalRebarCurvesGroupedOffset = CurveShapeGenerator.GetCurvesOffsetByDirection(
-                        verticalRebarCurvesGrouped, _layerWidth / 2 - _mainCover
+                    horizontalRebarCurvesGroupedOffset = CurveShapeGenerator.GetCurvesOffsetByDirection(
+                        horizontalRebarCurvesGrouped, _layerWidth / 2 - _mainCover
                                                                     - _verRebarType.BarDiameter
                                                                     - _horRebarType.BarDiameter / 2,
                         _wallNormal);
                 }
             }
 
-            return Tuple.Create(horizontalRebarCurvesGroupedOffset,
-                verticalRebarCurvesGroupedOffset);
+            return Tuple.Create(verticalRebarCurvesGroupedOffset,
+                horizontalRebarCurvesGroupedOffset);
         }
 
         private List<List<Curve>> GetMainBarCurvesOffset(List<List<Curve>> mainBarOriginalCurves,
@@ -675,18 +671,18 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallM
 
             // Поиск кривых с одинаковыми координатами начала линии кривой
             // в зависимости от типа стержня
-            foreach (var vector in curves)
+            foreach (var bar in curves)
             {
                 // Горизонтальные стержни
                 if (hor)
                 {
                     // Values are compared after rounding to 7 decimals for X and Y, so start
                     // points that differ only by float noise fall into the same group.
-                    if (xValue != Math.Round(vector[0].GetEndPoint(0).X, 7) ||
-                        yValue != Math.Round(vector[0].GetEndPoint(0).Y, 7))
+                    if (xValue != Math.Round(bar[0].GetEndPoint(0).X, 7) ||
+                        yValue != Math.Round(bar[0].GetEndPoint(0).Y, 7))
                     {
-                        xValue = Math.Round(vector[0].GetEndPoint(0).X, 7);
-                        yValue = Math.Round(vector[0].GetEndPoint(0).Y, 7);
+                        xValue = Math.Round(bar[0].GetEndPoint(0).X, 7);
+                        yValue = Math.Round(bar[0].GetEndPoint(0).Y, 7);
 
 
                         // A group is built only the first time its coordinate is seen. Bars that
@@ -708,9 +704,9 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallM
                 {
                     // For the vertical grouping only Z is compared, rounded to 4 decimals. zValue
                     // starts at NaN, which equals no value, so the first bar always starts a group.
-                    if (zValue != Math.Round(vector[0].GetEndPoint(0).Z, 4))
+                    if (zValue != Math.Round(bar[0].GetEndPoint(0).Z, 4))
                     {
-                        zValue = Math.Round(vector[0].GetEndPoint(0).Z, 4);
+                        zValue = Math.Round(bar[0].GetEndPoint(0).Z, 4);
 
                         if (!curvesGroupByCoord.Exists(
                             x => x.Exists(y => Math.Round(y[0].GetEndPoint(0).Z, 4) == zValue)))
