@@ -171,10 +171,10 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallE
                 }
             }
 
-            var horRebarList = new List<RebarCurve>();
-            var verRebarList = new List<RebarCurve>();
-            var diameterRebarList = new List<RebarCurve>();
-            var diameterForveredRebarList = new List<RebarCurve>();
+            var regularCurves = new List<RebarCurve>();
+            var prevReflexCurves = new List<RebarCurve>();
+            var bothReflexCurves = new List<RebarCurve>();
+            var nextReflexCurves = new List<RebarCurve>();
             for(var i = 0; i < totalOriginalCurves.Count; i++)
             {
                 var curveItem = totalOriginalCurves[i];
@@ -184,10 +184,10 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallE
                 // The direction flags pick which run of the perimeter each edge uses. Top takes
                 // curves running against HorizontalDirection and Bottom takes curves along it.
                 // Left takes curves against VerticalDirection and Right takes curves along it.
-                bool isYCurve = VectorUtils.IsVectorsEqual(curveItem.CurVector, _elementData.HorizontalDirection.Negate());
-                bool isYReverse = VectorUtils.IsVectorsEqual(curveItem.CurVector, _elementData.HorizontalDirection);
-                bool isYCut = VectorUtils.IsVectorsEqual(curveItem.CurVector, _elementData.VerticalDirection.Negate());
-                bool isXCut = VectorUtils.IsVectorsEqual(curveItem.CurVector, _elementData.VerticalDirection);
+                bool isTopSide = VectorUtils.IsVectorsEqual(curveItem.CurVector, _elementData.HorizontalDirection.Negate());
+                bool isBottomSide = VectorUtils.IsVectorsEqual(curveItem.CurVector, _elementData.HorizontalDirection);
+                bool isLeftSide = VectorUtils.IsVectorsEqual(curveItem.CurVector, _elementData.VerticalDirection.Negate());
+                bool isRightSide = VectorUtils.IsVectorsEqual(curveItem.CurVector, _elementData.VerticalDirection);
 
 
                 if(_wallEdge == PositionName.Top)
@@ -197,14 +197,14 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallE
                     // 2, the distance is 1 and the curve is kept.
                     isOkForOffsetByWallEdge = _minSearchDist <= (highPoint - curveItem.Curve.GetEndPoint(0).Z) &&
                                               (highPoint - curveItem.Curve.GetEndPoint(0).Z) <= _maxSearchDist &&
-                                              isYCurve;
+                                              isTopSide;
                 }
                 else if(_wallEdge == PositionName.Bottom)
                 {
                     // For the Bottom edge, the same band is measured upward from the lowest point
                     // of the wall.
                     isOkForOffsetByWallEdge = _minSearchDist <= curveItem.Curve.GetEndPoint(0).Z - lowPoint &&
-                                              (curveItem.Curve.GetEndPoint(0).Z - lowPoint) <= _maxSearchDist && isYReverse;
+                                              (curveItem.Curve.GetEndPoint(0).Z - lowPoint) <= _maxSearchDist && isBottomSide;
                 }
                 else if(_wallEdge == PositionName.Left)
                 {
@@ -212,12 +212,12 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallE
                     // in place of a height difference.
                     isOkForOffsetByWallEdge = _minSearchDist <= curveItem.Curve.GetEndPoint(0).Get2DDistance(startPoint) &&
                                               curveItem.Curve.GetEndPoint(0).Get2DDistance(startPoint) <= _maxSearchDist &&
-                                              isYCut;
+                                              isLeftSide;
                 }
                 else if(_wallEdge == PositionName.Right)
                 {
                     isOkForOffsetByWallEdge = _minSearchDist <= curveItem.Curve.GetEndPoint(0).Get2DDistance(endPoint) &&
-                                              curveItem.Curve.GetEndPoint(0).Get2DDistance(endPoint) <= _maxSearchDist && isXCut;
+                                              curveItem.Curve.GetEndPoint(0).Get2DDistance(endPoint) <= _maxSearchDist && isRightSide;
                 }
                 else if(_wallEdge == PositionName.TopAndBottom)
                 {
@@ -225,9 +225,9 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallE
                     // test or the bottom test.
                     isOkForOffsetByWallEdge = _minSearchDist <= (highPoint - curveItem.Curve.GetEndPoint(0).Z) &&
                                               (highPoint - curveItem.Curve.GetEndPoint(0).Z) <= _maxSearchDist &&
-                                              isYCurve ||
+                                              isTopSide ||
                                               _minSearchDist <= (curveItem.Curve.GetEndPoint(0).Z - lowPoint) &&
-                                              (curveItem.Curve.GetEndPoint(0).Z - lowPoint) <= _maxSearchDist && isYReverse;
+                                              (curveItem.Curve.GetEndPoint(0).Z - lowPoint) <= _maxSearchDist && isBottomSide;
                 }
                 else if(_wallEdge == PositionName.LeftAndRight)
                 {
@@ -235,9 +235,9 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallE
                     // test.
                     isOkForOffsetByWallEdge = _minSearchDist <= curveItem.Curve.GetEndPoint(0).Get2DDistance(startPoint) &&
                                               curveItem.Curve.GetEndPoint(0).Get2DDistance(startPoint) <= _maxSearchDist &&
-                                              isYCut ||
+                                              isLeftSide ||
                                               _minSearchDist <= curveItem.Curve.GetEndPoint(0).Get2DDistance(endPoint) &&
-                                              curveItem.Curve.GetEndPoint(0).Get2DDistance(endPoint) <= _maxSearchDist && isXCut;
+                                              curveItem.Curve.GetEndPoint(0).Get2DDistance(endPoint) <= _maxSearchDist && isRightSide;
                 }
 
                 // Only curves within the band are sorted into groups. All others are dropped here.
@@ -247,23 +247,23 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallE
                     // end. Both angles over π puts it in the both-ends group.
                     if(curveItem.PrevAngle > Math.PI && curveItem.NextAngle > Math.PI)
                     {
-                        diameterRebarList.Add(curveItem);
+                        bothReflexCurves.Add(curveItem);
                     }
                     else if(curveItem.PrevAngle > Math.PI)
                     {
-                        verRebarList.Add(curveItem);
+                        prevReflexCurves.Add(curveItem);
                     }
                     else if(curveItem.NextAngle > Math.PI)
                     {
-                        diameterForveredRebarList.Add(curveItem);
+                        nextReflexCurves.Add(curveItem);
                     }
                     else
                     {
-                        horRebarList.Add(curveItem);
+                        regularCurves.Add(curveItem);
                     }
                 }
             }
-            return Tuple.Create(diameterRebarList, verRebarList, diameterForveredRebarList, horRebarList);
+            return Tuple.Create(bothReflexCurves, prevReflexCurves, nextReflexCurves, regularCurves);
         }
 
         /// <summary>
@@ -273,15 +273,15 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallE
         {
             //获取曲线
             var originalCurvesData = GetAdditionalEdgeOriginalCurves();
-            var diameterCurves = originalCurvesData.Item1;
-            var verCurves = originalCurvesData.Item2;
-            var diameterBackwardCurves = originalCurvesData.Item3;
-            var horCurves = originalCurvesData.Item4;
-            diameterCurves = GetOffsetRebarCurvesByEdgeCover(diameterCurves);
-            verCurves = GetOffsetRebarCurvesByEdgeCover(verCurves);
-            diameterBackwardCurves = GetOffsetRebarCurvesByEdgeCover(diameterBackwardCurves);
-            horCurves = GetOffsetRebarCurvesByEdgeCover(horCurves);
-            return Tuple.Create(diameterCurves, verCurves, diameterBackwardCurves, horCurves);
+            var bothReflexBars = originalCurvesData.Item1;
+            var prevReflexBars = originalCurvesData.Item2;
+            var nextReflexBars = originalCurvesData.Item3;
+            var regularBars = originalCurvesData.Item4;
+            bothReflexBars = GetOffsetRebarCurvesByEdgeCover(bothReflexBars);
+            prevReflexBars = GetOffsetRebarCurvesByEdgeCover(prevReflexBars);
+            nextReflexBars = GetOffsetRebarCurvesByEdgeCover(nextReflexBars);
+            regularBars = GetOffsetRebarCurvesByEdgeCover(regularBars);
+            return Tuple.Create(bothReflexBars, prevReflexBars, nextReflexBars, regularBars);
         }
 
         /// <summary>
@@ -292,34 +292,34 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallE
         {
             //获取层偏移阵列边角钢筋曲线
             var originalCurvesData = GetAdditionalEdgeOriginalCurvesOffset();
-            var diameterRebarList = originalCurvesData.Item1;
-            var verRebarList = originalCurvesData.Item2;
-            var diameterForveredRebarList = originalCurvesData.Item3;
-            var horRebarList = originalCurvesData.Item4;
+            var bothReflexCurves = originalCurvesData.Item1;
+            var prevReflexCurves = originalCurvesData.Item2;
+            var nextReflexCurves = originalCurvesData.Item3;
+            var regularCurves = originalCurvesData.Item4;
 
             // Walks backward and compares each bar only with the ones before it. After
             // RemoveAt(j), the merged bar moves down one slot, and the next pass of i compares it
             // again. This lets a chain of close bars fold into one.
-            for(int i = diameterRebarList.Count - 1; i > 0; i--)
+            for(int i = bothReflexCurves.Count - 1; i > 0; i--)
             {
                 for(int j = i - 1; j >= 0; j--)
                 {
-                    var vertex1 = PointUtils.GetMiddlePoint(diameterRebarList[i].Curve.GetEndPoint(0), diameterRebarList[i].Curve.GetEndPoint(1));//曲线中点
-                    var vertex2 = PointUtils.GetMiddlePoint(diameterRebarList[j].Curve.GetEndPoint(0), diameterRebarList[j].Curve.GetEndPoint(1));
+                    var vertex1 = PointUtils.GetMiddlePoint(bothReflexCurves[i].Curve.GetEndPoint(0), bothReflexCurves[i].Curve.GetEndPoint(1));//曲线中点
+                    var vertex2 = PointUtils.GetMiddlePoint(bothReflexCurves[j].Curve.GetEndPoint(0), bothReflexCurves[j].Curve.GetEndPoint(1));
                     var dist = vertex1.DistanceTo(vertex2);
 
                     // Two bars merge when their parallel lines are less than one diameter apart
                     // and their midpoints are closer than both anchorages plus both half lengths.
                     // For example, lengths 2 and 2 with anchorage 1 give a limit of 2·1 + 1 + 1 =
                     // 4.
-                    if(diameterRebarList[i].Curve.GetDistanceBetweenParallelLines(diameterRebarList[j].Curve) < _rebarBarType.BarDiameter
-                        && dist < 2 * _ancLength + diameterRebarList[i].Curve.Length / 2 + diameterRebarList[j].Curve.Length / 2)//对角筋合并，增加锚固筋
+                    if(bothReflexCurves[i].Curve.GetDistanceBetweenParallelLines(bothReflexCurves[j].Curve) < _rebarBarType.BarDiameter
+                        && dist < 2 * _ancLength + bothReflexCurves[i].Curve.Length / 2 + bothReflexCurves[j].Curve.Length / 2)//对角筋合并，增加锚固筋
                     {
                         // The new line runs midpoint to midpoint and is then extended by half of
                         // each length, so it covers the outer ends of both bars.
-                        var diaCurve = Line.CreateBound(vertex1, vertex2).LenthenCurve(diameterRebarList[i].Curve.Length / 2, diameterRebarList[j].Curve.Length / 2);
-                        diameterRebarList[i].Curve = diaCurve;
-                        diameterRebarList.RemoveAt(j);
+                        var diaCurve = Line.CreateBound(vertex1, vertex2).LenthenCurve(bothReflexCurves[i].Curve.Length / 2, bothReflexCurves[j].Curve.Length / 2);
+                        bothReflexCurves[i].Curve = diaCurve;
+                        bothReflexCurves.RemoveAt(j);
 
                         break;
                     }
@@ -327,23 +327,23 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallE
             }
 
             // Anchorage goes on both ends here. The later cut uses AncBoth for this group.
-            for(int i = 0; i < diameterRebarList.Count; i++)//增加锚固筋
+            for(int i = 0; i < bothReflexCurves.Count; i++)//增加锚固筋
             {
-                diameterRebarList[i].Curve = diameterRebarList[i].Curve.LenthenCurve(_ancLength, _ancLength);
+                bothReflexCurves[i].Curve = bothReflexCurves[i].Curve.LenthenCurve(_ancLength, _ancLength);
             }
             // The start-only group gets anchorage on its start and matches AncStart. The next loop
             // gives the end-only group anchorage on its end, matching AncEnd. The no-angle group
             // gets none.
-            for(int i = verRebarList.Count - 1; i >= 0; i--)
+            for(int i = prevReflexCurves.Count - 1; i >= 0; i--)
             {
-                verRebarList[i].Curve = verRebarList[i].Curve.LenthenCurve(_ancLength, 0);
+                prevReflexCurves[i].Curve = prevReflexCurves[i].Curve.LenthenCurve(_ancLength, 0);
             }
-            for(int i = diameterForveredRebarList.Count - 1; i >= 0; i--)
+            for(int i = nextReflexCurves.Count - 1; i >= 0; i--)
             {
-                diameterForveredRebarList[i].Curve = diameterForveredRebarList[i].Curve.LenthenCurve(0, _ancLength);
+                nextReflexCurves[i].Curve = nextReflexCurves[i].Curve.LenthenCurve(0, _ancLength);
             }
 
-            return Tuple.Create(diameterRebarList, verRebarList, diameterForveredRebarList, horRebarList);
+            return Tuple.Create(bothReflexCurves, prevReflexCurves, nextReflexCurves, regularCurves);
         }
 
         /// <summary>
@@ -362,13 +362,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallE
             // step reads those same lists.
             GetCurvesByBarShape(curvesCutBySolidData);
 
-            var resultCurvesData = GetCurvesByBarShapeCutBySolid(curvesCutBySolidData);
-            var diameterCurves = resultCurvesData.Item1;
-            var verCurves = resultCurvesData.Item2;
-            var diameterBackwardCurves = resultCurvesData.Item3;
-            var horCurves = resultCurvesData.Item4;
-
-            return Tuple.Create(diameterCurves, verCurves, diameterBackwardCurves, horCurves);
+            return GetCurvesByBarShapeCutBySolid(curvesCutBySolidData);
         }
         #region---public---
 
@@ -379,20 +373,20 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallE
         public List<List<Curve>> GetAdditionalEdgeCurvesOffset()
         {
             var originalCurvesData = GetAdditionalEdgeCurves();
-            var diameterCurves = originalCurvesData.Item1;
-            var verCurves = originalCurvesData.Item2;
-            var diameterBackwardCurves = originalCurvesData.Item3;
-            var horCurves = originalCurvesData.Item4;
+            var bothReflexBars = originalCurvesData.Item1;
+            var prevReflexBars = originalCurvesData.Item2;
+            var nextReflexBars = originalCurvesData.Item3;
+            var regularBars = originalCurvesData.Item4;
             // Both-end bars are moved one bar diameter toward the inside of the wall for an
             // internal layer and toward the outside otherwise. This moves them off the plane of
             // the other groups.
             var directionNormal = _layerPosition == LayerSideName.Internal ? _wallNormal : _wallNormal.Negate();
-            var resultCurves = CurveShapeGenerator.GetCurvesOffsetByDirection(diameterCurves, _rebarBarType.BarDiameter,
+            var resultCurves = CurveShapeGenerator.GetCurvesOffsetByDirection(bothReflexBars, _rebarBarType.BarDiameter,
                                                                               directionNormal);//放置层偏移
 
-            resultCurves.AddRange(verCurves);
-            resultCurves.AddRange(diameterBackwardCurves);
-            resultCurves.AddRange(horCurves);
+            resultCurves.AddRange(prevReflexBars);
+            resultCurves.AddRange(nextReflexBars);
+            resultCurves.AddRange(regularBars);
             // Removes curves that repeat another curve in reverse. Merged groups can produce such
             // pairs.
             resultCurves = resultCurves.CheckForEqualReverseCurves();
@@ -430,48 +424,48 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallE
         private Tuple<List<List<Curve>>, List<List<Curve>>, List<List<Curve>>, List<List<Curve>>> FilterCurvesByBarShape(
             Tuple<List<RebarCurve>, List<RebarCurve>, List<RebarCurve>, List<RebarCurve>> originCurvesData)
         {
-            var diameterCurves = new List<List<Curve>>();
-            var verCurves = new List<List<Curve>>();
-            var diameterBackwardCurves = new List<List<Curve>>();
-            var horCurves = new List<List<Curve>>();
+            var bothReflexBars = new List<List<Curve>>();
+            var prevReflexBars = new List<List<Curve>>();
+            var nextReflexBars = new List<List<Curve>>();
+            var regularBars = new List<List<Curve>>();
             if(_barShape == BarShape.Straight)
             {
                 foreach(var curveItem in originCurvesData.Item1)
                 {
-                    diameterCurves.Add(new List<Curve> { curveItem.Curve });
+                    bothReflexBars.Add(new List<Curve> { curveItem.Curve });
                 }
                 foreach(var curveItem in originCurvesData.Item2)
                 {
-                    verCurves.Add(new List<Curve> { curveItem.Curve });
+                    prevReflexBars.Add(new List<Curve> { curveItem.Curve });
                 }
                 foreach(var curveItem in originCurvesData.Item3)
                 {
-                    diameterBackwardCurves.Add(new List<Curve> { curveItem.Curve });
+                    nextReflexBars.Add(new List<Curve> { curveItem.Curve });
                 }
                 foreach(var curveItem in originCurvesData.Item4)
                 {
-                    horCurves.Add(new List<Curve> { curveItem.Curve });
+                    regularBars.Add(new List<Curve> { curveItem.Curve });
                 }
             }
             else if(_barShape == BarShape.UShape)
             {
                 foreach(var curveItem in originCurvesData.Item4)
                 {
-                    horCurves.Add(new List<Curve> { curveItem.Curve });
+                    regularBars.Add(new List<Curve> { curveItem.Curve });
                 }
             }
             else if(_barShape == BarShape.LShape)
             {
                 foreach(var curveItem in originCurvesData.Item2)
                 {
-                    verCurves.Add(new List<Curve> { curveItem.Curve });
+                    prevReflexBars.Add(new List<Curve> { curveItem.Curve });
                 }
                 foreach(var curveItem in originCurvesData.Item3)
                 {
-                    diameterBackwardCurves.Add(new List<Curve> { curveItem.Curve });
+                    nextReflexBars.Add(new List<Curve> { curveItem.Curve });
                 }
             }
-            return Tuple.Create(diameterCurves, verCurves, diameterBackwardCurves, horCurves);
+            return Tuple.Create(bothReflexBars, prevReflexBars, nextReflexBars, regularBars);
         }
 
         /// <summary>
@@ -564,26 +558,26 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallE
         private Tuple<List<List<Curve>>, List<List<Curve>>, List<List<Curve>>, List<List<Curve>>> GetCurvesCutBySolid(
             Tuple<List<List<Curve>>, List<List<Curve>>, List<List<Curve>>, List<List<Curve>>> curvesByBarShapeData)
         {
-            var diameterCurves = curvesByBarShapeData.Item1;
-            var verCurves = curvesByBarShapeData.Item2;
-            var diameterBackwardCurves = curvesByBarShapeData.Item3;
-            var horCurves = curvesByBarShapeData.Item4;
+            var bothReflexBars = curvesByBarShapeData.Item1;
+            var prevReflexBars = curvesByBarShapeData.Item2;
+            var nextReflexBars = curvesByBarShapeData.Item3;
+            var regularBars = curvesByBarShapeData.Item4;
 
             if(_wallSolidByCover != null)
             {
-                diameterCurves = GetCutCurves(diameterCurves, _wallSolidByCover, EdgeCurveName.AncBoth);
-                verCurves = GetCutCurves(verCurves, _wallSolidByCover, EdgeCurveName.AncStart);
-                diameterBackwardCurves = GetCutCurves(diameterBackwardCurves, _wallSolidByCover, EdgeCurveName.AncEnd);
-                horCurves = GetCutCurves(horCurves, _wallSolidByCover, EdgeCurveName.NoAnc);
+                bothReflexBars = GetCutCurves(bothReflexBars, _wallSolidByCover, EdgeCurveName.AncBoth);
+                prevReflexBars = GetCutCurves(prevReflexBars, _wallSolidByCover, EdgeCurveName.AncStart);
+                nextReflexBars = GetCutCurves(nextReflexBars, _wallSolidByCover, EdgeCurveName.AncEnd);
+                regularBars = GetCutCurves(regularBars, _wallSolidByCover, EdgeCurveName.NoAnc);
             }
             else
             {
-                diameterCurves = GetCutCurves(diameterCurves, _wallSolid, EdgeCurveName.AncBoth);
-                verCurves = GetCutCurves(verCurves, _wallSolid, EdgeCurveName.AncStart);
-                diameterBackwardCurves = GetCutCurves(diameterBackwardCurves, _wallSolid, EdgeCurveName.AncEnd);
-                horCurves = GetCutCurves(horCurves, _wallSolid, EdgeCurveName.NoAnc);
+                bothReflexBars = GetCutCurves(bothReflexBars, _wallSolid, EdgeCurveName.AncBoth);
+                prevReflexBars = GetCutCurves(prevReflexBars, _wallSolid, EdgeCurveName.AncStart);
+                nextReflexBars = GetCutCurves(nextReflexBars, _wallSolid, EdgeCurveName.AncEnd);
+                regularBars = GetCutCurves(regularBars, _wallSolid, EdgeCurveName.NoAnc);
             }
-            return Tuple.Create(diameterCurves, verCurves, diameterBackwardCurves, horCurves);
+            return Tuple.Create(bothReflexBars, prevReflexBars, nextReflexBars, regularBars);
         }
 
         /// <summary>
@@ -593,27 +587,27 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallE
         private Tuple<List<List<Curve>>, List<List<Curve>>, List<List<Curve>>, List<List<Curve>>>
             GetCurvesByBarShapeCutBySolid(Tuple<List<List<Curve>>, List<List<Curve>>, List<List<Curve>>, List<List<Curve>>> curvesByBarShapeData)
         {
-            var diameterCurves = curvesByBarShapeData.Item1;
-            var verCurves = curvesByBarShapeData.Item2;
-            var diameterBackwardCurves = curvesByBarShapeData.Item3;
-            var horCurves = curvesByBarShapeData.Item4;
+            var bothReflexBars = curvesByBarShapeData.Item1;
+            var prevReflexBars = curvesByBarShapeData.Item2;
+            var nextReflexBars = curvesByBarShapeData.Item3;
+            var regularBars = curvesByBarShapeData.Item4;
 
             if(_barShape != BarShape.Straight)
             {
                 if(_wallSolidByCover != null)
                 {
-                    verCurves = GetLUShapeCutCurves(verCurves, _wallSolidByCover, EdgeCurveName.AncStart);
-                    diameterBackwardCurves = GetLUShapeCutCurves(diameterBackwardCurves, _wallSolidByCover, EdgeCurveName.AncEnd);
-                    horCurves = GetLUShapeCutCurves(horCurves, _wallSolidByCover, EdgeCurveName.NoAnc);
+                    prevReflexBars = GetLUShapeCutCurves(prevReflexBars, _wallSolidByCover, EdgeCurveName.AncStart);
+                    nextReflexBars = GetLUShapeCutCurves(nextReflexBars, _wallSolidByCover, EdgeCurveName.AncEnd);
+                    regularBars = GetLUShapeCutCurves(regularBars, _wallSolidByCover, EdgeCurveName.NoAnc);
                 }
                 else
                 {
-                    verCurves = GetLUShapeCutCurves(verCurves, _wallSolid, EdgeCurveName.AncStart);
-                    diameterBackwardCurves = GetLUShapeCutCurves(diameterBackwardCurves, _wallSolid, EdgeCurveName.AncEnd);
-                    horCurves = GetLUShapeCutCurves(horCurves, _wallSolid, EdgeCurveName.NoAnc);
+                    prevReflexBars = GetLUShapeCutCurves(prevReflexBars, _wallSolid, EdgeCurveName.AncStart);
+                    nextReflexBars = GetLUShapeCutCurves(nextReflexBars, _wallSolid, EdgeCurveName.AncEnd);
+                    regularBars = GetLUShapeCutCurves(regularBars, _wallSolid, EdgeCurveName.NoAnc);
                 }
             }
-            return Tuple.Create(diameterCurves, verCurves, diameterBackwardCurves, horCurves);
+            return Tuple.Create(bothReflexBars, prevReflexBars, nextReflexBars, regularBars);
         }
 
         /// <summary>

@@ -200,12 +200,11 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallE
 
             var doorsList = new List<List<RebarCurve>>();
 
-            var direction = _extension;
             // For one-sided directions, the wall length or height is used as an extension that
             // surely reaches the wall boundary, and the opposite end gets the anchorage length.
             // The excess is trimmed later by the wall solid. Sides not matching the direction,
             // such as Top/Bottom under ToBottom, stay unextended.
-            switch (direction)
+            switch (_extension)
             {
                 case ExtensionName.Extension:
                     doorsList = GetExtendedRebarCurves(curvesList, _ancLength, _ancLength);
@@ -412,13 +411,13 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallE
                 {
                     var cutCurves = CurveShapeGenerator.GetCutCurvesBySolid(rebarCurve.Curve, cutSolid);
 
-                    // Single piece: cutStart/cutEnd are true where the piece still ends at the
+                    // Single piece: startUncut/endUncut are true where the piece still ends at the
                     // uncut original point, meaning the end lies inside the body rather than on a
                     // solid face.
                     if (cutCurves.Count == 1)
                     {
-                        bool cutStart = PointUtils.IsTwoPointsEqual(rebarCurve.Curve.GetEndPoint(0), cutCurves[0].GetEndPoint(0));
-                        bool cutEnd = PointUtils.IsTwoPointsEqual(rebarCurve.Curve.GetEndPoint(1), cutCurves[0].GetEndPoint(1));
+                        bool startUncut = PointUtils.IsTwoPointsEqual(rebarCurve.Curve.GetEndPoint(0), cutCurves[0].GetEndPoint(0));
+                        bool endUncut = PointUtils.IsTwoPointsEqual(rebarCurve.Curve.GetEndPoint(1), cutCurves[0].GetEndPoint(1));
                         // Skips the piece when shortening both ends by the extra end cover would
                         // use up its length. Example: end cover 0.2, endSidesCover 0.05, so 0.15
                         // per end and the piece must be at least 0.3.
@@ -428,7 +427,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallE
                             // already gives.
                             if (_endCover - endSidesCover > 0)
                             {
-                                if (cutStart && cutEnd)
+                                if (startUncut && endUncut)
                                 {
                                     // For a free end, the curve is lengthened by the extra cover
                                     // and cut again; the part falling outside the solid shows how
@@ -452,7 +451,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallE
                                         cutCurves[0] = cutCurves[0].LenthenCurve(0, -lenghtEnd);
                                     }
                                 }
-                                else if (cutStart && !cutEnd)
+                                else if (startUncut && !endUncut)
                                 {
                                     var toCutCurve = cutCurves[0].LenthenCurve(_endCover - endSidesCover, 0);
                                     var curves = CurveShapeGenerator.GetCutCurvesBySolid(toCutCurve, cutSolid);
@@ -466,7 +465,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallE
                                         cutCurves[0] = cutCurves[0].LenthenCurve(0, endSidesCover - _endCover);
                                     }
                                 }
-                                else if (!cutStart && cutEnd)
+                                else if (!startUncut && endUncut)
                                 {
                                     var toCutCurve = cutCurves[0].LenthenCurve(0, _endCover - endSidesCover);
                                     var curves = CurveShapeGenerator.GetCutCurvesBySolid(toCutCurve, cutSolid);
@@ -504,12 +503,12 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallE
                         {
                             if (i == 0)
                             {
-                                bool cutStart = PointUtils.IsTwoPointsEqual(rebarCurve.Curve.GetEndPoint(0), cutCurves[i].GetEndPoint(0));
+                                bool startUncut = PointUtils.IsTwoPointsEqual(rebarCurve.Curve.GetEndPoint(0), cutCurves[i].GetEndPoint(0));
                                 if (endSidesCover - _endCover >= 0 || cutCurves[i].Length >= System.Math.Abs(2 * (endSidesCover - _endCover)))
                                 {
                                     if (_endCover - endSidesCover > 0)
                                     {
-                                        if (cutStart)
+                                        if (startUncut)
                                         {
                                             var toCutCurve = cutCurves[i].LenthenCurve(_endCover - endSidesCover, 0);
                                             var curves = CurveShapeGenerator.GetCutCurvesBySolid(toCutCurve, cutSolid);
@@ -533,12 +532,12 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallE
                             }
                             else if (i == (cutCurves.Count - 1))
                             {
-                                bool cutEnd = PointUtils.IsTwoPointsEqual(rebarCurve.Curve.GetEndPoint(1), cutCurves[i].GetEndPoint(1));
+                                bool endUncut = PointUtils.IsTwoPointsEqual(rebarCurve.Curve.GetEndPoint(1), cutCurves[i].GetEndPoint(1));
                                 if (endSidesCover - _endCover >= 0 || cutCurves[i].Length >= System.Math.Abs(2 * (endSidesCover - _endCover)))
                                 {
                                     if (_endCover - endSidesCover > 0)
                                     {
-                                        if (cutEnd)
+                                        if (endUncut)
                                         {
                                             var toCutCurve = cutCurves[i].LenthenCurve(0,_endCover - endSidesCover);
                                             var curves = CurveShapeGenerator.GetCutCurvesBySolid(toCutCurve, cutSolid);

@@ -203,8 +203,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallE
         {
             var originalCurves =
                 GetOpeningsEdgeOriginalCurves();
-            var curvesWithStartHooks = new List<List<List<Curve>>>();
-            var curvesWithEndHooks =
+            var startHalves = new List<List<List<Curve>>>();
+            var endHalves =
                 new List<List<List<Curve>>>();
             // Index i matches the order of the profiles in originalCurves. The cutting curves
             // requested for i are assumed to come in the same order, with the same door exclusion
@@ -212,35 +212,35 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallE
             for (var i = 0; i < originalCurves.Count; i++)
             {
                 // Cutting curves sit at the full end cover and trim or bend the bar ends.
-                var planesForCuttingCurves =
+                var cuttingCurves =
                     _elementData.GetCuttingCurvesForOpeningsRebarCurveOnPlane(
                         _endCover,
                         _planeDist, i, _excludeOpeningDoorCurves);
                 // A second perimeter at 90% of the end cover is used only as a check boundary. Its
                 // slightly smaller offset lets points lying on the cutting curves still count as
                 // inside.
-                var tempCheckLists = _elementData.GetCuttingCurvesForOpeningsRebarCurveOnPlane(
+                var checkPerimeter = _elementData.GetCuttingCurvesForOpeningsRebarCurveOnPlane(
                     _endCover * 0.9,
                     _planeDist, i, _excludeOpeningDoorCurves);
                 // Start and end halves are built separately from the same cutting data and then
                 // merged into bent or straight bars.
-                curvesWithStartHooks.Add(
+                startHalves.Add(
                     GetOpeningsEdgeBentHalfCurves(
                         originalCurves[i],
-                        planesForCuttingCurves,
-                        tempCheckLists,
+                        cuttingCurves,
+                        checkPerimeter,
                         CurvePartName.Start));
-                curvesWithEndHooks.Add(
+                endHalves.Add(
                     GetOpeningsEdgeBentHalfCurves(
                         originalCurves[i],
-                        planesForCuttingCurves,
-                        tempCheckLists,
+                        cuttingCurves,
+                        checkPerimeter,
                         CurvePartName.End));
             }
 
             var result = CurveShapeGenerator.GetOpeningsBentOrStraightCurves(
-                curvesWithStartHooks,
-                curvesWithEndHooks);
+                startHalves,
+                endHalves);
             // Bars shorter than the minimal rebar length are dropped from result in place, after
             // merging, so the full bar length is what is tested.
             CurveShapeGenerator.FilterCurvesByMinLength(result, _minBarLength);

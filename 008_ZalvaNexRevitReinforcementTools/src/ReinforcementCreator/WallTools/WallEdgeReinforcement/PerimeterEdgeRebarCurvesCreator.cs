@@ -611,21 +611,21 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallE
         {
             var curves = GetPerimeterEdgeCurves();
 
-            var edgeFaceCurves = curves.Item1;
-            var edgeAndDoorCurves = curves.Item2;
-            var edgeOpeningCurves = curves.Item3;
-            var edgeSlotCurves = curves.Item4;
+            var bothSidesCurves = curves.Item1;
+            var startSideCurves = curves.Item2;
+            var endSideCurves = curves.Item3;
+            var straightCurves = curves.Item4;
 
             // Only the both-reflex bars are moved by one diameter across the wall. The direction
             // depends on which side the layer is on.
-            var offsetPoint = _layerPosition == LayerSideName.Internal ? _wallNormal : _wallNormal.Negate();
+            var offsetDirection = _layerPosition == LayerSideName.Internal ? _wallNormal : _wallNormal.Negate();
 
             List<List<Curve>> allCurves = CurveShapeGenerator
-                .GetCurvesOffsetByDirection(edgeFaceCurves, _rebarBarType.BarDiameter, offsetPoint);
+                .GetCurvesOffsetByDirection(bothSidesCurves, _rebarBarType.BarDiameter, offsetDirection);
 
-            allCurves.AddRange(edgeAndDoorCurves);
-            allCurves.AddRange(edgeOpeningCurves);
-            allCurves.AddRange(edgeSlotCurves);
+            allCurves.AddRange(startSideCurves);
+            allCurves.AddRange(endSideCurves);
+            allCurves.AddRange(straightCurves);
 
             // Pairs that are the same curve in reverse direction are reduced to one.
             return CurveShapeGenerator.CheckForEqualReverseCurves(allCurves);
