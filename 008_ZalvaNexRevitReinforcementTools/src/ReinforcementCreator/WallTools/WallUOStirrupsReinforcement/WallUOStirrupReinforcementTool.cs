@@ -937,8 +937,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallU
                         }
 
                         RebarHookType hookType = RebarCreator.GetRebarStirrupHookType(_doc, item.RebarHookType);
-                        List<List<List<Curve>>> o = null;
-                        List<List<List<Curve>>> s = null;
+                        List<List<List<Curve>>> uCurves = null;
+                        List<List<List<Curve>>> oCurves = null;
                         // Each door side item computes its curves inside its own rolled-back
                         // sub-transaction, so the part is rebuilt for every item. Only _wallNormal
                         // is refreshed here, because the door helpers take their layout directions
@@ -959,8 +959,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallU
                                 doorSettings);
 
                             var tuple = doorCurvesCreator.GetDoorUOCurves();
-                            o = tuple.Item1;
-                            s = tuple.Item2;
+                            uCurves = tuple.Item1;
+                            oCurves = tuple.Item2;
 
 
                             t.RollBack();
@@ -974,9 +974,9 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallU
                             // The first list gets no hook, so a null hook type is passed for both
                             // ends. The second list uses the item's hook type.
                             var doorUORebar =
-                                GetDoorUORebarGroup(o, doorRebarType, null, partitionName, OwnerProperty.DoorUStirrup);
+                                GetDoorUORebarGroup(uCurves, doorRebarType, null, partitionName, OwnerProperty.DoorUStirrup);
                             var doorUOtherRebar =
-                                GetDoorUORebarGroup(s, doorRebarType, hookType, partitionName, OwnerProperty.DoorUStirrup);
+                                GetDoorUORebarGroup(oCurves, doorRebarType, hookType, partitionName, OwnerProperty.DoorUStirrup);
                             if (doorUORebar.Count != 0)
                             {
                                 rebars.Add(doorUORebar);
@@ -990,9 +990,9 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallU
                         else
                         {
                             var doorUORebar =
-                                GetDoorUORebar(o, doorRebarType, null, partitionName, OwnerProperty.DoorUStirrup);
+                                GetDoorUORebar(uCurves, doorRebarType, null, partitionName, OwnerProperty.DoorUStirrup);
                             var doorUOtherRebar =
-                                GetDoorUORebar(s, doorRebarType, hookType, partitionName, OwnerProperty.DoorUStirrup);
+                                GetDoorUORebar(oCurves, doorRebarType, hookType, partitionName, OwnerProperty.DoorUStirrup);
                             if (doorUORebar.Count != 0)
                             {
                                 rebars.Add(doorUORebar);
@@ -1032,25 +1032,25 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallU
         /// </summary>
         private static (List<int>, List<double>) GetUOStirrupGroupData(List<List<List<Curve>>> uCurvesGroups)
         {
-            var countDictionary = new List<int>();
-            var distanceDictionary = new List<double>();
+            var counts = new List<int>();
+            var spacings = new List<double>();
 
             foreach (var uCurvesGroup in uCurvesGroups)
             {
-                countDictionary.Add(uCurvesGroup.Count);
+                counts.Add(uCurvesGroup.Count);
                 if (uCurvesGroup.Count == 1)
                 {
-                    distanceDictionary.Add(0);
+                    spacings.Add(0);
                 }
                 else
                 {
                     var distance = Math.Round(CurveUtils
                         .GetDistanceBetweenParallelLines(uCurvesGroup[0][1], uCurvesGroup[1][1]), 7);
-                    distanceDictionary.Add(distance);
+                    spacings.Add(distance);
                 }
             }
 
-            return (countDictionary, distanceDictionary);
+            return (counts, spacings);
         }
         /// <summary>
         /// The layout direction of each group is the cross product of the direction of the shape's
@@ -1084,10 +1084,10 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallU
             var invalidNameError = Localization.GetString("labelInvalidName", "Invalid name");
             List<Rebar> rebars = new List<Rebar>();
 
-            var dictionaries = GetUOStirrupGroupData(uOCurvesList);
+            var groupData = GetUOStirrupGroupData(uOCurvesList);
 
             RebarCreator.CheckForExistingRebarGroupInElement
-                (_wall, uOCurvesList, dictionaries.Item1, dictionaries.Item2);
+                (_wall, uOCurvesList, groupData.Item1, groupData.Item2);
             bool isNeedReversing;
 
             // With DistanceLast the layout keeps its direction. Any other option reverses the set
@@ -1107,9 +1107,9 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallU
 
                 // A single-shape group stays a single bar. Setting a layout with a count of 1 and
                 // a spacing of 0 is avoided this way.
-                if (dictionaries.Item1[i] > 1)
+                if (groupData.Item1[i] > 1)
                 {
-                    RebarCreator.SetLayoutNumberWithSpacing(rebar, dictionaries.Item1[i], dictionaries.Item2[i], isNeedReversing);
+                    RebarCreator.SetLayoutNumberWithSpacing(rebar, groupData.Item1[i], groupData.Item2[i], isNeedReversing);
                 }
 
                 ISet<ElementId> par = new HashSet<ElementId> { rebar.Id };
@@ -1226,10 +1226,10 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallU
             var invalidNameError = Localization.GetString("labelInvalidName", "Invalid name");
             List<Rebar> rebars = new List<Rebar>();
 
-            var dictionaries = GetUOStirrupGroupData(uOCurvesList);
+            var groupData = GetUOStirrupGroupData(uOCurvesList);
 
             RebarCreator.CheckForExistingRebarGroupInElement
-                (_wall, uOCurvesList, dictionaries.Item1, dictionaries.Item2);
+                (_wall, uOCurvesList, groupData.Item1, groupData.Item2);
 
             var layoutDirs = GetLayoutDirections(uOCurvesList);
 
@@ -1241,9 +1241,9 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallU
 
                 Rebar rebar = RebarCreator.CreateSingleRebar(_doc, rebarData, layoutDirs[i]);
 
-                if (dictionaries.Item1[i] > 1)
+                if (groupData.Item1[i] > 1)
                 {
-                    RebarCreator.SetLayoutNumberWithSpacing(rebar, dictionaries.Item1[i], dictionaries.Item2[i], true);
+                    RebarCreator.SetLayoutNumberWithSpacing(rebar, groupData.Item1[i], groupData.Item2[i], true);
                 }
 
                 ISet<ElementId> par = new HashSet<ElementId> { rebar.Id };
