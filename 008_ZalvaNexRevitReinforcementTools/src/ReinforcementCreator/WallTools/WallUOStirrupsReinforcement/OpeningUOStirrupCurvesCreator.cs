@@ -313,7 +313,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallU
 				for (var j = 0; j < openingsUStirrupOriginalCurves[i].Count; j++)
 				{
 					// Works out how far the first bar sits from the start of the opening side.
-					var slopingAdditionalOffset = .0;
+					var firstBarOffset = .0;
 					var openingSideLength = openingCurves[i][0].Length - 2 * _distanceFromEdge;
 					// For DistanceEqual, when the step does not divide the usable length, the
 					// leftover is split evenly between both ends. For example, a length of 2.0
@@ -323,12 +323,12 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallU
 					if (_distOption == DistanceOption.DistanceEqual && openingSideLength % _step != 0)
 					{
 						var barCount = Math.Floor(openingSideLength / _step);
-						var remainder = barCount * _step;
-						slopingAdditionalOffset = (openingCurves[i][0].Length - remainder) / 2;
+						var usedLength = barCount * _step;
+						firstBarOffset = (openingCurves[i][0].Length - usedLength) / 2;
 					}
 					else
 					{
-						slopingAdditionalOffset = _distanceFromEdge;
+						firstBarOffset = _distanceFromEdge;
 					}
 
 					// DistanceLast puts the first bar near the far end. The copies are then spread
@@ -342,7 +342,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallU
 					else
 					{
 						openingsUStirrupOriginalCurves[i][j] = CurveShapeGenerator.OffsetCurveByDirection(
-							openingsUStirrupOriginalCurves[i][j], offsetDirection, slopingAdditionalOffset);
+							openingsUStirrupOriginalCurves[i][j], offsetDirection, firstBarOffset);
 					}
 				}
 			}
@@ -373,8 +373,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallU
 						if (openingSideLength % spacing != 0)
 						{
 							var barCount = Math.Floor(openingSideLength / spacing);
-							var remainder = barCount * spacing;
-							var remainingLength = (curve.Length - remainder) / 2;
+							var usedLength = barCount * spacing;
+							var remainingLength = (curve.Length - usedLength) / 2;
 							var sRange =
 								CurveShapeGenerator.Range(curve.Length - 2 * remainingLength, spacing, minDistance);
 							range.Add(sRange);

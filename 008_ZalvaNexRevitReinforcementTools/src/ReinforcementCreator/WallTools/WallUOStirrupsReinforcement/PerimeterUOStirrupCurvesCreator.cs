@@ -294,8 +294,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallU
             var curves = GetMainBarMultipleCurves();
             var frontUCurves = curves.Item1;
             var sideUCurves = curves.Item2;
-            var frontOCurves = curves.Item3;
-            var sideOCurves = curves.Item4;
+            var frontCurvesWithoutHoles = curves.Item3;
+            var sideCurvesWithoutHoles = curves.Item4;
 
             // These are the lengths of the leg that crosses the wall thickness. It is the layer
             // width minus both covers; for example, 0.3 - 0.04 - 0.04 = 0.22.
@@ -305,8 +305,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallU
             //Приподнимаем/Опускаем до координат стержней для Samolyot
             frontUCurves = frontUCurves.GetCurvesOffsetByDirection(_layerWidth / 2, _wallNormal);
             sideUCurves = sideUCurves.GetCurvesOffsetByDirection(_layerWidth / 2, _wallNormal);
-            frontOCurves = frontOCurves.GetCurvesOffsetByDirection(_layerWidth / 2, _wallNormal);
-            sideOCurves = sideOCurves.GetCurvesOffsetByDirection(_layerWidth / 2, _wallNormal);
+            frontCurvesWithoutHoles = frontCurvesWithoutHoles.GetCurvesOffsetByDirection(_layerWidth / 2, _wallNormal);
+            sideCurvesWithoutHoles = sideCurvesWithoutHoles.GetCurvesOffsetByDirection(_layerWidth / 2, _wallNormal);
 
             //Получаем полные контура фронтальных подопорных стержней
             var curvesFront = GetUOCurves(frontUCurves, samolyotLength, _verUASegmentLength,
@@ -323,9 +323,9 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallU
 
             // The outline without holes is processed the same way, so that bars passing over
             // openings can be compared with the ones cut at the openings.
-            var curvesFrontSamolyot = GetUOCurves(frontOCurves, samolyotLength, _verUASegmentLength,
+            var curvesFrontSamolyot = GetUOCurves(frontCurvesWithoutHoles, samolyotLength, _verUASegmentLength,
                 _verURebarBarType, _mainVerRebarType, _wallVerDirection, _wallHorDirection);
-            var curvesSidePuzan = GetUOCurves(sideOCurves, puzanLength, _horUASegmentLength,
+            var curvesSidePuzan = GetUOCurves(sideCurvesWithoutHoles, puzanLength, _horUASegmentLength,
                 _horURebarBarType, _mainHorRebarType, _wallHorDirection, _wallVerDirection);
 
             var frontUCurvesSamolyot = curvesFrontSamolyot.Item1;
@@ -349,33 +349,33 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.WallTools.WallU
             var sideUFilteredByOValues = FilterUOCurvesByEqualValues(sideOCurvesUO,
                 sideOCurvesFiltered.Item1).Item2;
 
-            var uCurvesFilteredByOValues = FilterUOCurvesByEqualValues(frontUFilteredByOValues,
+            var frontOCurvesFilteredByUValues = FilterUOCurvesByEqualValues(frontUFilteredByOValues,
                 frontUCurvesSamolyot);
-            var oCurvesFilteredByOValues = FilterUOCurvesByEqualValues(sideUFilteredByOValues,
+            var sideOCurvesFilteredByUValues = FilterUOCurvesByEqualValues(sideUFilteredByOValues,
                 sideUCurvesSamolyot);
 
             // These lists are the returned Item1 from the earlier filtering calls and are extended
             // in place.
-            var uCurve = frontOCurvesFiltered.Item1;
-            uCurve.AddRange(uCurvesFilteredByOValues.Item1);
-            var oCurve = sideOCurvesFiltered.Item1;
-            oCurve.AddRange(oCurvesFilteredByOValues.Item1);
+            var frontOCurve = frontOCurvesFiltered.Item1;
+            frontOCurve.AddRange(frontOCurvesFilteredByUValues.Item1);
+            var sideOCurve = sideOCurvesFiltered.Item1;
+            sideOCurve.AddRange(sideOCurvesFilteredByUValues.Item1);
 
             //Убираем стержни по минимальной длине
             frontUCurve.FilterCurvesByMinLength(_minBarLength);
             sideUCurve.FilterCurvesByMinLength(_minBarLength);
-            uCurve.FilterCurvesByMinLength(_minBarLength);
-            oCurve.FilterCurvesByMinLength(_minBarLength);
+            frontOCurve.FilterCurvesByMinLength(_minBarLength);
+            sideOCurve.FilterCurvesByMinLength(_minBarLength);
 
             if (_excludePerimeterDoorCurves || _excludeOpeningDoorCurves)
             {
                 frontUCurve = FilterUCurvesByWallSolid(frontUCurve);
                 sideUCurve = FilterUCurvesByWallSolid(sideUCurve);
-                uCurve = FilterUCurvesByWallSolid(uCurve);
-                oCurve = FilterUCurvesByWallSolid(oCurve);
+                frontOCurve = FilterUCurvesByWallSolid(frontOCurve);
+                sideOCurve = FilterUCurvesByWallSolid(sideOCurve);
             }
 
-            return Tuple.Create(frontUCurve, sideUCurve, uCurve, oCurve);
+            return Tuple.Create(frontUCurve, sideUCurve, frontOCurve, sideOCurve);
         }
 
         /// <summary>
