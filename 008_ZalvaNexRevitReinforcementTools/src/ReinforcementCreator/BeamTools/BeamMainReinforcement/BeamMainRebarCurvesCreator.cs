@@ -136,7 +136,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamM
         {
             var curve = GetMainOriginalCurve();
             var offsetDir = _facingDirect;
-            var height = _normal;
+            var offsetNormal = _normal;
             double dx;
             double dy;
             // When the bars lie inside the web, the reference edge is the web face, not the outer
@@ -269,18 +269,18 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamM
             if (_verPos == VerticalPosition.TopCover || _verPos == VerticalPosition.TopStirrup)
             {
                 dy = _height / 2;
-                curve = curve.OffsetCurveByDirection(height, dy);
+                curve = curve.OffsetCurveByDirection(offsetNormal, dy);
             }
             else if (_verPos == VerticalPosition.Center)
             {
                 dy = 0;
-                curve = curve.OffsetCurveByDirection(height, dy);
+                curve = curve.OffsetCurveByDirection(offsetNormal, dy);
             }
             else if (_verPos == VerticalPosition.BottomCover || _verPos == VerticalPosition.BottomStirrup)
             {
-                height = _normal.Negate();
+                offsetNormal = _normal.Negate();
                 dy = _height / 2;
-                curve = curve.OffsetCurveByDirection(height, dy);
+                curve = curve.OffsetCurveByDirection(offsetNormal, dy);
             }
             else if (_verPos == VerticalPosition.SeatTopCover || _verPos == VerticalPosition.SeatTopStirrup)
             {
@@ -288,12 +288,12 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamM
                 // for all others it goes up.
                 if (_beamType == SectionShape.LRight || _beamType == SectionShape.LLeft || _beamType == SectionShape.TInvertSym)
                 {
-                    height = _normal.Negate();
+                    offsetNormal = _normal.Negate();
                 }
                 // The seat is one flange height in from the outer face. Example: height 800 and
                 // flange height 200 give dy = 200.
                 dy = _height / 2 - _flangeHeight;
-                curve = curve.OffsetCurveByDirection(height, dy);
+                curve = curve.OffsetCurveByDirection(offsetNormal, dy);
             }
 
             return curve;
@@ -707,7 +707,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamM
             // When a second leg exists, the first-leg cover is measured to the bar edge, so half a
             // diameter is added.
             var c1 = _L2.IsZero() ? _C1 : _C1 + halfDiam;
-            var overhangStart = side == CurvePartName.Start ? _startOffset : _endOffset;
+            var barEndOffset = side == CurvePartName.Start ? _startOffset : _endOffset;
 
             XYZ extDir;
             XYZ normal;
@@ -766,7 +766,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamM
                 pt2 = pt1;
                 if (!_L2.IsZero())
                 {
-                    if (overhangStart >= 0
+                    if (barEndOffset >= 0
                         && !_C1.IsZero()
                         )
                     {
@@ -799,7 +799,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamM
                 }
                 else
                 {
-                    if (overhangStart >= 0 && !_C1.IsZero())
+                    if (barEndOffset >= 0 && !_C1.IsZero())
                     {
                         pt5 = CurveShapeGenerator.GetCutCurvesBySolid(pt1.GetCurveFromPointByDirection(_height, normal), cutSolid)
                             .First()
@@ -822,7 +822,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamM
                 {
                     if (!_C1.IsZero())
                     {
-                        if (overhangStart >= 0)
+                        if (barEndOffset >= 0)
                         {
                             // The probe is centred on the bar and twice the height long, so the
                             // last solid piece reaches the far face whichever side the bar starts
@@ -857,7 +857,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamM
                     }
                     else
                     {
-                        if (overhangStart >= 0)
+                        if (barEndOffset >= 0)
                         {
                             checkCurve = pt1.GetCurveFromMidPointByDirection(2 * _height, normal);
                             checkCurve = CurveShapeGenerator.GetCutCurvesBySolid(checkCurve, cutSolid).Last();
@@ -892,7 +892,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamM
                 {
                     if (!_C1.IsZero())
                     {
-                        if (overhangStart >= 0)
+                        if (barEndOffset >= 0)
                         {
                             checkCurve = pt1.GetCurveFromMidPointByDirection(2 * _height, normal);
                             checkCurve = CurveShapeGenerator.GetCutCurvesBySolid(checkCurve, cutSolid).Last();
@@ -918,7 +918,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamM
                     }
                     else
                     {
-                        if (overhangStart >= 0)
+                        if (barEndOffset >= 0)
                         {
                             checkCurve = pt1.GetCurveFromMidPointByDirection(2 * _height, normal);
                             checkCurve = CurveShapeGenerator.GetCutCurvesBySolid(checkCurve, cutSolid).Last();

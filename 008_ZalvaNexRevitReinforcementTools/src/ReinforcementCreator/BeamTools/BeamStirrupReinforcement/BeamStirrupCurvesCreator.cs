@@ -274,41 +274,41 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamS
             XYZ negSide = PointUtils.OffsetPoint(startFace, hostLine.Length, _handleDirect.Negate());
             XYZ posSide = PointUtils.OffsetPoint(startFace, hostLine.Length, _handleDirect);
 
-            Line diagLine = LineUtils.NewLineBound(negSide, posSide);
+            Line axisLine = LineUtils.NewLineBound(negSide, posSide);
             // The probe lines run inside the section, just within the top and bottom covers, so
             // the intersection follows the concrete at cover depth.
             double lengthByNormal = _height / 2 - _topCover;
             double negLenByNormal = _height / 2 - _botCover;
-            Curve posLine = CurveShapeGenerator.OffsetCurveByDirection(diagLine, _normal, lengthByNormal);
-            Curve negLine = CurveShapeGenerator.OffsetCurveByDirection(diagLine, _normal.Negate(), negLenByNormal);
+            Curve posLine = CurveShapeGenerator.OffsetCurveByDirection(axisLine, _normal, lengthByNormal);
+            Curve negLine = CurveShapeGenerator.OffsetCurveByDirection(axisLine, _normal.Negate(), negLenByNormal);
 
-            Solid transformedSolid = _elementData.InstanceSolid;
+            Solid beamSolid = _elementData.InstanceSolid;
 
             try
             {
                 // Интерсект для линий по грани элемента по вертикали и создание новой линии по экстремальным точкам
-                SolidCurveIntersection posIntersects = transformedSolid.IntersectWithCurve(posLine, null);
-                var xValuesPos = new List<Curve>();
+                SolidCurveIntersection posIntersects = beamSolid.IntersectWithCurve(posLine, null);
+                var posPieces = new List<Curve>();
                 foreach(Curve crv in posIntersects)
                 {
-                    xValuesPos.Add(crv);
+                    posPieces.Add(crv);
                 }
 
-                if(xValuesPos.Count != 0)
+                if(posPieces.Count != 0)
                 {
-                    posLine = LineUtils.NewLineBound(xValuesPos.First().GetEndPoint(0), xValuesPos.Last().GetEndPoint(1));
+                    posLine = LineUtils.NewLineBound(posPieces.First().GetEndPoint(0), posPieces.Last().GetEndPoint(1));
                 }
 
-                SolidCurveIntersection negIntersects = transformedSolid.IntersectWithCurve(negLine, null);
-                var xValuesNeg = new List<Curve>();
+                SolidCurveIntersection negIntersects = beamSolid.IntersectWithCurve(negLine, null);
+                var negPieces = new List<Curve>();
                 foreach (Curve crv in negIntersects)
                 {
-                    xValuesNeg.Add(crv);
+                    negPieces.Add(crv);
                 }
 
-                if (xValuesNeg.Count != 0)
+                if (negPieces.Count != 0)
                 {
-                    negLine = LineUtils.NewLineBound(xValuesNeg.First().GetEndPoint(0), xValuesNeg.Last().GetEndPoint(1));
+                    negLine = LineUtils.NewLineBound(negPieces.First().GetEndPoint(0), negPieces.Last().GetEndPoint(1));
                 }
             }
             catch (Exception) { }
@@ -415,9 +415,9 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamS
                 vertLine3 = CurveUtils.LenthenCurve(vertLine3, _rebarType.BarDiameter / 2, 0);
                 horLine4 = CurveUtils.LenthenCurve(horLine4, 0, _rebarType.BarDiameter / 2);
                 var lineLayout = new List<Curve> { vertLine, horLine, vertLine2, horLine2 };
-                var lineLa = new List<Curve> { vertLine3, horLine3, vertLine4, horLine4 };
+                var flangeLoop = new List<Curve> { vertLine3, horLine3, vertLine4, horLine4 };
                 outputPolyLine.Add(lineLayout);
-                outputPolyLine.Add(lineLa);
+                outputPolyLine.Add(flangeLoop);
             }
             return outputPolyLine;
         }
@@ -711,7 +711,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamS
             var stirrupLayouts = new List<double>();
             var stirrupCounts = new List<int>();
             var distBetween = new List<double>();
-            var sideIterator = new List<bool>();
+            var barsOnNormalSide = new List<bool>();
             var offsetVector = _handleDirect;
 
             if(_layoutType == BarLayoutType.OneBar)
@@ -721,7 +721,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamS
                 if (DoubleUtilities.IsDoublesEqual(_l1, 1))
                 {
                     stirrupLayouts.Add(_startOffset);
-                    sideIterator.Add(true);
+                    barsOnNormalSide.Add(true);
                 }
                 else
                 {
@@ -745,7 +745,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamS
 
                     stirrupLayouts.Add(_endOffset);
                     offsetVector = _handleDirect.Negate();
-                    sideIterator.Add(false);
+                    barsOnNormalSide.Add(false);
                 }
 
                 limitDist = _beamLengthShort - _startOffset - _endOffset;
@@ -821,7 +821,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamS
                     {
                         stirrupCounts.Add(firstBlockCount);
                         stirrupLayouts.Add(firstOffset);
-                        sideIterator.Add(true);
+                        barsOnNormalSide.Add(true);
                         distBetween.Add(_step1);
                     }
 
@@ -829,7 +829,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamS
                     {
                         stirrupCounts.Add(secondBlockCount);
                         stirrupLayouts.Add(sndOffset);
-                        sideIterator.Add(true);
+                        barsOnNormalSide.Add(true);
                         distBetween.Add(_step2);
                     }
 
@@ -837,7 +837,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamS
                     {
                         stirrupCounts.Add(thirdBlockCount);
                         stirrupLayouts.Add(thirdOffset);
-                        sideIterator.Add(false);
+                        barsOnNormalSide.Add(false);
                         distBetween.Add(_step3);
                     }
 
@@ -867,8 +867,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamS
                         stirrupCounts.Add(sndBlockCount);
                         stirrupLayouts.Add(firstOffset);
                         stirrupLayouts.Add(sndOffset);
-                        sideIterator.Add(true);
-                        sideIterator.Add(false);
+                        barsOnNormalSide.Add(true);
+                        barsOnNormalSide.Add(false);
                         distBetween.Add(_step1);
                         distBetween.Add(0);
                     }
@@ -882,7 +882,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamS
                         double firstOffset = _startOffset;
                         stirrupCounts.Add(firstBlockCount);
                         stirrupLayouts.Add(firstOffset);
-                        sideIterator.Add(true);
+                        barsOnNormalSide.Add(true);
                         distBetween.Add(_step1);
                     }
                 }
@@ -906,8 +906,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamS
                         stirrupCounts.Add(sndBlockCount);
                         stirrupLayouts.Add(firstOffset);
                         stirrupLayouts.Add(sndOffset);
-                        sideIterator.Add(true);
-                        sideIterator.Add(false);
+                        barsOnNormalSide.Add(true);
+                        barsOnNormalSide.Add(false);
                         distBetween.Add(_step2);
                         distBetween.Add(0);
                     }
@@ -919,7 +919,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamS
                         double firstOffset = _startOffset;
                         stirrupCounts.Add(firstBlockCount);
                         stirrupLayouts.Add(firstOffset);
-                        sideIterator.Add(true);
+                        barsOnNormalSide.Add(true);
                         distBetween.Add(_step2);
                     }
                 }
@@ -943,8 +943,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamS
                         stirrupCounts.Add(sndBlockCount);
                         stirrupLayouts.Add(firstOffset);
                         stirrupLayouts.Add(sndOffset);
-                        sideIterator.Add(true);
-                        sideIterator.Add(false);
+                        barsOnNormalSide.Add(true);
+                        barsOnNormalSide.Add(false);
                         distBetween.Add(_step3);
                         distBetween.Add(0);
                     }
@@ -956,7 +956,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamS
                         double firstOffset = _startOffset;
                         stirrupCounts.Add(firstBlockCount);
                         stirrupLayouts.Add(firstOffset);
-                        sideIterator.Add(true);
+                        barsOnNormalSide.Add(true);
                         distBetween.Add(_step3);
                     }
                 }
@@ -981,8 +981,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamS
                     stirrupCounts.Add(sndBlockCount);
                     stirrupLayouts.Add(firstOffset);
                     stirrupLayouts.Add(sndOffset);
-                    sideIterator.Add(true);
-                    sideIterator.Add(false);
+                    barsOnNormalSide.Add(true);
+                    barsOnNormalSide.Add(false);
                     distBetween.Add(_step2);
                     distBetween.Add(_step3);
                 }
@@ -1003,8 +1003,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamS
                     stirrupCounts.Add(sndBlockCount);
                     stirrupLayouts.Add(firstOffset);
                     stirrupLayouts.Add(sndOffset);
-                    sideIterator.Add(true);
-                    sideIterator.Add(false);
+                    barsOnNormalSide.Add(true);
+                    barsOnNormalSide.Add(false);
                     distBetween.Add(_step1);
                     distBetween.Add(_step3);
                 }
@@ -1025,8 +1025,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamS
                     stirrupCounts.Add(sndBlockCount);
                     stirrupLayouts.Add(firstOffset);
                     stirrupLayouts.Add(sndOffset);
-                    sideIterator.Add(true);
-                    sideIterator.Add(false);
+                    barsOnNormalSide.Add(true);
+                    barsOnNormalSide.Add(false);
                     distBetween.Add(_step1);
                     distBetween.Add(_step2);
                 }
@@ -1055,7 +1055,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamS
                         double firstOffset = offsetFirstRow + (distBetweenFactual - distBetweenGeom) / 2;
                         stirrupLayouts.Add(firstOffset);
                         stirrupCounts.Add(firstRowStirrCount);
-                        sideIterator.Add(true);
+                        barsOnNormalSide.Add(true);
                         distBetween.Add(_step2);
                     }
                     else
@@ -1070,8 +1070,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamS
                         stirrupCounts.Add(sndRowStirrCount);
                         stirrupLayouts.Add(firstOffset);
                         stirrupLayouts.Add(sndOffset);
-                        sideIterator.Add(true);
-                        sideIterator.Add(false);
+                        barsOnNormalSide.Add(true);
+                        barsOnNormalSide.Add(false);
                         distBetween.Add(_step2);
                         distBetween.Add(0);
                     }
@@ -1085,7 +1085,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamS
                     double firstOffset = offsetFirstRow;
                     stirrupLayouts.Add(firstOffset);
                     stirrupCounts.Add(firstRowStirrCount);
-                    sideIterator.Add(true);
+                    barsOnNormalSide.Add(true);
                     distBetween.Add(_step2);
                 }
             }
@@ -1115,7 +1115,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamS
                 outputArray.Add(completeLayerSet);
             }
 
-            return (outputArray, stirrupCounts, distBetween, sideIterator);
+            return (outputArray, stirrupCounts, distBetween, barsOnNormalSide);
         }
 
         /// <summary>

@@ -110,13 +110,13 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamS
                         var curveListListList = curveListListListAndOtherCurveLoopData.Item1;
                         var copyNumbers = curveListListListAndOtherCurveLoopData.Item2;
                         var spacings = curveListListListAndOtherCurveLoopData.Item3;
-                        var isAddLastSegments = curveListListListAndOtherCurveLoopData.Item4;
+                        var barsOnNormalSide = curveListListListAndOtherCurveLoopData.Item4;
 
                         foreach (var curveListList in curveListListList)
                         {
                             var correctCopyNumbers = new List<int>();
                             var correctSpacings = new List<double>();
-                            var correctIsAddLastSegments = new List<bool>();
+                            var correctBarsOnNormalSide = new List<bool>();
                             if (stirrup.LayoutType == BarLayoutType.OneBar)
                             {
                                 // For a single-bar layout the count is L2 capped by the first
@@ -133,9 +133,9 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamS
                             }
 
                             correctSpacings.AddRange(spacings);
-                            correctIsAddLastSegments.AddRange(isAddLastSegments);
+                            correctBarsOnNormalSide.AddRange(barsOnNormalSide);
 
-                            RebarCreator.CheckForExistingRebarInElement(beam, curveListList, correctCopyNumbers, correctSpacings, correctIsAddLastSegments);
+                            RebarCreator.CheckForExistingRebarInElement(beam, curveListList, correctCopyNumbers, correctSpacings, correctBarsOnNormalSide);
 
                             var rebarCreatorData = new RebarCreatorData(
                                 beam,
@@ -164,7 +164,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamS
                                     {
                                         // Every bar gets the same count and the configured StepL2
                                         // spacing, not the computed spacings.
-                                        RebarCreator.SetLayoutNumberWithSpacing(rebar, correctCopyNumbers.FirstOrDefault(), stirrup.StepL2, correctIsAddLastSegments.FirstOrDefault());
+                                        RebarCreator.SetLayoutNumberWithSpacing(rebar, correctCopyNumbers.FirstOrDefault(), stirrup.StepL2, correctBarsOnNormalSide.FirstOrDefault());
                                     }
                                 }
                                 else
@@ -177,7 +177,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.BeamTools.BeamS
                                     for (var i = 0; i < correctCopyNumbers.Count; i++)
                                     {
                                         RebarCreator.SetLayoutNumberWithSpacing(rebars[i], correctCopyNumbers[i], correctSpacings[i],
-                                            correctIsAddLastSegments[i]);
+                                            correctBarsOnNormalSide[i]);
                                     }
                                 }
 
