@@ -336,7 +336,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
         /// sit on the second bar's side and _pt3 and _pt4 on the first bar's side. Cover,
         /// larger-bar and offset adjustments are applied afterwards, in that order.
         /// </summary>
-        private void GetStirrupCornerPoints(double param = -1)
+        private void SetStirrupCornerPoints(double param = -1)
         {
             XYZ pt = param != -1 ? _elementData.GetFaceCenterPointByWidthHeightAtParam(param) : GetColumnStartCenterPoint();
             double barDiam = _rebarType.BarDiameter;
@@ -484,7 +484,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
         /// </summary>
         private List<Curve> GetOShapeCurveAtStartByBarPos(double param = -1)
         {
-            GetStirrupCornerPoints(param);
+            SetStirrupCornerPoints(param);
 
             Curve c1, c2, c3, c4;
             try
@@ -504,7 +504,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
         }
         private List<Curve> GetUShapeVerCurveAtStartByBarPos(double param = -1)
         {
-            GetStirrupCornerPoints(param);
+            SetStirrupCornerPoints(param);
 
             Curve c1, c2, c3;
             try
@@ -535,7 +535,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
         /// </summary>
         private List<Curve> GetUShapeVerInverseCurveAtStartByBarPos()
         {
-            GetStirrupCornerPoints();
+            SetStirrupCornerPoints();
 
             Curve c1, c2, c3;
             try
@@ -560,7 +560,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
         }
         private Curve GetIShapeCurveAtStartByBarPos(double param = -1)
         {
-            GetStirrupCornerPoints(param);
+            SetStirrupCornerPoints(param);
 
             Curve curve;
             try
@@ -592,7 +592,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
         }
         private Curve GetIShape90Curve(double param = -1)
         {
-            GetStirrupCornerPoints(param);
+            SetStirrupCornerPoints(param);
 
             Curve c1;
             try
@@ -697,9 +697,9 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
             }
             // These four lists run in parallel, with one entry per zone: where the zone starts,
             // how many bars it has, the step between them, and its direction.
-            var stepByNumberConstrains = new List<double>();
-            var repNumberForStepConstrains = new List<int>();
-            var stepByStep = new List<double>();
+            var zoneStarts = new List<double>();
+            var zoneCounts = new List<int>();
+            var zoneSteps = new List<double>();
             var positiveDirections = new List<bool>();
             var currentDirect = _normal;
             if (_layoutType == BarLayoutType.OneBar)
@@ -709,7 +709,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
                 // offset.
                 if (_l1 == 1)
                 {
-                    stepByNumberConstrains.Add(_startOffset);
+                    zoneStarts.Add(_startOffset);
                     positiveDirections.Add(true);
                 }
                 else
@@ -735,7 +735,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
                             }
                         }
                     }
-                    stepByNumberConstrains.Add(_endOffset);
+                    zoneStarts.Add(_endOffset);
                     positiveDirections.Add(false);
                 }
                 // The bar count is the smaller of _l2 and the number of steps that fit. For
@@ -743,10 +743,10 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
                 // 0.5) = 6 bars. When _step2 is 0 the fit limit is 1.
                 var lenght = _columnLengthLong - _startOffset - _endOffset;
                 var double_nr_of_elem_step = _step2 != 0 ? Math.Ceiling(lenght / _step2) : 1;
-                var double_nr_of_elem_l2 = _l2 != 0 ? (double)_l2 : 1;
+                var double_nr_of_elem_l2 = _l2 != 0 ? _l2 : 1;
                 double_nr_of_elem_l2 = double_nr_of_elem_l2 <= double_nr_of_elem_step ? double_nr_of_elem_l2 : double_nr_of_elem_step;
-                repNumberForStepConstrains.Add(ConvertDoubleToInt32(double_nr_of_elem_l2));
-                stepByStep.Add(_step2);
+                zoneCounts.Add(ConvertDoubleToInt32(double_nr_of_elem_l2));
+                zoneSteps.Add(_step2);
             }
             else if (_layoutType == BarLayoutType.ThreeSteps)
             {
@@ -801,24 +801,24 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
                     double l3_pos = origCurves.Count == 1 ? _columnLengthLong - _endOffset : _columnLengthLong - _endOffset - (origCurves.Count * _rebarType.BarDiameter);
                     if (step_1_repeat_number > 0)
                     {
-                        repNumberForStepConstrains.Add(step_1_repeat_number);
-                        stepByNumberConstrains.Add(l1_pos);
+                        zoneCounts.Add(step_1_repeat_number);
+                        zoneStarts.Add(l1_pos);
                         positiveDirections.Add(true);
-                        stepByStep.Add(_step1);
+                        zoneSteps.Add(_step1);
                     }
                     if (step_2_repeat_number > 0)
                     {
-                        repNumberForStepConstrains.Add(step_2_repeat_number);
-                        stepByNumberConstrains.Add(l2_pos);
+                        zoneCounts.Add(step_2_repeat_number);
+                        zoneStarts.Add(l2_pos);
                         positiveDirections.Add(true);
-                        stepByStep.Add(_step2);
+                        zoneSteps.Add(_step2);
                     }
                     if (step_3_repeat_number > 0)
                     {
-                        repNumberForStepConstrains.Add(step_3_repeat_number);
-                        stepByNumberConstrains.Add(l3_pos);
+                        zoneCounts.Add(step_3_repeat_number);
+                        zoneStarts.Add(l3_pos);
                         positiveDirections.Add(false);
-                        stepByStep.Add(_step3);
+                        zoneSteps.Add(_step3);
                     }
                 }
                 else
@@ -840,24 +840,24 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
                             int nr_l2 = 1;
                             double l1_pos = _startOffset;
                             double l2_pos = origCurves.Count == 1 ? _columnLengthLong - _endOffset : _columnLengthLong - _endOffset - (origCurves.Count * _rebarType.BarDiameter);
-                            repNumberForStepConstrains.Add(nr_l1);
-                            repNumberForStepConstrains.Add(nr_l2);
-                            stepByNumberConstrains.Add(l1_pos);
-                            stepByNumberConstrains.Add(l2_pos);
+                            zoneCounts.Add(nr_l1);
+                            zoneCounts.Add(nr_l2);
+                            zoneStarts.Add(l1_pos);
+                            zoneStarts.Add(l2_pos);
                             positiveDirections.Add(true);
                             positiveDirections.Add(false);
-                            stepByStep.Add(_step1);
-                            stepByStep.Add(0);
+                            zoneSteps.Add(_step1);
+                            zoneSteps.Add(0);
                         }
                         else
                         {
                             double double_l1 = Math.Ceiling(Math.Round(length_l1 / _step1, 4));
                             int nr_l1 = _step1 != 0 ? ConvertDoubleToInt32(double_l1) + 1 : 1;
                             double l1_pos = _startOffset;
-                            repNumberForStepConstrains.Add(nr_l1);
-                            stepByNumberConstrains.Add(l1_pos);
+                            zoneCounts.Add(nr_l1);
+                            zoneStarts.Add(l1_pos);
                             positiveDirections.Add(true);
-                            stepByStep.Add(_step1);
+                            zoneSteps.Add(_step1);
                         }
                     }
                     else if (_l2 == 1)
@@ -873,24 +873,24 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
                             int nr_l2 = 1;
                             double l1_pos = _startOffset;
                             double l2_pos = origCurves.Count == 1 ? _columnLengthLong - _endOffset : _columnLengthLong - _endOffset - (origCurves.Count * _rebarType.BarDiameter);
-                            repNumberForStepConstrains.Add(nr_l1);
-                            repNumberForStepConstrains.Add(nr_l2);
-                            stepByNumberConstrains.Add(l1_pos);
-                            stepByNumberConstrains.Add(l2_pos);
+                            zoneCounts.Add(nr_l1);
+                            zoneCounts.Add(nr_l2);
+                            zoneStarts.Add(l1_pos);
+                            zoneStarts.Add(l2_pos);
                             positiveDirections.Add(true);
                             positiveDirections.Add(false);
-                            stepByStep.Add(_step2);
-                            stepByStep.Add(0);
+                            zoneSteps.Add(_step2);
+                            zoneSteps.Add(0);
                         }
                         else
                         {
                             double double_l2 = Math.Ceiling(Math.Round(length_l2 / _step2, 4));
                             int nr_l1 = _step2 != 0 ? ConvertDoubleToInt32(double_l2) + 1 : 1;
                             double l1_pos = _startOffset;
-                            repNumberForStepConstrains.Add(nr_l1);
-                            stepByNumberConstrains.Add(l1_pos);
+                            zoneCounts.Add(nr_l1);
+                            zoneStarts.Add(l1_pos);
                             positiveDirections.Add(true);
-                            stepByStep.Add(_step2);
+                            zoneSteps.Add(_step2);
                         }
                     }
                     else if (_l3 == 1)
@@ -906,14 +906,14 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
                             int nr_l2 = 1;
                             double l1_pos = _startOffset;
                             double l2_pos = origCurves.Count == 1 ? _columnLengthLong - _endOffset : _columnLengthLong - _endOffset - (origCurves.Count * _rebarType.BarDiameter);
-                            repNumberForStepConstrains.Add(nr_l1);
-                            repNumberForStepConstrains.Add(nr_l2);
-                            stepByNumberConstrains.Add(l1_pos);
-                            stepByNumberConstrains.Add(l2_pos);
+                            zoneCounts.Add(nr_l1);
+                            zoneCounts.Add(nr_l2);
+                            zoneStarts.Add(l1_pos);
+                            zoneStarts.Add(l2_pos);
                             positiveDirections.Add(true);
                             positiveDirections.Add(false);
-                            stepByStep.Add(_step3);
-                            stepByStep.Add(0);
+                            zoneSteps.Add(_step3);
+                            zoneSteps.Add(0);
                         }
                         else
                         {
@@ -921,10 +921,10 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
                             int nr_l1 = _step3 != 0 ? ConvertDoubleToInt32(double_l3) + 1 : 1;
                             double l1_pos = _startOffset;
 
-                            repNumberForStepConstrains.Add(nr_l1);
-                            stepByNumberConstrains.Add(l1_pos);
+                            zoneCounts.Add(nr_l1);
+                            zoneStarts.Add(l1_pos);
                             positiveDirections.Add(true);
-                            stepByStep.Add(_step3);
+                            zoneSteps.Add(_step3);
                         }
                     }
                     else if (_l1 == 0)
@@ -936,14 +936,14 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
                         int nr_l3 = _step3 != 0 ? _step2 >= _step3 ? ConvertDoubleToInt32(double_l3) + 1 : ConvertDoubleToInt32(double_l3) : 1;
                         double l2_pos = _startOffset;
                         double l3_pos = origCurves.Count == 1 ? _columnLengthLong - _endOffset : _columnLengthLong - _endOffset - (origCurves.Count * _rebarType.BarDiameter);
-                        repNumberForStepConstrains.Add(nr_l2);
-                        repNumberForStepConstrains.Add(nr_l3);
-                        stepByNumberConstrains.Add(l2_pos);
-                        stepByNumberConstrains.Add(l3_pos);
+                        zoneCounts.Add(nr_l2);
+                        zoneCounts.Add(nr_l3);
+                        zoneStarts.Add(l2_pos);
+                        zoneStarts.Add(l3_pos);
                         positiveDirections.Add(true);
                         positiveDirections.Add(false);
-                        stepByStep.Add(_step2);
-                        stepByStep.Add(_step3);
+                        zoneSteps.Add(_step2);
+                        zoneSteps.Add(_step3);
                     }
                     else if (_l2 == 0)
                     {
@@ -954,14 +954,14 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
                         int nr_l3 = _step3 != 0 ? _step1 >= _step3 ? ConvertDoubleToInt32(double_l3) + 1 : ConvertDoubleToInt32(double_l3) : 1;
                         double l1_pos = _startOffset;
                         double l3_pos = origCurves.Count == 1 ? _columnLengthLong - _endOffset : _columnLengthLong - _endOffset - (origCurves.Count * _rebarType.BarDiameter);
-                        repNumberForStepConstrains.Add(nr_l1);
-                        repNumberForStepConstrains.Add(nr_l3);
-                        stepByNumberConstrains.Add(l1_pos);
-                        stepByNumberConstrains.Add(l3_pos);
+                        zoneCounts.Add(nr_l1);
+                        zoneCounts.Add(nr_l3);
+                        zoneStarts.Add(l1_pos);
+                        zoneStarts.Add(l3_pos);
                         positiveDirections.Add(true);
                         positiveDirections.Add(false);
-                        stepByStep.Add(_step1);
-                        stepByStep.Add(_step3);
+                        zoneSteps.Add(_step1);
+                        zoneSteps.Add(_step3);
                     }
                     else
                     {
@@ -972,14 +972,14 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
                         int nr_l2 = _step2 != 0 ? _step1 >= _step2 ? ConvertDoubleToInt32(double_l2) + 1 : ConvertDoubleToInt32(double_l2) : 1;
                         double l1_pos = _startOffset;
                         double l2_pos = origCurves.Count == 1 ? _columnLengthLong - _endOffset : _columnLengthLong - _endOffset - (origCurves.Count * _rebarType.BarDiameter);
-                        repNumberForStepConstrains.Add(nr_l1);
-                        repNumberForStepConstrains.Add(nr_l2);
-                        stepByNumberConstrains.Add(l1_pos);
-                        stepByNumberConstrains.Add(l2_pos);
+                        zoneCounts.Add(nr_l1);
+                        zoneCounts.Add(nr_l2);
+                        zoneStarts.Add(l1_pos);
+                        zoneStarts.Add(l2_pos);
                         positiveDirections.Add(true);
                         positiveDirections.Add(false);
-                        stepByStep.Add(_step1);
-                        stepByStep.Add(_step2);
+                        zoneSteps.Add(_step1);
+                        zoneSteps.Add(_step2);
                     }
                 }
             }
@@ -1000,23 +1000,23 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
                     int nr_l2 = 1;
                     double l1_pos = startOffsetByFirstSignificance;
                     double l2_pos = origCurves.Count == 1 ? _columnLengthLong - endOffsetByThirdSignificance : _columnLengthLong - _endOffset - (origCurves.Count * _rebarType.BarDiameter);
-                    repNumberForStepConstrains.Add(nr_l1);
-                    repNumberForStepConstrains.Add(nr_l2);
-                    stepByNumberConstrains.Add(l1_pos);
-                    stepByNumberConstrains.Add(l2_pos);
+                    zoneCounts.Add(nr_l1);
+                    zoneCounts.Add(nr_l2);
+                    zoneStarts.Add(l1_pos);
+                    zoneStarts.Add(l2_pos);
                     positiveDirections.Add(true);
                     positiveDirections.Add(false);
-                    stepByStep.Add(_step2);
-                    stepByStep.Add(0);
+                    zoneSteps.Add(_step2);
+                    zoneSteps.Add(0);
                 }
                 else
                 {
                     double double_l2 = Math.Ceiling(Math.Round(lengthWithoutMainSteps / _step2, 4));
                     int nr_l1 = double_l2 == Math.Round(lengthWithoutMainSteps / _step2, 4) ? ConvertDoubleToInt32(double_l2) + 1 : ConvertDoubleToInt32(double_l2);
-                    stepByNumberConstrains.Add(startOffsetByFirstSignificance);
-                    repNumberForStepConstrains.Add(nr_l1);
+                    zoneStarts.Add(startOffsetByFirstSignificance);
+                    zoneCounts.Add(nr_l1);
                     positiveDirections.Add(true);
-                    stepByStep.Add(_step2);
+                    zoneSteps.Add(_step2);
                 }
             }
             var refinedCurves = new List<List<List<Curve>>>();
@@ -1028,7 +1028,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
 
                 // Each zone gets its own copy of every base shape, moved to the zone's start
                 // position along the normal.
-                for (int j = 0; j < stepByNumberConstrains.Count; j++)
+                for (int j = 0; j < zoneStarts.Count; j++)
                 {
                     var stirrupWay = new List<Curve>();
                     for (int k = 0; k < item.Count; k++)
@@ -1038,17 +1038,17 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
                         // in the opposite direction.
                         if (_layoutType == BarLayoutType.OneBar && _l3 == 1)
                         {
-                            newCurve = CurveShapeGenerator.OffsetCurveByDirection(item[k], currentDirect.Negate(), stepByNumberConstrains[j]);
+                            newCurve = CurveShapeGenerator.OffsetCurveByDirection(item[k], currentDirect.Negate(), zoneStarts[j]);
                         }
                         else
                         {
-                            newCurve = CurveShapeGenerator.OffsetCurveByDirection(item[k], currentDirect, stepByNumberConstrains[j]);
+                            newCurve = CurveShapeGenerator.OffsetCurveByDirection(item[k], currentDirect, zoneStarts[j]);
                         }
                         stirrupWay.Add(newCurve);
                     }
                     // A zone is kept only if its bar count is positive, or if the layout is the
                     // single-zone one with _l2 non-zero.
-                    if ((repNumberForStepConstrains.Count != 0 && repNumberForStepConstrains[j] > 0) || (_layoutType == BarLayoutType.OneBar && _l2 != 0))
+                    if ((zoneCounts.Count != 0 && zoneCounts[j] > 0) || (_layoutType == BarLayoutType.OneBar && _l2 != 0))
                     {
                         newCurves.Add(stirrupWay);
                     }
@@ -1063,13 +1063,13 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
                     // A false flag negates the running direction, not _normal, so the direction
                     // carries over from one zone to the next.
                     currentDirect = positiveDirections[j] ? currentDirect : currentDirect.Negate();
-                    for (int k = 0; k < repNumberForStepConstrains[j] - 1; k++)
+                    for (int k = 0; k < zoneCounts[j] - 1; k++)
                     {
                         // A step of 0 leaves only the zone's starting copy, whatever the bar
                         // count.
-                        if (stepByStep[j] != 0)
+                        if (zoneSteps[j] != 0)
                         {
-                            currCrvLst = CurveShapeGenerator.GetCurvesOffsetByDirection(currCrvLst, stepByStep[j], currentDirect);
+                            currCrvLst = CurveShapeGenerator.GetCurvesOffsetByDirection(currCrvLst, zoneSteps[j], currentDirect);
                             stirrupCurvesFromOrigin.Add(currCrvLst);
                         }
                     }
@@ -1265,9 +1265,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
         /// </summary>
         public List<List<List<Curve>>> GetStirrupMultipleCurvesGrouped()
         {
-            var res = CurveShapeGenerator.GetCurvesGroupByDistance(CurveShapeGenerator
+            return CurveShapeGenerator.GetCurvesGroupByDistance(CurveShapeGenerator
                 .GetColumnCurvesGroupByLength(GetMultipleStirrupCurvesBySolid().Item1, true), 0);
-            return res;
         }
 
         /// <summary>
@@ -1296,7 +1295,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
             if (_sectionType == SectionShape.LRight || _sectionType == SectionShape.LLeft180)
             {
                 var offsetByFlangeWid = (_width - _webWidth) / 2;
-                var leftCover = Math.Round(_webWidth / 2 - _rightCover - barDiam - bendRad, 4);
+                var maxWebDist = Math.Round(_webWidth / 2 - _rightCover - barDiam - bendRad, 4);
                 var currentFacingDirect = _sectionType == SectionShape.LRight ? _facingDirect.Negate() : _facingDirect;
                 var currentHandleDirect = _handleDirect.Negate();
                 // Main bars of a section other than L are measured from the section centre: their
@@ -1308,8 +1307,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
                     distByFirstBar += offsetByFlangeWid;
                     distBySecondBar += offsetByFlangeWid;
                 }
-                if ((distByFirstBar > 0 && Math.Abs(Math.Round(distByFirstBar, 4)) > leftCover) ||
-                    (distBySecondBar > 0 && Math.Abs(Math.Round(distBySecondBar, 4)) > leftCover) ||
+                if ((distByFirstBar > 0 && Math.Abs(Math.Round(distByFirstBar, 4)) > maxWebDist) ||
+                    (distBySecondBar > 0 && Math.Abs(Math.Round(distBySecondBar, 4)) > maxWebDist) ||
                     _refBars == RowPosition.SeatTop1 || _refBars == RowPosition.SeatTop2 || _refBars == RowPosition.SeatTop3)
                 {
                     height = _flangeHeight; // По высоте уменьшается
@@ -1322,7 +1321,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
             else if (_sectionType == SectionShape.LLeft || _sectionType == SectionShape.LRight180)
             {
                 var offsetByFlangeWid = (_width - _webWidth) / 2;
-                var leftCover = Math.Round(_webWidth / 2 - _leftCover - barDiam - bendRad, 4);
+                var maxWebDist = Math.Round(_webWidth / 2 - _leftCover - barDiam - bendRad, 4);
                 var currentFacingDirect = _sectionType == SectionShape.LLeft ? _facingDirect.Negate() : _facingDirect;
                 var currentHandleDirect = _handleDirect;
                 if (_mainBarSection != SectionShape.LLeft && _mainBarSection != SectionShape.LLeft180 &&
@@ -1331,8 +1330,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
                     distByFirstBar -= offsetByFlangeWid;
                     distBySecondBar += offsetByFlangeWid;
                 }
-                if ((distByFirstBar < 0 && Math.Abs(Math.Round(distByFirstBar, 4)) > leftCover) ||
-                    (distBySecondBar < 0 && Math.Abs(Math.Round(distBySecondBar, 4)) > leftCover) ||
+                if ((distByFirstBar < 0 && Math.Abs(Math.Round(distByFirstBar, 4)) > maxWebDist) ||
+                    (distBySecondBar < 0 && Math.Abs(Math.Round(distBySecondBar, 4)) > maxWebDist) ||
                     _refBars == RowPosition.SeatTop1 || _refBars == RowPosition.SeatTop2 || _refBars == RowPosition.SeatTop3)
                 {
                     height = _flangeHeight; // По высоте уменьшается
@@ -1342,10 +1341,10 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
             }
             else if (_sectionType == SectionShape.TInvertSym)
             {
-                var leftCover = Math.Round(_webWidth / 2 - _leftCover - barDiam - bendRad, 4);
-                var rightCover = Math.Round(_webWidth / 2 - _rightCover - barDiam - bendRad, 4);
-                var firstBarCondition = distByFirstBar >= 0 ? Math.Abs(Math.Round(distByFirstBar, 4)) > leftCover : Math.Abs(Math.Round(distByFirstBar, 4)) > rightCover;
-                var sndBarCondition = distBySecondBar >= 0 ? Math.Abs(Math.Round(distBySecondBar, 4)) > leftCover : Math.Abs(Math.Round(distBySecondBar, 4)) > rightCover;
+                var maxLeftDist = Math.Round(_webWidth / 2 - _leftCover - barDiam - bendRad, 4);
+                var maxRightDist = Math.Round(_webWidth / 2 - _rightCover - barDiam - bendRad, 4);
+                var firstBarCondition = distByFirstBar >= 0 ? Math.Abs(Math.Round(distByFirstBar, 4)) > maxLeftDist : Math.Abs(Math.Round(distByFirstBar, 4)) > maxRightDist;
+                var sndBarCondition = distBySecondBar >= 0 ? Math.Abs(Math.Round(distBySecondBar, 4)) > maxLeftDist : Math.Abs(Math.Round(distBySecondBar, 4)) > maxRightDist;
                 if (firstBarCondition || sndBarCondition ||
                     _refBars == RowPosition.SeatTop1 || _refBars == RowPosition.SeatTop2 || _refBars == RowPosition.SeatTop3)
                 {

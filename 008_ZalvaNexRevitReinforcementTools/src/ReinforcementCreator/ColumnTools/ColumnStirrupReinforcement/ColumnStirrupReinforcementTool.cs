@@ -72,7 +72,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
             {
                 XYZ step = group.Count > 1 ? group[1][0].GetEndPoint(0) - group[0][0].GetEndPoint(0) : null;
                 XYZ normal = step?.Normalize() ?? group[0].Skip(1).Select(c => group[0][0].GetVectorOfCurve().CrossProduct(c.GetVectorOfCurve()))
-                    .FirstOrDefault(n => n.GetLength() > 1e-6)?.Normalize() ?? straightBarNormal;
+                    .FirstOrDefault(n => n.GetLength() > VectorUtils.Tolerance)?.Normalize() ?? straightBarNormal;
                 var curves = new List<List<Curve>> { group[0] };
                 RebarCreator.CheckForExistingRebarInElement(host, curves);
                 if (curves.Count == 0)
