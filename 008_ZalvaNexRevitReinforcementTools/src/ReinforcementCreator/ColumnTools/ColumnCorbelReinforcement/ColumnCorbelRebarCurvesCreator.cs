@@ -387,10 +387,10 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
                     {
                         // This is the corbel height at the bar's distance from the front, found by
                         // straight-line interpolation between the full and short heights.
-                        var heightChange = _height - (_height - _heightShort) * (_width - _fOffset - diam / 2) / _width;
+                        var heightAtBar = _height - (_height - _heightShort) * (_width - _fOffset - diam / 2) / _width;
                         startP1 = startP1.OffsetPoint(_width / 2 - _fOffset - diam / 2, _normal);
                         startP1 = startP1.OffsetPoint(_height / 2 - _topOffset, _facingDirect);
-                        startP2 = startP1.OffsetPoint(heightChange - _topOffset - (_botOffset + diam / 2) / Math.Cos(ang), _facingDirect.Negate());
+                        startP2 = startP1.OffsetPoint(heightAtBar - _topOffset - (_botOffset + diam / 2) / Math.Cos(ang), _facingDirect.Negate());
                         if (_parallel)
                         {
                             var startPcutBotReflected = startPcutBot.OffsetPoint(_width * 2, _normal.Negate());
@@ -589,12 +589,12 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
 
                 // Bar6 rows are spread across the corbel width, from the back offset to the front
                 // offset.
-                var offsetHeight = _width - _fOffset - _bOffset;
-                var isCheck = offsetHeight >= 0;
-                var step = _count > 1 ? offsetHeight / (_count - 1) : offsetHeight;
+                var spreadWidth = _width - _fOffset - _bOffset;
+                var isCheck = spreadWidth >= 0;
+                var step = _count > 1 ? spreadWidth / (_count - 1) : spreadWidth;
                 if (isCheck)
                 {
-                    if (offsetHeight < step)
+                    if (spreadWidth < step)
                         _count = 1;
 
                     if (_sectionType == SectionShape.RectCutBot)
@@ -733,14 +733,14 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
             var zb = lc.GetEndPoint(0).Z;
             var l = lc.Length;
             var p = (heightChangeZ - zb) / l;
-            var minW = _normal.IsVectorsEqualAnySide(_columnData.HandleDirect) ?
+            var columnSize = _normal.IsVectorsEqualAnySide(_columnData.HandleDirect) ?
                 _columnData.GetElementInstanceWidthAtParameter(p) :
                 _columnData.GetElementInstanceHeightAtParameter(p);
 
-            var totalWminW = _parallel ? 2 * width + minW : width + minW;
+            var totalWidthAtRow = _parallel ? 2 * width + columnSize : width + columnSize;
             // widthOffset is how much shorter the full span is at this height than at the row used
             // to build the origin curves.
-            var widthOffset = _totalWidth - totalWminW;
+            var widthOffset = _totalWidth - totalWidthAtRow;
 
             // Differences below 1e-4 are ignored so that rows at full width are left unchanged.
             if (Math.Round(widthOffset, 4) != 0)
@@ -807,8 +807,8 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
             var corbelChangeOffset = offsetDist / _width;
             // Height falls in a straight line across the width. For example, height 0.6, short
             // height 0.4, width 0.5 and offset 0.25 give 0.5, which is a drop of 0.1.
-            var heightChange = _height - (_height - _heightShort) * corbelChangeOffset;
-            var heightOffset = _height - heightChange;
+            var heightAtBar = _height - (_height - _heightShort) * corbelChangeOffset;
+            var heightOffset = _height - heightAtBar;
             if (Math.Round(heightOffset, 4) != 0)
             {
                 multiOriginCurves[i][1] = CurveShapeGenerator.OffsetCurveByDirection(multiOriginCurves[i][1], _facingDirect, heightOffset);
