@@ -1328,7 +1328,7 @@ namespace ZalvaNex.Revit.ReinforcementTools.ReinforcementCreator.ColumnTools.Col
                     _mainBarSection != SectionShape.LRight && _mainBarSection != SectionShape.LRight180)
                 {
                     distByFirstBar -= offsetByFlangeWid;
-                    distBySecondBar += offsetByFlangeWid;
+                    distBySecondBar -= offsetByFlangeWid;
                 }
                 if ((distByFirstBar < 0 && Math.Abs(Math.Round(distByFirstBar, 4)) > maxWebDist) ||
                     (distBySecondBar < 0 && Math.Abs(Math.Round(distBySecondBar, 4)) > maxWebDist) ||
