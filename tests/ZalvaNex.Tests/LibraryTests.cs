@@ -98,6 +98,15 @@ namespace ZalvaNex.Tests
                 string inFolder = ApplicationData.GetFileNameInFolder("b.xml", Path.Combine(folder, "sub"), ApplicationData.FileExistsAction.None);
                 File.WriteAllText(inFolder, "y");
                 Assert.True(File.Exists(Path.Combine(folder, "sub", "b.xml")));
+
+                // A rename that cannot copy (a missing source, or a file onto itself) leaves both files as they were.
+                File.WriteAllText(path, "kept");
+                ApplicationData.RenameFile("missing.xml", "a?.xml");
+                ApplicationData.RenameFile("a?.xml", "a?.xml");
+                Assert.Equal("kept", File.ReadAllText(path));
+                ApplicationData.RenameFile("a?.xml", "c.xml");
+                Assert.False(File.Exists(path));
+                Assert.Equal("kept", File.ReadAllText(Path.Combine(folder, "c.xml")));
             }
             finally
             {

@@ -680,12 +680,16 @@ namespace ZalvaNex.Utilities.AppDomainUtils
     {
       try
       {
-        // The source is resolved without deleting. The target is resolved with delete so
-        // File.Copy, which does not overwrite, cannot hit an existing file.
+        // Neither file is deleted ahead: File.Copy replaces an existing target only once the
+        // source is there, and a file renamed to its own name stays as it is.
         string fileNameOld = GetFileName(pathOld, false);
-        string fileNameNew = GetFileName(pathNew, true);
+        string fileNameNew = GetFileName(pathNew, false);
+        if (fileNameOld == fileNameNew)
+        {
+          return;
+        }
 
-        File.Copy(fileNameOld, fileNameNew);
+        File.Copy(fileNameOld, fileNameNew, true);
 
         // The old file is removed only after the copy succeeded. All errors are swallowed, so the
         // caller gets no signal of failure.
